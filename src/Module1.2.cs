@@ -720,6 +720,13 @@ internal partial class Module1
   }
 
   /// <summary>
+  /// EvaluateComplexHorner's multiplier (rl, ri) in, value (rv, rn) and derivative (ry, sd) out;
+  /// rq asks for the error test and holds its outcome.
+  /// </summary>
+  internal static double rl, ri, rv, rn, ry, sd;
+  internal static int rq;
+
+  /// <summary>
   /// Complex Horner evaluation of Pu + i Pv, coefficient 0 first, using the multiplier (rl, ri).
   /// The value goes to rv/rn and the derivative accumulation to ry/sd. The error bound is built
   /// only while rq is nonzero.

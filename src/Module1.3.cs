@@ -5,6 +5,15 @@ using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
 	/// <summary>
+	/// State of the complex Jenkins-Traub steps: tk entries of the polynomials (th, tb), (tf, so)
+	/// and (ss, sv), the shift (st, ta), and sz, the Newton steps that auf takes.
+	/// </summary>
+	internal static int tk;
+	internal static double* th, tb, tf, so, ss, sv;
+	internal static double st, ta;
+	internal static int sz;
+
+	/// <summary>
 	/// For bol == 0, entry k ≥ 1 is the complex product of (st, ta) with entry k−1 of (tf, so),
 	/// plus entry k of (th, tb), and entry 0 copies (th, tb). Otherwise (tf, so) shifts up one
 	/// place with 0 in front. Only entries 0 to tk−1 are written.
@@ -180,7 +189,7 @@ internal unsafe partial class Module1
 		}
 		// The cast truncates toward zero, so adding 0.5 rounds to nearest only for positive
 		// exponents. With base 2 and factor 1e-3, log2 ≈ −9.97 becomes −9.
-		return arv(@base, (int)(Math.Log(factor) / Math.Log(@base) + 0.5));
+		return PowInt(@base, (int)(Math.Log(factor) / Math.Log(@base) + 0.5));
 	}
 	/// <summary>
 	/// Complex division (ar + i·ai)/(br + i·bi), dividing through by the larger part of b so
@@ -555,6 +564,53 @@ internal unsafe partial class Module1
 	{
 		yyout = (_iobuf*)((byte*)__iob_func() + 32);
 	}
+	/// <summary>
+	/// The lexer's standard streams, set by avz, axj and axk.
+	/// </summary>
+	internal static _iobuf* err, yyin, yyout;
+
+	/// <summary>
+	/// The equation text the lexer reads: eq_ptr walks it from org_eq_ptr.
+	/// </summary>
+	internal static sbyte* eq_ptr, org_eq_ptr;
+
+	/// <summary>
+	/// The push-back buffer that yyunput fills and input empties, last in first out; yysptr is
+	/// its top.
+	/// </summary>
+	internal static sbyte* yysbuf = (sbyte*)malloc(200u);
+	internal static sbyte* yysptr = yysbuf;
+
+	/// <summary>
+	/// The last character read or pushed back, and the line the lexer is on.
+	/// </summary>
+	internal static int yytchar, yylineno;
+
+	/// <summary>
+	/// The lexer's next character: the last one yyunput pushed back first, else the next one at
+	/// eq_ptr, which stays on the terminator (0) at the end. A newline counts yylineno up.
+	/// </summary>
+	internal static int input()
+	{
+		if (yysptr > yysbuf)
+		{
+			yysptr--;
+			yytchar = (byte)*yysptr;
+		}
+		else
+		{
+			yytchar = (byte)*eq_ptr;
+			if (yytchar != 0)
+			{
+				eq_ptr++;
+			}
+		}
+		if (yytchar == 10)
+		{
+			yylineno++;
+		}
+		return yytchar;
+	}
 	internal static void set_lexinput(sbyte* s)
 	{
 		eq_ptr = s;
@@ -752,6 +808,58 @@ internal unsafe partial class Module1
 	{
 		aqu((std.ch*)((ulong)self + 12u), true, 0u);
 	}
+	/// <summary>
+	/// Orders two float_precision values, sign · d.ddd · 10^exponent: -1, 0 or 1. A value whose
+	/// digits are all 0 is zero, whatever its exponent or sign; trailing zeros do not count.
+	/// </summary>
+	internal static int FloatPrecisionCompare(float_precision* a, float_precision* b)
+	{
+		sbyte* left = StringData(axr(a));
+		sbyte* right = StringData(axr(b));
+		uint leftLength = ayx(axr(a));
+		uint rightLength = ayx(axr(b));
+		int leftSign = 0;
+		int rightSign = 0;
+		for (uint k = 1u; k < leftLength; k++)
+		{
+			if (left[k] != 48)
+			{
+				leftSign = axu(a);
+			}
+		}
+		for (uint k = 1u; k < rightLength; k++)
+		{
+			if (right[k] != 48)
+			{
+				rightSign = axu(b);
+			}
+		}
+		if (leftSign != rightSign || leftSign == 0)
+		{
+			return leftSign.CompareTo(rightSign);
+		}
+		int order = axt(a).CompareTo(axt(b));
+		for (uint k = 1u; order == 0 && (k < leftLength || k < rightLength); k++)
+		{
+			int leftDigit = k < leftLength ? left[k] : 48;
+			int rightDigit = k < rightLength ? right[k] : 48;
+			order = leftDigit.CompareTo(rightDigit);
+		}
+		return leftSign * order;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool aye(float_precision* a, float_precision* b)
+	{
+		return FloatPrecisionCompare(a, b) == 0;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ayf(float_precision* a, float_precision* b)
+	{
+		return FloatPrecisionCompare(a, b) < 0;
+	}
+
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ayg(float_precision* a, float_precision* b)
 	{

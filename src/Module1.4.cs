@@ -85,6 +85,20 @@ internal unsafe partial class Module1
         return *(int*)((nint)i + 16);
     }
 
+    /// <summary>
+    /// The value of the sign and the decimal digits.
+    /// </summary>
+    internal static unsafe long bec(int_precision* i)
+    {
+        sbyte* digits = StringData((std.ch*)i);
+        long value = 0;
+        for (int k = 1; k < beb(i); k++)
+        {
+            value = value * 10 + IDIGIT(digits[k]);
+        }
+        return bdz(i) * value;
+    }
+
     internal static unsafe int bed(int_precision* i)
     {
         var result = (int)bec(i);
@@ -152,6 +166,17 @@ internal unsafe partial class Module1
         exponent = exponent + 2;
         *exponent = e;
         return e;
+    }
+
+    /// <summary>
+    /// The value sign d.ddd × 10^exponent as the nearest double.
+    /// </summary>
+    internal static unsafe double bbe(float_precision* i)
+    {
+        std.ch* number = axr(i);
+        string digits = new string(StringData(number), 0, (int)ayx(number));
+        string text = digits.Substring(0, 2) + "." + digits.Substring(2) + "E" + axt(i);
+        return double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     internal static unsafe int beo(float_precision* i)
@@ -983,6 +1008,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
+    /// bjm's root abo + i*abl in; the remainder (abw, abp), its derivative terms (abz, acf) and
+    /// the convergence flag abr out.
+    /// </summary>
+    internal static double abo, abl, abw, abp, abz, acf;
+    internal static int abr;
+
+    /// <summary>
     /// Treats x*x + p*x + q, with p = -2*abo and q = abl*abl + abo*abo, as a quadratic factor. It
     /// runs a three-term recurrence over a[0..n], producing the remainder terms abw and abp plus
     /// the c sequence used for their partial derivatives. abr ends as 1 only when the remainder is
@@ -1041,7 +1073,7 @@ internal unsafe partial class Module1
         bound = Math.Abs(abw) + (bound * modulus + absB) * modulus;
         // The tolerance is inflated by (1 + tol)^(4n+3), so the threshold grows with the number of
         // rounding steps in the recurrence.
-        double factor = arv(tol + 1d, n * 4 + 3);
+        double factor = PowInt(tol + 1d, n * 4 + 3);
         // Convergence test: the remainder magnitude sqrt(abp^2 + abw^2) must fall below the
         // accumulated error estimate times tol. If the bracketed estimate is negative, the test
         // fails and abr is 0.

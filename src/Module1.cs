@@ -10,7 +10,7 @@ using l.Progress;
 /// Shared state for the program, and the C runtime, Win32 and stream-library functions it calls.
 /// All of them are static members, so each app domain gets its own copy of the fields.
 /// </summary>
-internal class Module1
+internal partial class Module1
 {
 	/// <summary>
 	/// FixedAddressValueType keeps this field at one address for the life of the app domain, so a
@@ -44,19 +44,33 @@ internal class Module1
 	/// <summary>
 	/// Points at a slot holding a parameterless native function pointer. Keep FixedAddressValueType
 	/// on it, or native code that holds its address would be left pointing at memory the collector
-	/// has moved.
+	/// has moved. The slots are typed void* because Mono cannot compile an access to a field whose
+	/// type is a pointer to a function pointer.
 	/// </summary>
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+	internal unsafe static void** __onexitbegin_app_domain;
 
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* __onexitend_app_domain;
+	internal unsafe static void** __onexitend_app_domain;
 
 	[FixedAddressValueType]
 	internal unsafe static void* ank;
 
 	[FixedAddressValueType]
 	internal static int anl;
+
+	/// <summary>
+	/// Runs the module's initializers: the standard streams of the lexer (avz, axj, axk) and the
+	/// exit handlers that release the sort buffers (bjv, bjx).
+	/// </summary>
+	static Module1()
+	{
+		avz();
+		axj();
+		axk();
+		bjv();
+		bjx();
+	}
 
 	/// <summary>
 	/// Reverses EncodePointer. Only a value that EncodePointer made in this same process decodes to
@@ -83,7 +97,7 @@ internal class Module1
 	/// ThisCall passes p0 as the object instance, so p0 must point at a live object of that type.
 	/// The same rule holds for every ThisCall import below.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern locale.id* bua(locale.id* p0, uint p1);
@@ -92,22 +106,22 @@ internal class Module1
 	/// C++ operator new. Memory from here must be freed with delete, never with free. The uint size
 	/// matches a 32-bit size_t, so these declarations hold only in a 32-bit process.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* @new(uint p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxDetectRethrow(void* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern short _Dtest(double* p0);
@@ -115,7 +129,7 @@ internal class Module1
 	/// <summary>
 	/// This never returns normally: it raises a native exception, which unwinds through the caller.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
@@ -124,32 +138,32 @@ internal class Module1
 	/// Works out sqrt(p0² + p1²) without overflow in the middle of the sum. _hypot(3, 4) = 5.
 	/// _hypot(1e200, 1e200) is about 1.414e200, where squaring first would overflow to infinity.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern double _hypot(double p0, double p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void delete(void* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void bub(void* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
@@ -159,13 +173,14 @@ internal class Module1
 	/// to zero.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern double ldexp(double p0, int p1);
 
 	/// <summary>
 	/// PreserveSig passes the native return value back as it is, with no HRESULT translation.
 	/// </summary>
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* buc(uint p0);
@@ -175,45 +190,45 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void* memmove(void* p0, void* p1, uint p2);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void bud(sbyte* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void bue(sbyte* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern exception* buf(exception* p0, exception* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void bug(exception* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void buh();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern sbyte* bui(int p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* buj(int p0);
@@ -224,7 +239,7 @@ internal class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void* malloc(uint p0);
 
 	/// <summary>
@@ -232,13 +247,13 @@ internal class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void free(void* p0);
 
 	/// <summary>
 	/// Runs the registered exit handlers, then ends the process. It never returns.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void exit(int p0);
@@ -247,7 +262,7 @@ internal class Module1
 	/// Returns values from 0 to RAND_MAX, which is 32767 under MSVC. Calling srand with the same
 	/// seed gives the same sequence again.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int rand();
@@ -257,10 +272,10 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern _iobuf* __iob_func();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void srand(uint p0);
@@ -268,7 +283,7 @@ internal class Module1
 	/// <summary>
 	/// Returns 0 on success and EOF on error. The stream must not be used after this call.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int fclose(_iobuf* p0);
@@ -278,13 +293,13 @@ internal class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern _iobuf* fopen(sbyte* p0, sbyte* p1);
 
 	/// <summary>
 	/// Returns the character written, or EOF on failure.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int putc(int p0, _iobuf* p1);
@@ -293,7 +308,7 @@ internal class Module1
 	/// Becomes nonzero only after a read has already hit end of file, not before it. A loop that
 	/// tests this first will handle one extra, failed read.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int feof(_iobuf* p0);
@@ -302,7 +317,7 @@ internal class Module1
 	/// Gives 0 for text that is not a number, so "0" and "abc" look the same. There is no error
 	/// report, and a value out of range is undefined.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int atoi(sbyte* p0);
@@ -311,7 +326,7 @@ internal class Module1
 	/// Gives 0.0 when nothing can be parsed, with no error report. Check the input text if 0.0 must
 	/// mean a real zero.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern double atof(sbyte* p0);
@@ -321,46 +336,46 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern int clock();
 
 	/// <summary>
 	/// The native side returns a one-byte bool. Without U1 the marshaller would read a four-byte
 	/// BOOL and could pick up stray high bytes.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern bool buk(ios_base* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool bul(ios_base* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern int bum(ios_base* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long bun(ios_base* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long bun(ios_base* p0, long p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void buo(df* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void bup(dn* p0);
@@ -370,146 +385,146 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void buq(dn* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern df* bur(dn* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ct* bus(ct* p0, df* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void but(ct* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ct* buu(ct* p0, double p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern cp* buv(cp* p0, sbyte* p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern cp* buw(cp* p0, sbyte p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern int bux(df* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* buy(df* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* buz(df* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* bva(df* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* bvb(df* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* bvc(df* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void bvd(df* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void bve(df* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* bvf(df* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void bvg(df* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void bvh(df* p0, sbyte* p1, sbyte* p2);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void bvh(df* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* bvi(df* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern sbyte bvj(dn* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern dn* bvk(dn* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool bvl(cp* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern df* bvm(df* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ct* bvn(dn* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void bvo(ct* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ct* bvp(ct* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern int bvq(df* p0, sbyte p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long bvr(df* p0, sbyte* p1, long p2);
@@ -520,7 +535,7 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern int tolower(int p0);
 
 	/// <summary>
@@ -528,23 +543,23 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void* memchr(void* p0, int p1, uint p2);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern bool bvs();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern kc* bvt(kc* p0, long p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern kb* bvu(kb* p0, int p1);
 
 	/// <summary>
@@ -552,7 +567,7 @@ internal class Module1
 	/// use this as a check before comparing.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern int _finite(double p0);
 
@@ -560,13 +575,13 @@ internal class Module1
 	/// Nonzero for NaN. It is the one value for which x != x is true.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern int _isnan(double p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void bvv(_Container_base0* p0);
 
 	/// <summary>
@@ -575,14 +590,14 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
 
 	/// <summary>
 	/// Allocates p0 × p1 bytes, all set to zero, or returns null. The memory must be released with
 	/// free.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void* calloc(uint p0, uint p1);
@@ -592,7 +607,7 @@ internal class Module1
 	internal unsafe static extern void* _getFiberPtrId();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _amsg_exit(int p0);
 
@@ -609,18 +624,18 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern void Sleep(uint p0);
 
 	/// <summary>
 	/// Runs the same cleanup as exit but keeps the process alive.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
@@ -630,6 +645,6 @@ internal class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern void terminate();
 }

@@ -1,11 +1,38 @@
 using System;
 using std;
 
-namespace RootFinder;
 #pragma warning disable CS9091, CS9092, CS8500, CA1416, SYSLIB0020
 
 internal unsafe partial class Module1
 {
+    /// <summary>
+    /// State of the real Jenkins-Traub steps: the degree n, the polynomial p (n+1 coefficients,
+    /// p[0] leading) and its quotient qp, the shift polynomial k (n entries) and its quotient qk.
+    /// </summary>
+    internal static int n;
+    internal static double* p, qp, k, qk;
+
+    /// <summary>
+    /// Error bounds of addition and multiplication, and the machine precision.
+    /// </summary>
+    internal static double are, mre, eta;
+
+    /// <summary>
+    /// The root that bjp finds (szi stays 0), and the quadratic factor x²+u·x+v of the
+    /// quadratic steps.
+    /// </summary>
+    internal static double szr, szi, u, v;
+
+    /// <summary>
+    /// Terms of the quadratic steps that bjq sets for bjr and bjs.
+    /// </summary>
+    internal static double a, b, c, d, e, f, g, h, a1, a3, a7;
+
+    /// <summary>
+    /// Counts the passes of bjp.
+    /// </summary>
+    internal static int ada;
+
     /// <summary>
     /// Iterates toward a real root starting from *sss. On success *nz is 1 and the root is left in
     /// szr with szi 0. If the iterates stall near a cluster, *iflag is 1 and *sss holds the last
@@ -492,6 +519,36 @@ internal unsafe partial class Module1
     internal static void bjx()
     {
         _atexit_m((delegate*<void>)&bjy);
+    }
+
+    /// <summary>
+    /// Sort buffers of bka: ahd and ahh from calloc, ahc from buc; max_allocated is how many
+    /// roots they hold.
+    /// </summary>
+    internal static int* ahd;
+    internal static be* ahh;
+    internal static int* ahc;
+    internal static int max_allocated;
+
+    /// <summary>
+    /// Exit handler of bjv: releases ahd and ahh through bjz.
+    /// </summary>
+    internal static void bjw()
+    {
+        bjz();
+    }
+
+    /// <summary>
+    /// Exit handler of bjx: releases ahc, the buffer that bjz leaves.
+    /// </summary>
+    internal static void bjy()
+    {
+        if (ahc != null)
+        {
+            bub(ahc);
+        }
+
+        ahc = null;
     }
 
     /// <summary>
@@ -1039,6 +1096,35 @@ internal unsafe partial class Module1
     {
         // 59652323 is the largest count whose size at 72 bytes each fits in 32 bits.
         return 59652323u;
+    }
+
+    /// <summary>
+    /// complex_precision(): both parts a float_precision zero, "+0" with exponent 0, at the
+    /// default precision of 20 and round mode ROUND_NEAR.
+    /// </summary>
+    internal static ip* InitComplexPrecision(ip* i)
+    {
+        for (int part = 0; part < 72; part += 36)
+        {
+            float_precision* number = (float_precision*)((nint)i + part);
+            *(int*)number = (int)round_mode.ROUND_NEAR;
+            *(int*)((nint)number + 4) = 20;
+            *(int*)((nint)number + 8) = 0;
+            std.ch* digits = aqn((std.ch*)((nint)number + 12));
+            ayr(digits, (sbyte)'+');
+            ays(digits, (sbyte)'0');
+        }
+
+        return i;
+    }
+
+    /// <summary>
+    /// Destroys a complex_precision: the imaginary part, then the real part.
+    /// </summary>
+    internal static void ayl(ip* i)
+    {
+        axx((float_precision*)((nint)i + 36));
+        axx((float_precision*)i);
     }
 
     internal static void bmd(lx* i, ip* _First, ip* _Last)
