@@ -169,14 +169,22 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The value sign d.ddd × 10^exponent as the nearest double.
+    /// The value sign d.ddd × 10^exponent as the nearest double; beyond the range, infinity.
     /// </summary>
     internal static unsafe double bbe(float_precision* i)
     {
         std.ch* number = axr(i);
         string digits = new string(StringData(number), 0, (int)ayx(number));
         string text = digits.Substring(0, 2) + "." + digits.Substring(2) + "E" + axt(i);
-        return double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+        try
+        {
+            return double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+        }
+        catch (OverflowException)
+        {
+            // The parser refuses a value beyond the double range, which is the infinity of its sign.
+            return axu(i) * double.PositiveInfinity;
+        }
     }
 
     internal static unsafe int beo(float_precision* i)

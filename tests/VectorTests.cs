@@ -1,0 +1,119 @@
+using std;
+using Xunit;
+
+public unsafe class VectorTests
+{
+    // Over 15 characters, so every digit string lives on the heap and a shallow copy would share it.
+    const string D = "1234567890123456789";
+
+    static lu* Inner(string d, uint n)
+    {
+        lu* v = (lu*)Module1.@new(12u);
+        Module1.bkt((lx*)v, n);
+        for (uint k = 0; k < n; k++)
+        {
+            Set(v, k, d);
+        }
+        return v;
+    }
+
+    static void Set(lu* v, uint k, string d)
+    {
+        ip* x = Module1.blm((lx*)v, k);
+        Module1.AssignString((ch*)((nint)x + 12), Native.Text("+" + k + d));
+        Module1.AssignString((ch*)((nint)x + 48), Native.Text("-" + k + d));
+    }
+
+    static void Check(lu* v, uint k, string d)
+    {
+        ip* x = Module1.blm((lx*)v, k);
+        Assert.Equal("+" + k + d, Native.Read((ch*)((nint)x + 12)));
+        Assert.Equal("-" + k + d, Native.Read((ch*)((nint)x + 48)));
+    }
+
+    static lu* At(lv* v, int j) => (lu*)(*(int*)v + 12 * j);
+
+    [Fact]
+    public void PushBackGrowsAndCopiesItsOwnElements()
+    {
+        lv* vec = Module1.bkl((lv*)Module1.@new(12u));
+        lu* src = Inner(D, 2);
+        for (int j = 0; j < 5; j++)
+        {
+            Set(src, 1, j + D);
+            Module1.bkp(vec, src);
+            if (j == 0)
+            {
+                Assert.Equal(1u, Module1.bmn(vec)); // 1.5 x 0 is short of the count
+            }
+        }
+        Assert.Equal(6u, Module1.bmn(vec)); // 4 grew to 6
+        Module1.bkp(vec, At(vec, 1)); // own element, room left
+        Module1.bkp(vec, At(vec, 0)); // own element, full: storage moves first
+        Assert.Equal(7u, Module1.blu(vec));
+        Assert.Equal(9u, Module1.bmn(vec));
+        int[] expect = { 0, 1, 2, 3, 4, 1, 0 };
+        for (int j = 0; j < 7; j++)
+        {
+            Assert.Equal(2u, Module1.bll((lx*)At(vec, j)));
+            Check(At(vec, j), 0, D);
+            Check(At(vec, j), 1, expect[j] + D);
+        }
+    }
+
+    [Fact]
+    public void CopyAndAssignAreDeep()
+    {
+        lu* src = Inner(D, 3);
+        lu* copy = Module1.bkj((lu*)Module1.@new(12u), src);
+        lu* shorter = Module1.bnd(Inner("9", 1), src);
+        lu* longer = Inner("9", 5);
+        int block = *(int*)longer;
+        Module1.bnd(longer, src);
+        Module1.bnd(src, src);
+        Assert.Equal(3u, Module1.bll((lx*)src));
+        Check(src, 2, D);
+        for (uint k = 0; k < 3; k++)
+        {
+            Set(src, k, "5");
+        }
+        foreach (lu* v in new[] { copy, shorter, longer })
+        {
+            Assert.Equal(3u, Module1.bll((lx*)v));
+            for (uint k = 0; k < 3; k++)
+            {
+                Check(v, k, D);
+            }
+        }
+        Assert.Equal(2, Module1.bkr(copy));
+        Assert.Equal(block, *(int*)longer); // enough room: same block
+        Assert.Equal(-1, Module1.bkr(Module1.bkj((lu*)Module1.@new(12u))));
+    }
+
+    [Fact]
+    public void ClearKeepsRoomDestroyReleases()
+    {
+        lv* vec = Module1.bkl((lv*)Module1.@new(12u));
+        lu* src = Inner(D, 2);
+        for (int j = 0; j < 3; j++)
+        {
+            Module1.bkp(vec, src);
+        }
+        int begin = *(int*)vec;
+        Module1.bkq(vec);
+        Assert.Equal(0u, Module1.blu(vec));
+        Assert.Equal(3u, Module1.bmn(vec));
+        Assert.Equal(begin, *(int*)vec);
+        for (int j = 0; j < 3; j++)
+        {
+            Assert.Equal(0, *(int*)At(vec, j)); // each inner vector destroyed
+        }
+        Module1.bkp(vec, src);
+        Module1.bkm(vec);
+        Module1.bkm(vec); // a second destroy finds nothing to do
+        for (int j = 0; j < 3; j++)
+        {
+            Assert.Equal(0, ((int*)vec)[j]);
+        }
+    }
+}
