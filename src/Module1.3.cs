@@ -182,7 +182,7 @@ internal unsafe partial class Module1
 		else
 		{
 			factor = x;
-			if (infin / x > max)
+			if (infin / x < max)
 			{
 				factor = 1d;
 			}
