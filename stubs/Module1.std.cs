@@ -16,6 +16,15 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
+	/// How many of count characters from off stand in the string: at most those up to its end.
+	/// </summary>
+	internal static uint StringTail(std.ch* s, uint off, uint count)
+	{
+		uint tail = (uint)*(int*)((nint)s + 16) - off;
+		return count < tail ? count : tail;
+	}
+
+	/// <summary>
 	/// Sets the size at 16 and writes the terminator after it.
 	/// </summary>
 	internal static void SetStringSize(std.ch* s, uint size)
@@ -75,11 +84,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static std.ch* aqs(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
 	{
-		uint count = (uint)*(int*)((nint)_Right + 16) - _Roff;
-		if (_Count < count)
-		{
-			count = _Count;
-		}
+		uint count = StringTail(_Right, _Roff, _Count);
 		if (s == _Right)
 		{
 			sbyte* data = StringData(s);
@@ -123,11 +128,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static std.ch* ayt(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
 	{
-		uint count = (uint)*(int*)((nint)_Right + 16) - _Roff;
-		if (_Count < count)
-		{
-			count = _Count;
-		}
+		uint count = StringTail(_Right, _Roff, _Count);
 		uint size = (uint)*(int*)((nint)s + 16);
 		GrowString(s, size + count);
 		memmove(StringData(s) + size, StringData(_Right) + _Roff, count);
@@ -160,11 +161,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static std.ch* ayu(std.ch* s, uint _Off, std.ch* _Right, uint _Roff, uint _Count)
 	{
-		uint count = (uint)*(int*)((nint)_Right + 16) - _Roff;
-		if (_Count < count)
-		{
-			count = _Count;
-		}
+		uint count = StringTail(_Right, _Roff, _Count);
 		uint size = (uint)*(int*)((nint)s + 16);
 		GrowString(s, size + count);
 		sbyte* data = StringData(s);
@@ -226,11 +223,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static int ayz(std.ch* s, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
 	{
-		uint length = (uint)*(int*)((nint)s + 16) - _Off;
-		if (_N0 < length)
-		{
-			length = _N0;
-		}
+		uint length = StringTail(s, _Off, _N0);
 		int result = axl(StringData(s) + _Off, _Ptr, length < _Count ? length : _Count);
 		if (result != 0)
 		{
@@ -285,11 +278,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static std.cu* bhb(std.cu* s, std.cu* _Right, uint _Roff, uint _Count)
 	{
-		uint count = (uint)*(int*)((nint)_Right + 16) - _Roff;
-		if (_Count < count)
-		{
-			count = _Count;
-		}
+		uint count = StringTail((std.ch*)_Right, _Roff, _Count);
 		char* source = (8u <= (uint)*(int*)((nint)_Right + 20) ? *(char**)_Right : (char*)_Right) + _Roff;
 		if (7u < count)
 		{
