@@ -818,22 +818,9 @@ internal unsafe partial class Module1
 		sbyte* right = StringData(axr(b));
 		uint leftLength = ayx(axr(a));
 		uint rightLength = ayx(axr(b));
-		int leftSign = 0;
-		int rightSign = 0;
-		for (uint k = 1u; k < leftLength; k++)
-		{
-			if (left[k] != 48)
-			{
-				leftSign = axu(a);
-			}
-		}
-		for (uint k = 1u; k < rightLength; k++)
-		{
-			if (right[k] != 48)
-			{
-				rightSign = axu(b);
-			}
-		}
+		// A digit string with no digit but 0 is zero, and has sign 0.
+		int leftSign = SignOfDigits(a, left, leftLength);
+		int rightSign = SignOfDigits(b, right, rightLength);
 		if (leftSign != rightSign || leftSign == 0)
 		{
 			return leftSign.CompareTo(rightSign);
@@ -846,6 +833,18 @@ internal unsafe partial class Module1
 			order = leftDigit.CompareTo(rightDigit);
 		}
 		return leftSign * order;
+	}
+
+	internal static int SignOfDigits(float_precision* value, sbyte* digits, uint length)
+	{
+		for (uint k = 1u; k < length; k++)
+		{
+			if (digits[k] != 48)
+			{
+				return axu(value);
+			}
+		}
+		return 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
