@@ -144,8 +144,9 @@ internal unsafe partial class Module1
     /// <summary>
     /// Tangent Graeffe iteration of f and its derivative f_dot into g and g_dot, at most up to
     /// renorm 20, until the moduli of the roots separate. Each root whose two ends are separated is
-    /// -1 / (c_(k-1) - c_k) with c_j = (ġ_j / g_j) / 2^renorm; those go to z_re/z_im by increasing
-    /// modulus, their count to *subdegree, and the count of roots not found to *info.
+    /// -1 / (c_(k-1) - c_k) with c_j = (ġ_j / g_j) / 2^renorm, or 0 where g_(k-1) is 0 (log magnitude
+    /// -GRINFINITY); those go to z_re/z_im by increasing modulus, their count to *subdegree, and the
+    /// count of roots not found to *info.
     /// </summary>
     internal static unsafe void solvemagic2(double* z_re, double* z_im, poly* f, poly* f_dot, poly* g, poly* g_dot, int* subdegree, int* info)
     {
@@ -210,8 +211,10 @@ internal unsafe partial class Module1
                 double dRe = lowRe - highRe;
                 double dIm = lowIm - highIm;
                 double d2 = dRe * dRe + dIm * dIm;
-                z_re[found] = REALFLAG != 0 ? -1 / dRe : -dRe / d2;
-                z_im[found] = REALFLAG != 0 ? 0 : dIm / d2;
+                // Where g_(k-1) is 0, c_(k-1) grows without bound and the root is 0.
+                bool zero = isinf(next[k - 1]) == -1;
+                z_re[found] = zero ? 0 : REALFLAG != 0 ? -1 / dRe : -dRe / d2;
+                z_im[found] = zero || REALFLAG != 0 ? 0 : dIm / d2;
                 found++;
             }
         }

@@ -47,6 +47,14 @@ public unsafe class GraeffeTests
         roots = Solve(0, new double[] { 0, -3, 2, 1 }, new double[] { 6, -4, -2, 0 }, out info);
         Assert.Equal(0, info);
         Roots(new[] { (1.0, 0.0), (0.0, 2.0), (-3.0, 0.0) }, roots);
+
+        // x(x-2)(x+5) = x³ + 3x² - 10x: the constant coefficient is 0, and so is the root it ends.
+        foreach (int realflag in new[] { 1, 0 })
+        {
+            roots = Solve(realflag, new double[] { 0, -10, 3, 1 }, new double[4], out info);
+            Assert.Equal(0, info);
+            Roots(new[] { (0.0, 0.0), (2.0, 0.0), (-5.0, 0.0) }, roots);
+        }
     }
 
     [Fact]
