@@ -91,8 +91,8 @@ internal unsafe partial class Module1
 		pt[nn] = last;
 		double first = *pt;
 		// Both logarithms need positive arguments: pt[0] and the negated pt[nn] must be above 0,
-		// otherwise x becomes NaN.
-		x = Math.Exp(Math.Log(-last) - Math.Log(first)) / (double)nn;
+		// otherwise x becomes NaN. x starts at the nn-th root of -pt[nn]/pt[0].
+		x = Math.Exp((Math.Log(-last) - Math.Log(first)) / (double)nn);
 		double previous = pt[nn - 1];
 		if (previous != 0d)
 		{

@@ -189,11 +189,12 @@ public unsafe class JenkinsTraubTests
         Assert.Equal(-6, pt[3]);
         Assert.Equal(3, Module1.sz);
 
-        // x² + 10⁴ (roots ±100i): no Newton step at the origin, and the start is cut tenfold first.
+        // x² + 10⁴ (roots ±100i): no Newton step at the origin; the start, the square root of
+        // 10⁴, is the bound already, so one Newton step leaves it.
         Module1.sz = 0;
         Module1.auf(2, Native.Doubles(1, 0, 1e4), q, &x);
         Assert.Equal(100, x, 2);
-        Assert.Equal(5, Module1.sz);
+        Assert.Equal(1, Module1.sz);
     }
 
     [Fact]
