@@ -26,19 +26,19 @@ internal static unsafe class Program
         Module1.REALFLAG = 1;
         Module1.solvemagic(degree, re, im, z_re, z_im, polys, polys + 1, polys + 2, polys + 3, &subdegree, &info);
 
-        Module1.bka(subdegree);
+        Module1.AllocateRootSortBuffers(subdegree);
         for (int k = 0; k < subdegree; k++)
         {
-            double* root = (double*)(Module1.ahh + k + 1);
+            double* root = (double*)(Module1.RootSortValues + k + 1);
             root[0] = z_re[k];
             root[1] = z_im[k];
         }
 
-        Module1.bke(subdegree, Module1.ahh, Module1.ahd);
+        Module1.SortRootsByRealPart(subdegree, Module1.RootSortValues, Module1.RootSortIndices);
         Console.WriteLine("Roots of x^3 - 2x^2 - 5x + 6 ({0} of {1} found):", subdegree, degree);
         for (int j = 1; j <= subdegree; j++)
         {
-            double* root = (double*)(Module1.ahh + Module1.ahd[j]);
+            double* root = (double*)(Module1.RootSortValues + Module1.RootSortIndices[j]);
             Console.WriteLine("  {0:F12} {1:+0.000000000000;-0.000000000000}i", root[0], root[1]);
         }
     }

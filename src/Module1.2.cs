@@ -720,16 +720,16 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// EvaluateComplexHorner's multiplier (rl, ri) in, value (rv, rn) and derivative (ry, sd) out;
-  /// rq asks for the error test and holds its outcome.
+  /// EvaluateComplexHorner's multiplier (ComplexHornerPointRe, ComplexHornerPointIm) in, value (ComplexHornerValueRe, ComplexHornerValueIm) and derivative (ComplexHornerDerivativeRe, ComplexHornerDerivativeIm) out;
+  /// ComplexHornerRootTest asks for the error test and holds its outcome.
   /// </summary>
-  internal static double rl, ri, rv, rn, ry, sd;
-  internal static int rq;
+  internal static double ComplexHornerPointRe, ComplexHornerPointIm, ComplexHornerValueRe, ComplexHornerValueIm, ComplexHornerDerivativeRe, ComplexHornerDerivativeIm;
+  internal static int ComplexHornerRootTest;
 
   /// <summary>
-  /// Complex Horner evaluation of Pu + i Pv, coefficient 0 first, using the multiplier (rl, ri).
-  /// The value goes to rv/rn and the derivative accumulation to ry/sd. The error bound is built
-  /// only while rq is nonzero.
+  /// Complex Horner evaluation of Pu + i Pv, coefficient 0 first, using the multiplier (ComplexHornerPointRe, ComplexHornerPointIm).
+  /// The value goes to ComplexHornerValueRe/ComplexHornerValueIm and the derivative accumulation to ComplexHornerDerivativeRe/ComplexHornerDerivativeIm. The error bound is built
+  /// only while ComplexHornerRootTest is nonzero.
   /// </summary>
   internal static unsafe void EvaluateComplexHorner(double* Pu, double* Pv, int n, double tol)
   {
@@ -739,19 +739,19 @@ internal partial class Module1
     double derivativeAccIm = valueIm;
     double errorRe = 1d;
     double errorIm = 1d;
-    double absRe = Math.Abs(rl);
-    double absIm = Math.Abs(ri);
+    double absRe = Math.Abs(ComplexHornerPointRe);
+    double absIm = Math.Abs(ComplexHornerPointIm);
     double derivativeRe = 0d;
     double derivativeIm = 0d;
     for (int k = 1; k <= n - 1; k++)
     {
       double coefficientRe = Pu[k];
       double coefficientIm = Pv[k];
-      double nextRe = rl * valueRe - ri * valueIm + coefficientRe;
-      double nextIm = rl * valueIm + ri * valueRe + coefficientIm;
-      derivativeRe = rl * derivativeAccRe + nextRe - ri * derivativeAccIm;
-      derivativeIm = ri * derivativeAccRe + nextIm + rl * derivativeAccIm;
-      if (rq != 0)
+      double nextRe = ComplexHornerPointRe * valueRe - ComplexHornerPointIm * valueIm + coefficientRe;
+      double nextIm = ComplexHornerPointRe * valueIm + ComplexHornerPointIm * valueRe + coefficientIm;
+      derivativeRe = ComplexHornerPointRe * derivativeAccRe + nextRe - ComplexHornerPointIm * derivativeAccIm;
+      derivativeIm = ComplexHornerPointIm * derivativeAccRe + nextIm + ComplexHornerPointRe * derivativeAccIm;
+      if (ComplexHornerRootTest != 0)
       {
         double boundRe = Math.Abs(valueRe) + errorRe;
         double boundIm = Math.Abs(valueIm) + errorIm;
@@ -764,22 +764,22 @@ internal partial class Module1
       derivativeAccIm = derivativeIm;
     }
     double lastRe = Pu[n];
-    rv = rl * valueRe - ri * valueIm + lastRe;
+    ComplexHornerValueRe = ComplexHornerPointRe * valueRe - ComplexHornerPointIm * valueIm + lastRe;
     double lastIm = Pv[n];
-    rn = rl * valueIm + ri * valueRe + lastIm;
-    ry = derivativeRe;
-    sd = derivativeIm;
-    if (rq != 0)
+    ComplexHornerValueIm = ComplexHornerPointRe * valueIm + ComplexHornerPointIm * valueRe + lastIm;
+    ComplexHornerDerivativeRe = derivativeRe;
+    ComplexHornerDerivativeIm = derivativeIm;
+    if (ComplexHornerRootTest != 0)
     {
       double boundRe = Math.Abs(valueRe) + errorRe;
       double boundIm = Math.Abs(valueIm) + errorIm;
-      double finalErrorRe = Math.Abs(lastRe) + (boundIm * absIm + boundRe * absRe) + Math.Abs(rv) * 2d;
-      double finalErrorIm = Math.Abs(lastIm) + (boundRe * absIm + boundIm * absRe) + Math.Abs(rn) * 2d;
+      double finalErrorRe = Math.Abs(lastRe) + (boundIm * absIm + boundRe * absRe) + Math.Abs(ComplexHornerValueRe) * 2d;
+      double finalErrorIm = Math.Abs(lastIm) + (boundRe * absIm + boundIm * absRe) + Math.Abs(ComplexHornerValueIm) * 2d;
       // The tolerance is widened to tol * (1+tol)^(5n); for n = 2 that is about tol * (1 + 10
-      // tol). rq is overwritten with 1 only when both parts of the value lie within that multiple
+      // tol). ComplexHornerRootTest is overwritten with 1 only when both parts of the value lie within that multiple
       // of their bounds.
       double factor = PowInt(tol + 1d, n * 5) * tol;
-      rq = Math.Abs(rv) <= factor * finalErrorRe && Math.Abs(rn) <= factor * finalErrorIm ? 1 : 0;
+      ComplexHornerRootTest = Math.Abs(ComplexHornerValueRe) <= factor * finalErrorRe && Math.Abs(ComplexHornerValueIm) <= factor * finalErrorIm ? 1 : 0;
     }
   }
 

@@ -5,49 +5,53 @@ using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
 	/// <summary>
-	/// State of the complex Jenkins-Traub steps: tk entries of the polynomials (th, tb), (tf, so)
-	/// and (ss, sv), the shift (st, ta), and sz, the Newton steps that auf takes.
+	/// State of the complex Jenkins-Traub steps: ComplexShiftPolyLength entries of the quotient of P,
+	/// the quotient of the shift polynomial H and H itself (real and imaginary parts), the factor t
+	/// that ComplexNextShiftPolynomial multiplies H's quotient by, and CauchyNewtonSteps, the Newton
+	/// steps that CauchyLowerBound takes.
 	/// </summary>
-	internal static int tk;
-	internal static double* th, tb, tf, so, ss, sv;
-	internal static double st, ta;
-	internal static int sz;
+	internal static int ComplexShiftPolyLength;
+	internal static double* ComplexPolyQuotientRe, ComplexPolyQuotientIm, ComplexShiftPolyQuotientRe, ComplexShiftPolyQuotientIm, ComplexShiftPolyRe, ComplexShiftPolyIm;
+	internal static double ComplexCorrectionRe, ComplexCorrectionIm;
+	internal static int CauchyNewtonSteps;
 
 	/// <summary>
-	/// For bol == 0, entry k ≥ 1 is the complex product of (st, ta) with entry k−1 of (tf, so),
-	/// plus entry k of (th, tb), and entry 0 copies (th, tb). Otherwise (tf, so) shifts up one
-	/// place with 0 in front. Only entries 0 to tk−1 are written.
+	/// For bol == 0, entry k ≥ 1 is the complex product of (ComplexCorrectionRe, ComplexCorrectionIm)
+	/// with entry k−1 of (ComplexShiftPolyQuotientRe, ComplexShiftPolyQuotientIm), plus entry k of
+	/// (ComplexPolyQuotientRe, ComplexPolyQuotientIm), and entry 0 copies the latter. Otherwise
+	/// (ComplexShiftPolyQuotientRe, ComplexShiftPolyQuotientIm) shifts up one
+	/// place with 0 in front. Only entries 0 to ComplexShiftPolyLength−1 are written.
 	/// </summary>
-	internal static void auc(int bol)
+	internal static void ComplexNextShiftPolynomial(int bol)
 	{
 		if (bol == 0)
 		{
-			for (int k = 1; k < tk; k++)
+			for (int k = 1; k < ComplexShiftPolyLength; k++)
 			{
-				double y = tf[k - 1];
-				double x = so[k - 1];
-				ss[k] = st * y - ta * x + th[k];
-				sv[k] = st * x + ta * y + tb[k];
+				double y = ComplexShiftPolyQuotientRe[k - 1];
+				double x = ComplexShiftPolyQuotientIm[k - 1];
+				ComplexShiftPolyRe[k] = ComplexCorrectionRe * y - ComplexCorrectionIm * x + ComplexPolyQuotientRe[k];
+				ComplexShiftPolyIm[k] = ComplexCorrectionRe * x + ComplexCorrectionIm * y + ComplexPolyQuotientIm[k];
 			}
-			*ss = *th;
-			*sv = *tb;
+			*ComplexShiftPolyRe = *ComplexPolyQuotientRe;
+			*ComplexShiftPolyIm = *ComplexPolyQuotientIm;
 		}
 		else
 		{
-			for (int k = 1; k < tk; k++)
+			for (int k = 1; k < ComplexShiftPolyLength; k++)
 			{
-				ss[k] = tf[k - 1];
-				sv[k] = so[k - 1];
+				ComplexShiftPolyRe[k] = ComplexShiftPolyQuotientRe[k - 1];
+				ComplexShiftPolyIm[k] = ComplexShiftPolyQuotientIm[k - 1];
 			}
-			*ss = 0d;
-			*sv = 0d;
+			*ComplexShiftPolyRe = 0d;
+			*ComplexShiftPolyIm = 0d;
 		}
 	}
 	/// <summary>
 	/// Horner evaluation of the complex polynomial at sr + i·si. q receives every partial sum and
 	/// pv ends as the value. pr, pi, qr and qi hold nn + 1 entries.
 	/// </summary>
-	internal static void aud(int nn, double sr, double si, double* pr, double* pi, double* qr, double* qi, double* pvr, double* pvi)
+	internal static void EvaluateComplexPolynomial(int nn, double sr, double si, double* pr, double* pi, double* qr, double* qi, double* pvr, double* pvi)
 	{
 		*qr = *pr;
 		*qi = *pi;
@@ -67,20 +71,20 @@ internal unsafe partial class Module1
 	/// The moduli of the Horner partial sums are accumulated with weight ms, then scaled by are +
 	/// mre with mp·mre subtracted. q[0] enters both the starting value and the k = 0 term.
 	/// </summary>
-	internal static double aue(int nn, double* qr, double* qi, double ms, double mp, double are, double mre)
+	internal static double ComplexEvaluationErrorBound(int nn, double* qr, double* qi, double ms, double mp, double are, double mre)
 	{
 		double sum = are + mre;
-		double e = aui(*qr, *qi) * mre / sum;
+		double e = ComplexModulus(*qr, *qi) * mre / sum;
 		for (int k = 0; k <= nn; k++)
 		{
-			e = aui(qr[k], qi[k]) + e * ms;
+			e = ComplexModulus(qr[k], qi[k]) + e * ms;
 		}
 		return sum * e - mp * mre;
 	}
 	/// <summary>
 	/// pt[nn] is negated in place, so the caller's array changes.
 	/// </summary>
-	internal static void auf(int nn, double* pt, double* q, double* fn_val)
+	internal static void CauchyLowerBound(int nn, double* pt, double* q, double* fn_val)
 	{
 		double x;
 		double xm;
@@ -138,7 +142,7 @@ internal unsafe partial class Module1
 				// Stops once the step is at most 0.5% of x.
 				dx = f / df;
 				x -= dx;
-				sz = sz + 1;
+				CauchyNewtonSteps = CauchyNewtonSteps + 1;
 			}
 			while (Math.Abs(dx / x) > 0.005);
 		}
@@ -148,7 +152,7 @@ internal unsafe partial class Module1
 	/// The factor depends only on the largest entry and the smallest nonzero entry. It is 1 when
 	/// both lie within [smalno/eta, sqrt(infin)].
 	/// </summary>
-	internal static double aug(int nn, double* pt, double eta, double infin, double smalno, double @base)
+	internal static double PolynomialScaleFactor(int nn, double* pt, double eta, double infin, double smalno, double @base)
 	{
 		double high = Math.Sqrt(infin);
 		double low = smalno / eta; // reciprocal underflow
@@ -196,7 +200,7 @@ internal unsafe partial class Module1
 	/// intermediate products stay in range. A zero divisor gives double.MaxValue in both parts. For
 	/// example, 1/(2i) gives ratio 0, denom 2, result 0 − 0.5i.
 	/// </summary>
-	internal static void auh(double ar, double ai, double br, double bi, double* cr, double* ci)
+	internal static void ComplexDivide(double ar, double ai, double br, double bi, double* cr, double* ci)
 	{
 		double ratio, denom;
 		if (br == 0d && bi == 0d)
@@ -223,7 +227,7 @@ internal unsafe partial class Module1
 	/// Modulus with the larger part factored out so squaring cannot overflow: (3, 4) gives
 	/// 4·√(0.5625 + 1) = 5. Equal parts, including both zero, take the last branch and avoid 0/0.
 	/// </summary>
-	internal static double aui(double r, double i)
+	internal static double ComplexModulus(double r, double i)
 	{
 		double fn_val;
 		double absRe, absIm;
@@ -247,7 +251,7 @@ internal unsafe partial class Module1
 	/// IEEE double values: eta is the machine epsilon 2^-52, and smalno is the smallest normal
 	/// value.
 	/// </summary>
-	internal static void auj(double* eta, double* infiny, double* smalno, double* @base)
+	internal static void GetMachineConstants(double* eta, double* infiny, double* smalno, double* @base)
 	{
 		*@base = 2d;
 		*eta = 2.220446049250313E-16d;
@@ -512,7 +516,7 @@ internal unsafe partial class Module1
 	{
 		return Math.Log(_X);
 	}
-	internal static void avz()
+	internal static void InitLexerErrorStream()
 	{
 		err = (_iobuf*)((byte*)__iob_func() + 64);
 	}
@@ -552,20 +556,20 @@ internal unsafe partial class Module1
 	{
 		return Math.Abs(_X);
 	}
-	internal static double bwn(double _X, double _Y)
+	internal static double HypotDouble(double _X, double _Y)
 	{
 		return _hypot(_X, _Y);
 	}
-	internal static void axj()
+	internal static void InitLexerInputStream()
 	{
 		yyin = __iob_func();
 	}
-	internal static void axk()
+	internal static void InitLexerOutputStream()
 	{
 		yyout = (_iobuf*)((byte*)__iob_func() + 32);
 	}
 	/// <summary>
-	/// The lexer's standard streams, set by avz, axj and axk.
+	/// The lexer's standard streams, set by InitLexerErrorStream, InitLexerInputStream and InitLexerOutputStream.
 	/// </summary>
 	internal static _iobuf* err, yyin, yyout;
 

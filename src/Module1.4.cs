@@ -1016,23 +1016,23 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// bjm's root abo + i*abl in; the remainder (abw, abp), its derivative terms (abz, acf) and
-    /// the convergence flag abr out.
+    /// EvaluateRealHorner's root RealHornerPointRe + i*RealHornerPointIm in; the remainder (RealHornerValueRe, RealHornerValueIm), its derivative terms (RealHornerDerivativeRe, RealHornerDerivativeIm) and
+    /// the convergence flag RealHornerRootTest out.
     /// </summary>
-    internal static double abo, abl, abw, abp, abz, acf;
-    internal static int abr;
+    internal static double RealHornerPointRe, RealHornerPointIm, RealHornerValueRe, RealHornerValueIm, RealHornerDerivativeRe, RealHornerDerivativeIm;
+    internal static int RealHornerRootTest;
 
     /// <summary>
-    /// Treats x*x + p*x + q, with p = -2*abo and q = abl*abl + abo*abo, as a quadratic factor. It
-    /// runs a three-term recurrence over a[0..n], producing the remainder terms abw and abp plus
-    /// the c sequence used for their partial derivatives. abr ends as 1 only when the remainder is
+    /// Treats x*x + p*x + q, with p = -2*RealHornerPointRe and q = RealHornerPointIm*RealHornerPointIm + RealHornerPointRe*RealHornerPointRe, as a quadratic factor. It
+    /// runs a three-term recurrence over a[0..n], producing the remainder terms RealHornerValueRe and RealHornerValueIm plus
+    /// the c sequence used for their partial derivatives. RealHornerRootTest ends as 1 only when the remainder is
     /// below the rounding-error bound scaled by tol. It needs n &gt;= 1, because a[n-1] and a[n]
     /// are read.
     /// </summary>
-    internal static unsafe void bjm(double* a, int n, double tol)
+    internal static unsafe void EvaluateRealHorner(double* a, int n, double tol)
     {
-        double linear = abo * -2d;
-        double constant = abl * abl + abo * abo;
+        double linear = RealHornerPointRe * -2d;
+        double constant = RealHornerPointIm * RealHornerPointIm + RealHornerPointRe * RealHornerPointRe;
         double modulus = Math.Sqrt(constant);
         // The two previous values of each recurrence start at zero, so the first step reduces to b
         // = a[k] - b*linear.
@@ -1067,31 +1067,31 @@ internal unsafe partial class Module1
             while (k <= last);
         }
         // The last b is computed apart from the loop, because its predecessor must stay in
-        // previousB for the abw formula.
+        // previousB for the RealHornerValueRe formula.
         double beforeLast = previousB;
         previousB = b;
         b = a[n - 1] - b * linear - beforeLast * constant;
-        // Real part of the remainder at the root abo + i*abl. It uses b_{n-1}, a[n] and b_{n-2},
+        // Real part of the remainder at the root RealHornerPointRe + i*RealHornerPointIm. It uses b_{n-1}, a[n] and b_{n-2},
         // so it has to follow the final b update.
-        abw = abo * b + a[n] - previousB * constant;
-        abp = abl * b;
-        abz = b - previousC * 2d * abl * abl;
-        acf = (c - abo * previousC) * (abl * 2d);
+        RealHornerValueRe = RealHornerPointRe * b + a[n] - previousB * constant;
+        RealHornerValueIm = RealHornerPointIm * b;
+        RealHornerDerivativeRe = b - previousC * 2d * RealHornerPointIm * RealHornerPointIm;
+        RealHornerDerivativeIm = (c - RealHornerPointRe * previousC) * (RealHornerPointIm * 2d);
         double absB = Math.Abs(b);
-        bound = Math.Abs(abw) + (bound * modulus + absB) * modulus;
+        bound = Math.Abs(RealHornerValueRe) + (bound * modulus + absB) * modulus;
         // The tolerance is inflated by (1 + tol)^(4n+3), so the threshold grows with the number of
         // rounding steps in the recurrence.
         double factor = PowInt(tol + 1d, n * 4 + 3);
-        // Convergence test: the remainder magnitude sqrt(abp^2 + abw^2) must fall below the
+        // Convergence test: the remainder magnitude sqrt(RealHornerValueIm^2 + RealHornerValueRe^2) must fall below the
         // accumulated error estimate times tol. If the bracketed estimate is negative, the test
-        // fails and abr is 0.
-        if (Math.Sqrt(abp * abp + abw * abw) < (Math.Abs(abo * b) * 2d - (Math.Abs(abw) + absB * modulus) * 8d + bound * 10d) * tol * factor)
+        // fails and RealHornerRootTest is 0.
+        if (Math.Sqrt(RealHornerValueIm * RealHornerValueIm + RealHornerValueRe * RealHornerValueRe) < (Math.Abs(RealHornerPointRe * b) * 2d - (Math.Abs(RealHornerValueRe) + absB * modulus) * 8d + bound * 10d) * tol * factor)
         {
-            abr = 1;
+            RealHornerRootTest = 1;
         }
         else
         {
-            abr = 0;
+            RealHornerRootTest = 0;
         }
     }
 

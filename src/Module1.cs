@@ -60,16 +60,16 @@ internal partial class Module1
 	internal static int anl;
 
 	/// <summary>
-	/// Runs the module's initializers: the standard streams of the lexer (avz, axj, axk) and the
-	/// exit handlers that release the sort buffers (bjv, bjx).
+	/// Runs the module's initializers: the standard streams of the lexer (InitLexerErrorStream, InitLexerInputStream, InitLexerOutputStream) and the
+	/// exit handlers that release the sort buffers (RegisterRootSortBuffersRelease, RegisterRootSortSpareRelease).
 	/// </summary>
 	static Module1()
 	{
-		avz();
-		axj();
-		axk();
-		bjv();
-		bjx();
+		InitLexerErrorStream();
+		InitLexerInputStream();
+		InitLexerOutputStream();
+		RegisterRootSortBuffersRelease();
+		RegisterRootSortSpareRelease();
 	}
 
 	/// <summary>

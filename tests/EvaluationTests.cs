@@ -10,40 +10,40 @@ public unsafe class EvaluationTests
     {
         // z² − (3 + i)z + (2 + 2i) = (z − 1 − i)(z − 2).
         double* re = Native.Doubles(1, -3, 2), im = Native.Doubles(0, -1, 2);
-        Module1.rl = 1; Module1.ri = 1; Module1.rq = 1;
+        Module1.ComplexHornerPointRe = 1; Module1.ComplexHornerPointIm = 1; Module1.ComplexHornerRootTest = 1;
         Module1.EvaluateComplexHorner(re, im, 2, 1e-15);
-        Assert.Equal(new[] { 0d, 0, -1, 1 }, new[] { Module1.rv, Module1.rn, Module1.ry, Module1.sd });
-        Assert.Equal(1, Module1.rq);
+        Assert.Equal(new[] { 0d, 0, -1, 1 }, new[] { Module1.ComplexHornerValueRe, Module1.ComplexHornerValueIm, Module1.ComplexHornerDerivativeRe, Module1.ComplexHornerDerivativeIm });
+        Assert.Equal(1, Module1.ComplexHornerRootTest);
 
-        Module1.rl = 0; Module1.ri = 0; Module1.rq = 1;
+        Module1.ComplexHornerPointRe = 0; Module1.ComplexHornerPointIm = 0; Module1.ComplexHornerRootTest = 1;
         Module1.EvaluateComplexHorner(re, im, 2, 1e-15);
-        Assert.Equal(new[] { 2d, 2, -3, -1 }, new[] { Module1.rv, Module1.rn, Module1.ry, Module1.sd });
-        Assert.Equal(0, Module1.rq);
+        Assert.Equal(new[] { 2d, 2, -3, -1 }, new[] { Module1.ComplexHornerValueRe, Module1.ComplexHornerValueIm, Module1.ComplexHornerDerivativeRe, Module1.ComplexHornerDerivativeIm });
+        Assert.Equal(0, Module1.ComplexHornerRootTest);
 
         // Without the request no test runs, even at a root.
-        Module1.rl = 2; Module1.ri = 0; Module1.rq = 0;
+        Module1.ComplexHornerPointRe = 2; Module1.ComplexHornerPointIm = 0; Module1.ComplexHornerRootTest = 0;
         Module1.EvaluateComplexHorner(re, im, 2, 1e-15);
-        Assert.Equal(0, Module1.rv);
-        Assert.Equal(0, Module1.rq);
+        Assert.Equal(0, Module1.ComplexHornerValueRe);
+        Assert.Equal(0, Module1.ComplexHornerRootTest);
     }
 
     [Fact]
-    public void BjmGivesValueAndDerivativeAtAComplexPoint()
+    public void RealHornerGivesValueAndDerivativeAtAComplexPoint()
     {
         // p(i) = 0, p'(i) = 6 + 2i; p(1 + i) = 1 − 3i, p'(1 + i) = −5 − 4i.
-        Module1.abo = 0; Module1.abl = 1;
-        Module1.bjm(Quartic(), 4, 1e-15);
-        Assert.Equal(new[] { 0d, 0, 6, 2 }, new[] { Module1.abw, Module1.abp, Module1.abz, Module1.acf });
-        Assert.Equal(1, Module1.abr);
+        Module1.RealHornerPointRe = 0; Module1.RealHornerPointIm = 1;
+        Module1.EvaluateRealHorner(Quartic(), 4, 1e-15);
+        Assert.Equal(new[] { 0d, 0, 6, 2 }, new[] { Module1.RealHornerValueRe, Module1.RealHornerValueIm, Module1.RealHornerDerivativeRe, Module1.RealHornerDerivativeIm });
+        Assert.Equal(1, Module1.RealHornerRootTest);
 
-        Module1.abo = 1; Module1.abl = 1;
-        Module1.bjm(Quartic(), 4, 1e-15);
-        Assert.Equal(new[] { 1d, -3, -5, -4 }, new[] { Module1.abw, Module1.abp, Module1.abz, Module1.acf });
-        Assert.Equal(0, Module1.abr);
+        Module1.RealHornerPointRe = 1; Module1.RealHornerPointIm = 1;
+        Module1.EvaluateRealHorner(Quartic(), 4, 1e-15);
+        Assert.Equal(new[] { 1d, -3, -5, -4 }, new[] { Module1.RealHornerValueRe, Module1.RealHornerValueIm, Module1.RealHornerDerivativeRe, Module1.RealHornerDerivativeIm });
+        Assert.Equal(0, Module1.RealHornerRootTest);
 
         // A quadratic skips the loop: p = x² + 1 at 1 + i.
-        Module1.bjm(Native.Doubles(1, 0, 1), 2, 1e-15);
-        Assert.Equal(new[] { 1d, 2, 2, 2 }, new[] { Module1.abw, Module1.abp, Module1.abz, Module1.acf });
+        Module1.EvaluateRealHorner(Native.Doubles(1, 0, 1), 2, 1e-15);
+        Assert.Equal(new[] { 1d, 2, 2, 2 }, new[] { Module1.RealHornerValueRe, Module1.RealHornerValueIm, Module1.RealHornerDerivativeRe, Module1.RealHornerDerivativeIm });
     }
 
     [Fact]

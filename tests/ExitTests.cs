@@ -5,15 +5,15 @@ public unsafe class ExitTests
     [Fact]
     public void ExitHandlersReleaseTheSortBuffers()
     {
-        Module1.bka(3);
+        Module1.AllocateRootSortBuffers(3);
         Module1._app_exit_callback();
         Assert.Equal(0, Module1.max_allocated);
-        Assert.True(Module1.ahd == null && Module1.ahh == null && Module1.ahc == null);
-        Module1.bka(1);
+        Assert.True(Module1.RootSortIndices == null && Module1.RootSortValues == null && Module1.RootSortSpareIndices == null);
+        Module1.AllocateRootSortBuffers(1);
         Assert.Equal(1, Module1.max_allocated);
-        Assert.True(Module1.ahd != null && Module1.ahh != null && Module1.ahc != null);
+        Assert.True(Module1.RootSortIndices != null && Module1.RootSortValues != null && Module1.RootSortSpareIndices != null);
         // registers them again for the process exit
-        Module1.bjv();
-        Module1.bjx();
+        Module1.RegisterRootSortBuffersRelease();
+        Module1.RegisterRootSortSpareRelease();
     }
 }

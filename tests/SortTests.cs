@@ -7,41 +7,41 @@ public unsafe class SortTests
         var order = new int[n];
         for (int j = 1; j <= n; j++)
         {
-            order[j - 1] = Module1.ahd[j];
+            order[j - 1] = Module1.RootSortIndices[j];
         }
         return order;
     }
 
     [Fact]
-    public void BkaBuffersSortRootsAndBjzReleasesThem()
+    public void SortBuffersSortRootsAndAreReleased()
     {
-        Module1.bjz();
-        Module1.bka(4);
+        Module1.FreeRootSortBuffers();
+        Module1.AllocateRootSortBuffers(4);
         Assert.Equal(4, Module1.max_allocated);
-        Assert.True(Module1.ahd != null && Module1.ahc != null);
+        Assert.True(Module1.RootSortIndices != null && Module1.RootSortSpareIndices != null);
         double[] roots = { 2, 0, 1, 5, 1, -5, -0.5, 0 };
-        double* h = (double*)Module1.ahh;
+        double* h = (double*)Module1.RootSortValues;
         for (int k = 0; k < 8; k++)
         {
             Assert.Equal(0, h[k + 2]);
             h[k + 2] = roots[k];
         }
 
-        Module1.bke(4, Module1.ahh, Module1.ahd);
+        Module1.SortRootsByRealPart(4, Module1.RootSortValues, Module1.RootSortIndices);
         Assert.Equal(new[] { 4, 3, 2, 1 }, Order(4));
         // Moduli 2, √26, √26, 0.5; the equal pair is never swapped.
-        Module1.bkf(4, Module1.ahh, Module1.ahd);
+        Module1.SortRootsByModulus(4, Module1.RootSortValues, Module1.RootSortIndices);
         Assert.Equal(new[] { 4, 1, 3, 2 }, Order(4));
 
-        int* ahd = Module1.ahd, ahc = Module1.ahc;
-        std.be* ahh = Module1.ahh;
-        Module1.bka(2);
-        Assert.True(Module1.ahd == ahd && Module1.ahh == ahh && Module1.ahc == ahc);
+        int* indices = Module1.RootSortIndices, spare = Module1.RootSortSpareIndices;
+        std.be* values = Module1.RootSortValues;
+        Module1.AllocateRootSortBuffers(2);
+        Assert.True(Module1.RootSortIndices == indices && Module1.RootSortValues == values && Module1.RootSortSpareIndices == spare);
         Assert.Equal(4, Module1.max_allocated);
         Assert.Equal(-0.5, h[8]);
 
-        Module1.bjz();
-        Assert.True(Module1.ahd == null && Module1.ahh == null && Module1.ahc == ahc);
+        Module1.FreeRootSortBuffers();
+        Assert.True(Module1.RootSortIndices == null && Module1.RootSortValues == null && Module1.RootSortSpareIndices == spare);
         Assert.Equal(0, Module1.max_allocated);
     }
 }

@@ -18,27 +18,27 @@ internal unsafe partial class Module1
     internal static double are, mre, eta;
 
     /// <summary>
-    /// The root that bjp finds (szi stays 0), and the quadratic factor x²+u·x+v of the
+    /// The root that RealIteration finds (szi stays 0), and the quadratic factor x²+u·x+v of the
     /// quadratic steps.
     /// </summary>
     internal static double szr, szi, u, v;
 
     /// <summary>
-    /// Terms of the quadratic steps that bjq sets for bjr and bjs.
+    /// Terms of the quadratic steps that CalculateQuadraticScalars sets for NextShiftPolynomial and EstimateQuadraticFactor.
     /// </summary>
     internal static double a, b, c, d, e, f, g, h, a1, a3, a7;
 
     /// <summary>
-    /// Counts the passes of bjp.
+    /// Counts the passes of RealIteration.
     /// </summary>
-    internal static int ada;
+    internal static int RealIterationCount;
 
     /// <summary>
     /// Iterates toward a real root starting from *sss. On success *nz is 1 and the root is left in
     /// szr with szi 0. If the iterates stall near a cluster, *iflag is 1 and *sss holds the last
     /// point for a quadratic step. After 10 passes without either, it returns with both flags 0.
     /// </summary>
-    internal static void bjp(double* sss, int* nz, int* iflag)
+    internal static void RealIteration(double* sss, int* nz, int* iflag)
     {
         double correction = 0d;
         double previousMagnitude = 0d;
@@ -50,7 +50,7 @@ internal unsafe partial class Module1
 
         while (true)
         {
-            ada = ada + 1;
+            RealIterationCount = RealIterationCount + 1;
             // Horner evaluation of p[0..n] at root, with p[0] taken first. The partial sums go to
             // qp, so qp[n] and value end up as p(root).
             double value = *p;
@@ -188,7 +188,7 @@ internal unsafe partial class Module1
     /// means both are negligible (under 100·eta times K's tail). Type 1 scales by c when
     /// |d|&lt;|c|, and type 2 scales by d.
     /// </summary>
-    internal static void bjq(int* type)
+    internal static void CalculateQuadraticScalars(int* type)
     {
         int last = n - 1;
         d = *k;
@@ -243,10 +243,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Forms the next K from the type picked by bjq. Type 3 shifts qk by two places with zeros in
+    /// Forms the next K from the type picked by CalculateQuadraticScalars. Type 3 shifts qk by two places with zeros in
     /// k[0] and k[1].
     /// </summary>
-    internal static void bjr(int* type)
+    internal static void NextShiftPolynomial(int* type)
     {
         int j;
         int kind = *type;
@@ -292,7 +292,7 @@ internal unsafe partial class Module1
             else
             {
                 // Overwrites the fields a7 and a3 with their values divided by a1. Later readers
-                // of those fields see the divided values until bjq runs again.
+                // of those fields see the divided values until CalculateQuadraticScalars runs again.
                 a7 = a7 / a1;
                 a3 = a3 / a1;
                 *k = *qp;
@@ -312,10 +312,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Computes new quadratic factor coefficients from the fields set by bjq. Both outputs are 0
+    /// Computes new quadratic factor coefficients from the fields set by CalculateQuadraticScalars. Both outputs are 0
     /// for type 3 and when c4 is 0.
     /// </summary>
-    internal static void bjs(int type, double* uu, double* vv)
+    internal static void EstimateQuadraticFactor(int type, double* uu, double* vv)
     {
         if (type == 3)
         {
@@ -365,7 +365,7 @@ internal unsafe partial class Module1
     /// last two running terms. Reads p[1], so nn must be at least 1. Example: p=[1,3,2], u=3, v=2
     /// gives *b=0 and *a=0, so the division is exact.
     /// </summary>
-    internal static void bjt(int nn, double* u, double* v, double* p, double* q, double* a, double* b)
+    internal static void QuadraticSyntheticDivision(int nn, double* u, double* v, double* p, double* q, double* a, double* b)
     {
         double first = *p;
         *b = first;
@@ -392,7 +392,7 @@ internal unsafe partial class Module1
     /// Roots of a·x² + b1·x + c. For a complex pair, sr/lr get the real part, si is positive and li
     /// negative. Example: a=1, b1=-3, c=2 gives lr=2, sr=1.
     /// </summary>
-    internal static void bju(double a, double b1, double c, double* sr, double* si, double* lr, double* li)
+    internal static void SolveQuadratic(double a, double b1, double c, double* sr, double* si, double* lr, double* li)
     {
         double realPart;
         double absC;
@@ -509,97 +509,97 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Registers bjw to run when the process exits.
+    /// Registers ReleaseRootSortBuffersAtExit to run when the process exits.
     /// </summary>
-    internal static void bjv()
+    internal static void RegisterRootSortBuffersRelease()
     {
-        _atexit_m((delegate*<void>)&bjw);
+        _atexit_m((delegate*<void>)&ReleaseRootSortBuffersAtExit);
     }
 
-    internal static void bjx()
+    internal static void RegisterRootSortSpareRelease()
     {
-        _atexit_m((delegate*<void>)&bjy);
+        _atexit_m((delegate*<void>)&ReleaseRootSortSpareIndices);
     }
 
     /// <summary>
-    /// Sort buffers of bka: ahd and ahh from calloc, ahc from buc; max_allocated is how many
+    /// Sort buffers of AllocateRootSortBuffers: RootSortIndices and RootSortValues from calloc, RootSortSpareIndices from buc; max_allocated is how many
     /// roots they hold.
     /// </summary>
-    internal static int* ahd;
-    internal static be* ahh;
-    internal static int* ahc;
+    internal static int* RootSortIndices;
+    internal static be* RootSortValues;
+    internal static int* RootSortSpareIndices;
     internal static int max_allocated;
 
     /// <summary>
-    /// Exit handler of bjv: releases ahd and ahh through bjz.
+    /// Exit handler of RegisterRootSortBuffersRelease: releases RootSortIndices and RootSortValues through FreeRootSortBuffers.
     /// </summary>
-    internal static void bjw()
+    internal static void ReleaseRootSortBuffersAtExit()
     {
-        bjz();
+        FreeRootSortBuffers();
     }
 
     /// <summary>
-    /// Exit handler of bjx: releases ahc, the buffer that bjz leaves.
+    /// Exit handler of RegisterRootSortSpareRelease: releases RootSortSpareIndices, the buffer that FreeRootSortBuffers leaves.
     /// </summary>
-    internal static void bjy()
+    internal static void ReleaseRootSortSpareIndices()
     {
-        if (ahc != null)
+        if (RootSortSpareIndices != null)
         {
-            bub(ahc);
+            bub(RootSortSpareIndices);
         }
 
-        ahc = null;
+        RootSortSpareIndices = null;
     }
 
     /// <summary>
-    /// Resets max_allocated to 0 so the next bka call allocates afresh.
+    /// Resets max_allocated to 0 so the next AllocateRootSortBuffers call allocates afresh.
     /// </summary>
-    internal static void bjz()
+    internal static void FreeRootSortBuffers()
     {
-        if (ahd != null)
+        if (RootSortIndices != null)
         {
-            free(ahd);
+            free(RootSortIndices);
         }
 
-        if (ahh != null)
+        if (RootSortValues != null)
         {
-            free(ahh);
+            free(RootSortValues);
         }
 
-        ahd = null;
-        ahh = null;
+        RootSortIndices = null;
+        RootSortValues = null;
         max_allocated = 0;
     }
 
     /// <summary>
-    /// Grows only: a smaller n keeps the buffers. Old contents are discarded, and ahd/ahh come back
+    /// Grows only: a smaller n keeps the buffers. Old contents are discarded, and RootSortIndices/RootSortValues come back
     /// zeroed from calloc. There are n+1 entries because the sort routines index from 1 to n.
     /// </summary>
-    internal static void bka(int n)
+    internal static void AllocateRootSortBuffers(int n)
     {
         if (n > max_allocated)
         {
-            if (ahd != null)
+            if (RootSortIndices != null)
             {
-                free(ahd);
+                free(RootSortIndices);
             }
 
-            if (ahh != null)
+            if (RootSortValues != null)
             {
-                free(ahh);
+                free(RootSortValues);
             }
 
-            if (ahc != null)
+            if (RootSortSpareIndices != null)
             {
-                bub(ahc);
+                bub(RootSortSpareIndices);
             }
 
             max_allocated = n;
             int count = n + 1;
-            ahd = (int*)calloc((uint)count, 4u);
+            RootSortIndices = (int*)calloc((uint)count, 4u);
             // Each be entry is 16 bytes: the real part at offset 0 and the imaginary part at
             // offset 8.
-            ahh = (be*)calloc((uint)count, 16u);
+            RootSortValues = (be*)calloc((uint)count, 16u);
             int bytes;
             // count·4 overflows 32 bits above 1073741823, so -1 is passed instead of a wrapped
             // size.
@@ -612,11 +612,11 @@ internal unsafe partial class Module1
                 bytes = -1;
             }
 
-            ahc = (int*)buc((uint)bytes);
+            RootSortSpareIndices = (int*)buc((uint)bytes);
         }
     }
 
-    internal static void bkd(lu* i)
+    internal static void DestroyComplexVector(lu* i)
     {
         blo((lx*)i);
     }
@@ -626,7 +626,7 @@ internal unsafe partial class Module1
     /// ties by imaginary part. solution itself is not moved. n ≤ 0 does nothing. Example:
     /// (2,0),(1,5),(1,-5) gives 3,2,1.
     /// </summary>
-    internal static void bke(int n, be* solution, int* sort_index)
+    internal static void SortRootsByRealPart(int n, be* solution, int* sort_index)
     {
         int j = 1;
         if (1 <= n)
@@ -685,7 +685,7 @@ internal unsafe partial class Module1
     /// Same exchange sort, keyed on squared modulus, which orders the same as modulus without a
     /// sqrt. Equal moduli are never swapped.
     /// </summary>
-    internal static void bkf(int n, be* solution, int* sort_index)
+    internal static void SortRootsByModulus(int n, be* solution, int* sort_index)
     {
         int j = 1;
         if (1 <= n)
