@@ -320,27 +320,27 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// vector&lt;complex_precision&gt;(const vector&amp;): copy-constructs from _Right.
 	/// </summary>
-	internal static lx* bkt(lx* i, lx* _Right)
+	internal static lx* InitComplexVectorBase(lx* i, lx* _Right)
 	{
 		*(int*)i = 0;
 		*(int*)((nint)i + 4) = 0;
 		*(int*)((nint)i + 8) = 0;
-		bnr(i, _Right);
+		AssignComplexVectorBase(i, _Right);
 		return i;
 	}
 
 	/// <summary>
 	/// vector&lt;complex_precision&gt;(n): room for n elements, each a zero.
 	/// </summary>
-	internal static lx* bkt(lx* i, uint _Count)
+	internal static lx* InitComplexVectorBase(lx* i, uint _Count)
 	{
 		*(int*)i = 0;
 		*(int*)((nint)i + 4) = 0;
 		*(int*)((nint)i + 8) = 0;
 		if (_Count != 0u)
 		{
-			ip* first = bmt(null, _Count);
-			bnj(first, _Count, null);
+			ip* first = AllocateComplexPrecisions(null, _Count);
+			InitComplexPrecisionRange(first, _Count, null);
 			*(int*)i = (int)first;
 			*(int*)((nint)i + 4) = (int)first + (int)(_Count * 72u);
 			*(int*)((nint)i + 8) = *(int*)((nint)i + 4);
@@ -352,22 +352,22 @@ internal unsafe partial class Module1
 	/// vector&lt;complex_precision&gt;::operator=: destroys the elements, takes a larger block when
 	/// the capacity is short, and copy-constructs each element of _Right.
 	/// </summary>
-	internal static lx* bnr(lx* i, lx* _Right)
+	internal static lx* AssignComplexVectorBase(lx* i, lx* _Right)
 	{
 		if (i != _Right)
 		{
-			uint count = bll(_Right);
-			bnu(i);
-			if (count > bns(i))
+			uint count = ComplexVectorSize(_Right);
+			ClearComplexVector(i);
+			if (count > ComplexVectorCapacity(i))
 			{
-				blo(i);
-				*(int*)i = (int)bmt(null, count);
+				TidyComplexVector(i);
+				*(int*)i = (int)AllocateComplexPrecisions(null, count);
 				*(int*)((nint)i + 8) = *(int*)i + (int)(count * 72u);
 			}
 			for (uint k = 0u; k < count; k++)
 			{
-				ip* source = blm(_Right, k);
-				ip* target = blm(i, k);
+				ip* source = ComplexVectorAt(_Right, k);
+				ip* target = ComplexVectorAt(i, k);
 				axq((float_precision*)target, (float_precision*)source);
 				axq((float_precision*)((nint)target + 36), (float_precision*)((nint)source + 36));
 			}
@@ -378,23 +378,23 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// vector&lt;vector&lt;complex_precision&gt;&gt;::_Reserve: room for _Count more elements. A new
-	/// block of the capacity blw gives takes the elements by moving their three pointers, and the
+	/// block of the capacity ComplexVectorListGrownCapacity gives takes the elements by moving their three pointers, and the
 	/// old block is freed.
 	/// </summary>
-	internal static void bld(lv* i, uint _Count)
+	internal static void GrowComplexVectorList(lv* i, uint _Count)
 	{
-		uint size = blu(i);
-		if (size + _Count > bmn(i))
+		uint size = ComplexVectorListSize(i);
+		if (size + _Count > ComplexVectorListCapacity(i))
 		{
-			uint capacity = blw(i, size + _Count);
-			lu* block = bmp(null, capacity);
+			uint capacity = ComplexVectorListGrownCapacity(i, size + _Count);
+			lu* block = AllocateComplexVectorsForList(null, capacity);
 			if (size != 0u)
 			{
 				memmove(block, (void*)*(int*)i, size * 12u);
 			}
 			if (*(int*)i != 0)
 			{
-				bma(null, (lu*)*(int*)i, bmn(i));
+				DeallocateComplexVectorsForList(null, (lu*)*(int*)i, ComplexVectorListCapacity(i));
 			}
 			*(int*)i = (int)block;
 			*(int*)((nint)i + 4) = (int)block + (int)(size * 12u);
@@ -405,7 +405,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Default-constructs _Count complex_precision zeros from _First.
 	/// </summary>
-	internal static void bog(ip* _First, uint _Count, mg* _Al, int A_3, _Nonscalar_ptr_iterator_tag A_4)
+	internal static void InitComplexPrecisionRangeTagged(ip* _First, uint _Count, mg* _Al, int A_3, _Nonscalar_ptr_iterator_tag A_4)
 	{
 		for (uint k = 0u; k < _Count; k++)
 		{
@@ -416,11 +416,11 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Copy-constructs [_First, _Last) at _Dest and returns the end of the copies.
 	/// </summary>
-	internal static lu* bph(lu* _First, lu* _Last, lu* _Dest, ma* _Al, int A_4, _Nonscalar_ptr_iterator_tag A_5)
+	internal static lu* CopyComplexVectorRangeTagged(lu* _First, lu* _Last, lu* _Dest, ma* _Al, int A_4, _Nonscalar_ptr_iterator_tag A_5)
 	{
 		for (; _First != _Last; _First = (lu*)((nint)_First + 12))
 		{
-			bkt((lx*)_Dest, (lx*)_First);
+			InitComplexVectorBase((lx*)_Dest, (lx*)_First);
 			_Dest = (lu*)((nint)_Dest + 12);
 		}
 		return _Dest;

@@ -9,7 +9,7 @@ public unsafe class VectorTests
     static lu* Inner(string d, uint n)
     {
         lu* v = (lu*)Module1.@new(12u);
-        Module1.bkt((lx*)v, n);
+        Module1.InitComplexVectorBase((lx*)v, n);
         for (uint k = 0; k < n; k++)
         {
             Set(v, k, d);
@@ -19,14 +19,14 @@ public unsafe class VectorTests
 
     static void Set(lu* v, uint k, string d)
     {
-        ip* x = Module1.blm((lx*)v, k);
+        ip* x = Module1.ComplexVectorAt((lx*)v, k);
         Module1.AssignString((ch*)((nint)x + 12), Native.Text("+" + k + d));
         Module1.AssignString((ch*)((nint)x + 48), Native.Text("-" + k + d));
     }
 
     static void Check(lu* v, uint k, string d)
     {
-        ip* x = Module1.blm((lx*)v, k);
+        ip* x = Module1.ComplexVectorAt((lx*)v, k);
         Assert.Equal("+" + k + d, Native.Read((ch*)((nint)x + 12)));
         Assert.Equal("-" + k + d, Native.Read((ch*)((nint)x + 48)));
     }
@@ -36,26 +36,26 @@ public unsafe class VectorTests
     [Fact]
     public void PushBackGrowsAndCopiesItsOwnElements()
     {
-        lv* vec = Module1.bkl((lv*)Module1.@new(12u));
+        lv* vec = Module1.InitComplexVectorList((lv*)Module1.@new(12u));
         lu* src = Inner(D, 2);
         for (int j = 0; j < 5; j++)
         {
             Set(src, 1, j + D);
-            Module1.bkp(vec, src);
+            Module1.AppendToComplexVectorList(vec, src);
             if (j == 0)
             {
-                Assert.Equal(1u, Module1.bmn(vec)); // 1.5 x 0 is short of the count
+                Assert.Equal(1u, Module1.ComplexVectorListCapacity(vec)); // 1.5 x 0 is short of the count
             }
         }
-        Assert.Equal(6u, Module1.bmn(vec)); // 4 grew to 6
-        Module1.bkp(vec, At(vec, 1)); // own element, room left
-        Module1.bkp(vec, At(vec, 0)); // own element, full: storage moves first
-        Assert.Equal(7u, Module1.blu(vec));
-        Assert.Equal(9u, Module1.bmn(vec));
+        Assert.Equal(6u, Module1.ComplexVectorListCapacity(vec)); // 4 grew to 6
+        Module1.AppendToComplexVectorList(vec, At(vec, 1)); // own element, room left
+        Module1.AppendToComplexVectorList(vec, At(vec, 0)); // own element, full: storage moves first
+        Assert.Equal(7u, Module1.ComplexVectorListSize(vec));
+        Assert.Equal(9u, Module1.ComplexVectorListCapacity(vec));
         int[] expect = { 0, 1, 2, 3, 4, 1, 0 };
         for (int j = 0; j < 7; j++)
         {
-            Assert.Equal(2u, Module1.bll((lx*)At(vec, j)));
+            Assert.Equal(2u, Module1.ComplexVectorSize((lx*)At(vec, j)));
             Check(At(vec, j), 0, D);
             Check(At(vec, j), 1, expect[j] + D);
         }
@@ -65,13 +65,13 @@ public unsafe class VectorTests
     public void CopyAndAssignAreDeep()
     {
         lu* src = Inner(D, 3);
-        lu* copy = Module1.bkj((lu*)Module1.@new(12u), src);
-        lu* shorter = Module1.bnd(Inner("9", 1), src);
+        lu* copy = Module1.InitComplexVector((lu*)Module1.@new(12u), src);
+        lu* shorter = Module1.AssignComplexVector(Inner("9", 1), src);
         lu* longer = Inner("9", 5);
         int block = *(int*)longer;
-        Module1.bnd(longer, src);
-        Module1.bnd(src, src);
-        Assert.Equal(3u, Module1.bll((lx*)src));
+        Module1.AssignComplexVector(longer, src);
+        Module1.AssignComplexVector(src, src);
+        Assert.Equal(3u, Module1.ComplexVectorSize((lx*)src));
         Check(src, 2, D);
         for (uint k = 0; k < 3; k++)
         {
@@ -79,38 +79,38 @@ public unsafe class VectorTests
         }
         foreach (lu* v in new[] { copy, shorter, longer })
         {
-            Assert.Equal(3u, Module1.bll((lx*)v));
+            Assert.Equal(3u, Module1.ComplexVectorSize((lx*)v));
             for (uint k = 0; k < 3; k++)
             {
                 Check(v, k, D);
             }
         }
-        Assert.Equal(2, Module1.bkr(copy));
+        Assert.Equal(2, Module1.ComplexVectorLastIndex(copy));
         Assert.Equal(block, *(int*)longer); // enough room: same block
-        Assert.Equal(-1, Module1.bkr(Module1.bkj((lu*)Module1.@new(12u))));
+        Assert.Equal(-1, Module1.ComplexVectorLastIndex(Module1.InitComplexVector((lu*)Module1.@new(12u))));
     }
 
     [Fact]
     public void ClearKeepsRoomDestroyReleases()
     {
-        lv* vec = Module1.bkl((lv*)Module1.@new(12u));
+        lv* vec = Module1.InitComplexVectorList((lv*)Module1.@new(12u));
         lu* src = Inner(D, 2);
         for (int j = 0; j < 3; j++)
         {
-            Module1.bkp(vec, src);
+            Module1.AppendToComplexVectorList(vec, src);
         }
         int begin = *(int*)vec;
-        Module1.bkq(vec);
-        Assert.Equal(0u, Module1.blu(vec));
-        Assert.Equal(3u, Module1.bmn(vec));
+        Module1.ClearComplexVectorList(vec);
+        Assert.Equal(0u, Module1.ComplexVectorListSize(vec));
+        Assert.Equal(3u, Module1.ComplexVectorListCapacity(vec));
         Assert.Equal(begin, *(int*)vec);
         for (int j = 0; j < 3; j++)
         {
             Assert.Equal(0, *(int*)At(vec, j)); // each inner vector destroyed
         }
-        Module1.bkp(vec, src);
-        Module1.bkm(vec);
-        Module1.bkm(vec); // a second destroy finds nothing to do
+        Module1.AppendToComplexVectorList(vec, src);
+        Module1.DestroyComplexVectorList(vec);
+        Module1.DestroyComplexVectorList(vec); // a second destroy finds nothing to do
         for (int j = 0; j < 3; j++)
         {
             Assert.Equal(0, ((int*)vec)[j]);

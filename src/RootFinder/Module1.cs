@@ -618,7 +618,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyComplexVector(lu* i)
     {
-        blo((lx*)i);
+        TidyComplexVector((lx*)i);
     }
 
     /// <summary>
@@ -738,13 +738,13 @@ internal unsafe partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static lu* bkj(lu* i, lu* A_0)
+    internal static lu* InitComplexVector(lu* i, lu* A_0)
     {
-        bkt((lx*)i, (lx*)A_0);
+        InitComplexVectorBase((lx*)i, (lx*)A_0);
         return i;
     }
 
-    internal static lv* bkl(lv* i)
+    internal static lv* InitComplexVectorList(lv* i)
     {
         *(int*)i = 0;
         *(int*)((nint)i + 4) = 0;
@@ -752,18 +752,18 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static void bkm(lv* i)
+    internal static void DestroyComplexVectorList(lv* i)
     {
-        ble(i);
+        TidyComplexVectorList(i);
     }
 
-    internal static lw* bkn(lv* i, lw* m)
+    internal static lw* ComplexVectorListBegin(lv* i, lw* m)
     {
         *(int*)m = *(int*)i;
         return m;
     }
 
-    internal static lw* bko(lv* i, lw* m)
+    internal static lw* ComplexVectorListEnd(lv* i, lw* m)
     {
         *(int*)m = *(int*)((nint)i + 4);
         return m;
@@ -773,12 +773,12 @@ internal unsafe partial class Module1
     /// Appends a copy of *_Val. The vector keeps begin, end and capacity pointers at byte offsets
     /// 0, 4 and 8, and elements are 12 bytes.
     /// </summary>
-    internal static void bkp(lv* i, lu* _Val)
+    internal static void AppendToComplexVectorList(lv* i, lu* _Val)
     {
         uint last = (uint)(*(int*)((nint)i + 4));
         bool inside = !((nuint)(nint)_Val >= last) && !((uint)(*(int*)i) > (nuint)(nint)_Val);
 
-        // _Val lies inside this vector's own storage. Its index is taken before bld runs and the
+        // _Val lies inside this vector's own storage. Its index is taken before GrowComplexVectorList runs and the
         // address is rebuilt afterwards, so the copy still reads the right element if storage
         // moves.
         if (inside)
@@ -786,7 +786,7 @@ internal unsafe partial class Module1
             nint index = ((nint)_Val - *(int*)i) / 12;
             if ((int)last == *(int*)((nint)i + 8))
             {
-                bld(i, 1u);
+                GrowComplexVectorList(i, 1u);
             }
 
             lu* source = (lu*)(index * 12 + *(int*)i);
@@ -796,7 +796,7 @@ internal unsafe partial class Module1
             {
                 if (target != null)
                 {
-                    bkt((lx*)target, (lx*)source);
+                    InitComplexVectorBase((lx*)target, (lx*)source);
                 }
 
                 // The end pointer is advanced only after the copy succeeds. On an exception the
@@ -817,7 +817,7 @@ internal unsafe partial class Module1
         {
             if ((int)last == *(int*)((nint)i + 8))
             {
-                bld(i, 1u);
+                GrowComplexVectorList(i, 1u);
             }
 
             lu* target = (lu*)*(int*)((nint)i + 4);
@@ -826,7 +826,7 @@ internal unsafe partial class Module1
             {
                 if (target != null)
                 {
-                    bkt((lx*)target, (lx*)_Val);
+                    InitComplexVectorBase((lx*)target, (lx*)_Val);
                 }
 
                 constructed = true;
@@ -846,43 +846,43 @@ internal unsafe partial class Module1
     /// <summary>
     /// Destroys the elements but keeps the capacity by setting end back to begin.
     /// </summary>
-    internal static void bkq(lv* i)
+    internal static void ClearComplexVectorList(lv* i)
     {
         bvv((_Container_base0*)i);
-        blb(i, (lu*)*(int*)i, (lu*)*(int*)((nint)i + 4));
+        DestroyComplexVectorListElements(i, (lu*)*(int*)i, (lu*)*(int*)((nint)i + 4));
         *(int*)((nint)i + 4) = *(int*)i;
     }
 
-    internal static lu* bkj(lu* i)
+    internal static lu* InitComplexVector(lu* i)
     {
-        bkt((lx*)i, 0u);
+        InitComplexVectorBase((lx*)i, 0u);
         return i;
     }
 
-    internal static int bkr(lu* i)
+    internal static int ComplexVectorLastIndex(lu* i)
     {
         // Elements here are 72 bytes, so this returns the count minus one, which is -1 when empty.
         return (*(int*)((nint)i + 4) - *(int*)i) / 72 - 1;
     }
 
-    internal static void bku(lx* i)
+    internal static void DestroyComplexVectorBase(lx* i)
     {
-        blo(i);
+        TidyComplexVector(i);
     }
 
-    internal static lw* bkv(lw* i)
+    internal static lw* InitComplexVectorListIterator(lw* i)
     {
         *(int*)i = 0;
         return i;
     }
 
-    internal static lu* bkw(lw* i)
+    internal static lu* DerefComplexVectorListIterator(lw* i)
     {
         return (lu*)*(int*)i;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool bky(lw* i, lw* _Right)
+    internal static bool ComplexVectorListIteratorNotEquals(lw* i, lw* _Right)
     {
         return *(int*)i != *(int*)_Right;
     }
@@ -899,14 +899,14 @@ internal unsafe partial class Module1
         return m;
     }
 
-    internal static void blb(lv* i, lu* _First, lu* _Last)
+    internal static void DestroyComplexVectorListElements(lv* i, lu* _First, lu* _Last)
     {
         lu* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
-                blo((lx*)current);
+                TidyComplexVector((lx*)current);
                 current = (lu*)((nint)current + 12);
             }
             while ((nint)current != (nint)_Last);
@@ -914,7 +914,7 @@ internal unsafe partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool blc(lv* i, lu* _Ptr)
+    internal static bool IsInsideComplexVectorList(lv* i, lu* _Ptr)
     {
         // True when _Ptr lies in [begin, end).
         return !((nuint)(nint)_Ptr >= (uint)(*(int*)((nint)i + 4))) && !((uint)(*(int*)i) > (nuint)(nint)_Ptr);
@@ -924,12 +924,12 @@ internal unsafe partial class Module1
     /// Destroys every element, frees the block, and zeroes all three pointers. The nonzero check
     /// makes a second call do nothing.
     /// </summary>
-    internal static void ble(lv* i)
+    internal static void TidyComplexVectorList(lv* i)
     {
         if (*(int*)i != 0)
         {
             bvv((_Container_base0*)i);
-            blb(i, (lu*)*(int*)i, (lu*)*(int*)((nint)i + 4));
+            DestroyComplexVectorListElements(i, (lu*)*(int*)i, (lu*)*(int*)((nint)i + 4));
             delete((void*)*(int*)i);
             *(int*)i = 0;
             *(int*)((nint)i + 4) = 0;
@@ -937,16 +937,16 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void blf(lv* i, lu* A_0, lu* A_1)
+    internal static void OrphanComplexVectorListRange(lv* i, lu* A_0, lu* A_1)
     {
     }
 
-    internal static ly* blg(ly* i)
+    internal static ly* InitComplexVectorAllocator(ly* i)
     {
         return i;
     }
 
-    internal static lz* blh(lz* i, ly* A_0)
+    internal static lz* InitComplexVectorListVal(lz* i, ly* A_0)
     {
         *(int*)i = 0;
         *(int*)((nint)i + 4) = 0;
@@ -954,39 +954,39 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static ma* bli(lz* i, ma* m)
+    internal static ma* GetComplexVectorListOwnAllocator(lz* i, ma* m)
     {
         return m;
     }
 
-    internal static lt* blj(lx* i, lt* m)
+    internal static lt* ComplexVectorBegin(lx* i, lt* m)
     {
         *(int*)m = *(int*)i;
         return m;
     }
 
-    internal static lt* blk(lx* i, lt* m)
+    internal static lt* ComplexVectorEnd(lx* i, lt* m)
     {
         *(int*)m = *(int*)((nint)i + 4);
         return m;
     }
 
-    internal static uint bll(lx* i)
+    internal static uint ComplexVectorSize(lx* i)
     {
         return (uint)((*(int*)((nint)i + 4) - *(int*)i) / 72);
     }
 
-    internal static ip* blm(lx* i, uint _Pos)
+    internal static ip* ComplexVectorAt(lx* i, uint _Pos)
     {
         return (ip*)((int)(_Pos * 72u) + *(int*)i);
     }
 
-    internal static void blo(lx* i)
+    internal static void TidyComplexVector(lx* i)
     {
         if (*(int*)i != 0)
         {
             bvv((_Container_base0*)i);
-            bmd(i, (ip*)*(int*)i, (ip*)*(int*)((nint)i + 4));
+            DestroyComplexVectorElements(i, (ip*)*(int*)i, (ip*)*(int*)((nint)i + 4));
             delete((void*)*(int*)i);
             *(int*)i = 0;
             *(int*)((nint)i + 4) = 0;
@@ -994,7 +994,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static md* blp(md* i, me* A_0)
+    internal static md* InitComplexVectorVal(md* i, me* A_0)
     {
         *(int*)i = 0;
         *(int*)((nint)i + 4) = 0;
@@ -1002,12 +1002,12 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static mg* blq(md* i, mg* m)
+    internal static mg* GetComplexVectorOwnAllocator(md* i, mg* m)
     {
         return m;
     }
 
-    internal static mg* blr(mg* i, mg* m)
+    internal static mg* SelectComplexVectorOwnAllocatorOnCopy(mg* i, mg* m)
     {
         return m;
     }
@@ -1015,29 +1015,29 @@ internal unsafe partial class Module1
     /// <summary>
     /// Steps the iterator over one 12-byte element.
     /// </summary>
-    internal static lw* bkx(lw* i)
+    internal static lw* IncrementComplexVectorListIterator(lw* i)
     {
         *(int*)i = *(int*)i + 12;
         return i;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool bls(lw* i, lw* _Right)
+    internal static bool ComplexVectorListIteratorEquals(lw* i, lw* _Right)
     {
         return *(int*)i == *(int*)_Right;
     }
 
-    internal static uint blt(lv* i)
+    internal static uint ComplexVectorListUnusedCapacity(lv* i)
     {
         return (uint)((*(int*)((nint)i + 8) - *(int*)((nint)i + 4)) / 12);
     }
 
-    internal static uint blu(lv* i)
+    internal static uint ComplexVectorListSize(lv* i)
     {
         return (uint)((*(int*)((nint)i + 4) - *(int*)i) / 12);
     }
 
-    internal static uint blv(lv* i)
+    internal static uint ComplexVectorListMaxSize(lv* i)
     {
         // 357913941 is the largest count whose size at 12 bytes each fits in 32 bits.
         return 357913941u;
@@ -1047,7 +1047,7 @@ internal unsafe partial class Module1
     /// New capacity is 1.5 times the old (10 becomes 15), but never below _Count. If the 1.5 step
     /// would pass 357913941, _Count alone is used.
     /// </summary>
-    internal static uint blw(lv* i, uint _Count)
+    internal static uint ComplexVectorListGrownCapacity(lv* i, uint _Count)
     {
         uint grown;
         uint capacity = (uint)((*(int*)((nint)i + 8) - *(int*)i) / 12);
@@ -1074,12 +1074,12 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static ma* blz(ma* i)
+    internal static ma* InitComplexVectorListOwnAllocator(ma* i)
     {
         return i;
     }
 
-    internal static void bma(ma* i, lu* _Ptr, uint _Count)
+    internal static void DeallocateComplexVectorsForList(ma* i, lu* _Ptr, uint _Count)
     {
         delete(_Ptr);
     }
@@ -1092,7 +1092,7 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static uint bmc(lx* i)
+    internal static uint ComplexVectorMaxSize(lx* i)
     {
         // 59652323 is the largest count whose size at 72 bytes each fits in 32 bits.
         return 59652323u;
@@ -1121,42 +1121,42 @@ internal unsafe partial class Module1
     /// <summary>
     /// Destroys a complex_precision: the imaginary part, then the real part.
     /// </summary>
-    internal static void ayl(ip* i)
+    internal static void DestroyComplexPrecision(ip* i)
     {
         axx((float_precision*)((nint)i + 36));
         axx((float_precision*)i);
     }
 
-    internal static void bmd(lx* i, ip* _First, ip* _Last)
+    internal static void DestroyComplexVectorElements(lx* i, ip* _First, ip* _Last)
     {
         ip* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
-                ayl(current);
+                DestroyComplexPrecision(current);
                 current = (ip*)((nint)current + 72);
             }
             while ((nint)current != (nint)_Last);
         }
     }
 
-    internal static me* bmf(me* i)
+    internal static me* InitComplexPrecisionAllocator(me* i)
     {
         return i;
     }
 
-    internal static mg* bmg(mg* i)
+    internal static mg* InitComplexVectorOwnAllocator(mg* i)
     {
         return i;
     }
 
-    internal static mg* bmg(mg* i, me* _Right)
+    internal static mg* InitComplexVectorOwnAllocator(mg* i, me* _Right)
     {
         return i;
     }
 
-    internal static ip* bmh(mg* i, uint _Count)
+    internal static ip* AllocateComplexPrecisionsForVector(mg* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1176,12 +1176,12 @@ internal unsafe partial class Module1
         return (ip*)block;
     }
 
-    internal static void bmi(mg* i, ip* _Ptr, uint _Count)
+    internal static void DeallocateComplexPrecisionsForVector(mg* i, ip* _Ptr, uint _Count)
     {
         delete(_Ptr);
     }
 
-    internal static me* bmj(me* i, me* _Al)
+    internal static me* InitComplexPrecisionAllocatorFrom(me* i, me* _Al)
     {
         return i;
     }
@@ -1194,33 +1194,33 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static lw* bkv(lw* i, lu* _Parg, _Container_base0* _Pvector)
+    internal static lw* InitComplexVectorListIterator(lw* i, lu* _Parg, _Container_base0* _Pvector)
     {
         *(int*)i = (int)_Parg;
         return i;
     }
 
-    internal static void bml(lw* i, lw* A_0)
+    internal static void CheckComplexVectorListIterators(lw* i, lw* A_0)
     {
     }
 
-    internal static lt* bmm(lt* i, ip* _Parg, _Container_base0* _Pvector)
+    internal static lt* InitComplexVectorIterator(lt* i, ip* _Parg, _Container_base0* _Pvector)
     {
         *(int*)i = (int)_Parg;
         return i;
     }
 
-    internal static uint bmn(lv* i)
+    internal static uint ComplexVectorListCapacity(lv* i)
     {
         return (uint)((*(int*)((nint)i + 8) - *(int*)i) / 12);
     }
 
-    internal static void bmo(ly* i, lu* _Ptr, uint __unnamed001)
+    internal static void DeallocateComplexVectors(ly* i, lu* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static lu* bmp(ma* i, uint _Count)
+    internal static lu* AllocateComplexVectorsForList(ma* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1240,28 +1240,28 @@ internal unsafe partial class Module1
         return (lu*)block;
     }
 
-    internal static uint bmq(ma* i)
+    internal static uint ComplexVectorListOwnAllocatorMaxSize(ma* i)
     {
         return 357913941u;
     }
 
-    internal static me* bmr(me* i, me* m)
+    internal static me* SelectComplexPrecisionAllocatorOnCopy(me* i, me* m)
     {
         return m;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static me* bmf(me* i, me* A_0)
+    internal static me* InitComplexPrecisionAllocator(me* i, me* A_0)
     {
         return i;
     }
 
-    internal static void bms(me* i, ip* _Ptr, uint __unnamed001)
+    internal static void DeallocateComplexPrecisions(me* i, ip* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static ip* bmt(me* i, uint _Count)
+    internal static ip* AllocateComplexPrecisions(me* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1281,12 +1281,12 @@ internal unsafe partial class Module1
         return (ip*)block;
     }
 
-    internal static uint bmu(mg* i)
+    internal static uint ComplexVectorOwnAllocatorMaxSize(mg* i)
     {
         return 59652323u;
     }
 
-    internal static lu* bmv(ly* i, uint _Count)
+    internal static lu* AllocateComplexVectors(ly* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1306,45 +1306,45 @@ internal unsafe partial class Module1
         return (lu*)block;
     }
 
-    internal static uint bmw(ly* _Al)
+    internal static uint ComplexVectorAllocatorTraitsMaxSize(ly* _Al)
     {
         return 357913941u;
     }
 
-    internal static uint bmx(me* _Al)
+    internal static uint ComplexPrecisionAllocatorTraitsMaxSize(me* _Al)
     {
         return 59652323u;
     }
 
-    internal static uint bmy(ly* i)
+    internal static uint ComplexVectorAllocatorMaxSize(ly* i)
     {
         return 357913941u;
     }
 
-    internal static uint bmz(me* i)
+    internal static uint ComplexPrecisionAllocatorMaxSize(me* i)
     {
         return 59652323u;
     }
 
-    internal static lu* bnd(lu* i, lu* A_0)
+    internal static lu* AssignComplexVector(lu* i, lu* A_0)
     {
-        bnr((lx*)i, (lx*)A_0);
+        AssignComplexVectorBase((lx*)i, (lx*)A_0);
         return i;
     }
 
-    internal static lu* bne(lu* _Val)
+    internal static lu* ForwardComplexVector(lu* _Val)
     {
         return _Val;
     }
 
-    internal static void bnf(ma* i, lu* _Ptr, lu* m)
+    internal static void ConstructComplexVectorInList(ma* i, lu* _Ptr, lu* m)
     {
         bool constructed = false;
         try
         {
             if (_Ptr != null)
             {
-                bkt((lx*)_Ptr, (lx*)m);
+                InitComplexVectorBase((lx*)_Ptr, (lx*)m);
             }
 
             constructed = true;
@@ -1365,7 +1365,7 @@ internal unsafe partial class Module1
         {
             if (_Ptr != null)
             {
-                bkt((lx*)_Ptr, (lx*)m);
+                InitComplexVectorBase((lx*)_Ptr, (lx*)m);
             }
 
             constructed = true;
@@ -1379,41 +1379,41 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void bni(lu* _First, lu* _Last, ma* _Al)
+    internal static void DestroyComplexVectorRange(lu* _First, lu* _Last, ma* _Al)
     {
         lu* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
-                blo((lx*)current);
+                TidyComplexVector((lx*)current);
                 current = (lu*)((nint)current + 12);
             }
             while ((nint)current != (nint)_Last);
         }
     }
 
-    internal static void bnj(ip* _First, uint _Count, mg* _Al)
+    internal static void InitComplexPrecisionRange(ip* _First, uint _Count, mg* _Al)
     {
         _Nonscalar_ptr_iterator_tag tag = default;
-        bog(_First, _Count, _Al, 0, tag);
+        InitComplexPrecisionRangeTagged(_First, _Count, _Al, 0, tag);
     }
 
-    internal static void bnl(ip* _First, ip* _Last, mg* _Al)
+    internal static void DestroyComplexPrecisionRange(ip* _First, ip* _Last, mg* _Al)
     {
         ip* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
-                ayl(current);
+                DestroyComplexPrecision(current);
                 current = (ip*)((nint)current + 72);
             }
             while ((nint)current != (nint)_Last);
         }
     }
 
-    internal static ip* bnm(uint _Count, ip* __unnamed001)
+    internal static ip* AllocateComplexPrecisionBlock(uint _Count, ip* __unnamed001)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1433,7 +1433,7 @@ internal unsafe partial class Module1
         return (ip*)block;
     }
 
-    internal static lu* bnn(uint _Count, lu* __unnamed001)
+    internal static lu* AllocateComplexVectorBlock(uint _Count, lu* __unnamed001)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1453,21 +1453,21 @@ internal unsafe partial class Module1
         return (lu*)block;
     }
 
-    internal static uint bns(lx* i)
+    internal static uint ComplexVectorCapacity(lx* i)
     {
         return (uint)((*(int*)((nint)i + 8) - *(int*)i) / 72);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool bnt(lx* i)
+    internal static bool IsComplexVectorEmpty(lx* i)
     {
         return *(int*)i == *(int*)((nint)i + 4);
     }
 
-    internal static void bnu(lx* i)
+    internal static void ClearComplexVector(lx* i)
     {
         bvv((_Container_base0*)i);
-        bmd(i, (ip*)*(int*)i, (ip*)*(int*)((nint)i + 4));
+        DestroyComplexVectorElements(i, (ip*)*(int*)i, (ip*)*(int*)((nint)i + 4));
         *(int*)((nint)i + 4) = *(int*)i;
     }
 
@@ -1480,14 +1480,14 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static void bnz(ly* _Al, lu* _Ptr, lu* i)
+    internal static void ConstructComplexVectorValue(ly* _Al, lu* _Ptr, lu* i)
     {
         bool constructed = false;
         try
         {
             if (_Ptr != null)
             {
-                bkt((lx*)_Ptr, (lx*)i);
+                InitComplexVectorBase((lx*)_Ptr, (lx*)i);
             }
 
             constructed = true;
@@ -1513,7 +1513,7 @@ internal unsafe partial class Module1
         {
             if (_Ptr != null)
             {
-                bkt((lx*)_Ptr, (lx*)i);
+                InitComplexVectorBase((lx*)_Ptr, (lx*)i);
             }
 
             constructed = true;
@@ -1527,18 +1527,18 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static _Nonscalar_ptr_iterator_tag bod(lu* A_0, lu* A_1)
+    internal static _Nonscalar_ptr_iterator_tag ComplexVectorPointerCategory(lu* A_0, lu* A_1)
     {
         return default;
     }
 
-    internal static void bni(lu* _First, lu* _Last, ma* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyComplexVectorRange(lu* _First, lu* _Last, ma* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
     {
         if ((nint)_First != (nint)_Last)
         {
             do
             {
-                blo((lx*)_First);
+                TidyComplexVector((lx*)_First);
                 _First = (lu*)((nint)_First + 12);
             }
             while ((nint)_First != (nint)_Last);
@@ -1550,24 +1550,24 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static _Nonscalar_ptr_iterator_tag bof(ip* A_0, ip* A_1)
+    internal static _Nonscalar_ptr_iterator_tag ComplexPrecisionPointerCategory(ip* A_0, ip* A_1)
     {
         return default;
     }
 
-    internal static lu* boh(lu* _First, lu* _Last, lu* _Dest, ma* _Al)
+    internal static lu* CopyComplexVectorRange(lu* _First, lu* _Last, lu* _Dest, ma* _Al)
     {
         _Nonscalar_ptr_iterator_tag tag = default;
-        return bph(_First, _Last, _Dest, _Al, 0, tag);
+        return CopyComplexVectorRangeTagged(_First, _Last, _Dest, _Al, 0, tag);
     }
 
-    internal static void bnl(ip* _First, ip* _Last, mg* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyComplexPrecisionRange(ip* _First, ip* _Last, mg* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
     {
         if ((nint)_First != (nint)_Last)
         {
             do
             {
-                ayl(_First);
+                DestroyComplexPrecision(_First);
                 _First = (ip*)((nint)_First + 72);
             }
             while ((nint)_First != (nint)_Last);
@@ -1575,7 +1575,7 @@ internal unsafe partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool boi(mg* _Left, mg* _Right)
+    internal static bool ComplexVectorOwnAllocatorNotEquals(mg* _Left, mg* _Right)
     {
         return false;
     }
