@@ -272,7 +272,7 @@ internal partial class Module1
     *(int*)((byte*)target + 16) = 0;
     *(int*)((byte*)target + 20) = 0;
     aqu(target, false, 0u);
-    aqs(target, source, 0u, uint.MaxValue);
+    StringAssign(target, source, 0u, uint.MaxValue);
     return target;
   }
 
@@ -281,7 +281,7 @@ internal partial class Module1
     *(int*)((byte*)target + 16) = 0;
     *(int*)((byte*)target + 20) = 0;
     aqu(target, false, 0u);
-    aqs(target, text, CharLength(text));
+    StringAssign(target, text, CharLength(text));
     return target;
   }
 
@@ -310,7 +310,7 @@ internal partial class Module1
 
   internal static unsafe std.ch* AssignString(std.ch* target, sbyte* text)
   {
-    return aqs(target, text, CharLength(text));
+    return StringAssign(target, text, CharLength(text));
   }
 
   internal static unsafe uint StringSize(std.ch* text)

@@ -478,13 +478,13 @@ internal unsafe partial class Module1
 	{
 		return Math.Abs(_X);
 	}
-	internal static std.be* aqa(std.be* self, double* _Right)
+	internal static std.be* ComplexMultiplyRealAssign(std.be* self, double* _Right)
 	{
 		*(double*)self = *_Right * *(double*)self;
 		*(double*)((ulong)self + 8u) = *(double*)((ulong)self + 8u) * *_Right;
 		return self;
 	}
-	internal static double aqq(std.ea* self, double* _Right)
+	internal static double SetComplexRealPart(std.ea* self, double* _Right)
 	{
 		double fn_val;
 		double value = *_Right;
@@ -492,7 +492,7 @@ internal unsafe partial class Module1
 		fn_val = value;
 		return fn_val;
 	}
-	internal static double aqr(std.ea* self, double* _Right)
+	internal static double SetComplexImagPart(std.ea* self, double* _Right)
 	{
 		double fn_val;
 		double value = *_Right;
@@ -665,7 +665,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Bytes compare as unsigned. A zero count returns 0 without reading either pointer.
 	/// </summary>
-	internal static int axl(sbyte* _First1, sbyte* _First2, uint _Count)
+	internal static int CompareChars(sbyte* _First1, sbyte* _First2, uint _Count)
 	{
 		if (_Count == 0u)
 		{
@@ -691,7 +691,7 @@ internal unsafe partial class Module1
 			}
 		}
 	}
-	internal static void axm(std._Iterator_base0* self, void* other)
+	internal static void AdoptContainerNoop(std._Iterator_base0* self, void* other)
 	{
 	}
 	/// <summary>
@@ -707,12 +707,12 @@ internal unsafe partial class Module1
 		return result;
 	}
 	[SpecialName]
-	internal static int_precision* axn(int_precision* self, int_precision* source)
+	internal static int_precision* InitIntPrecisionCopy(int_precision* self, int_precision* source)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
 		aqu((std.ch*)self, false, 0u);
-		aqs((std.ch*)self, (std.ch*)source, 0u, uint.MaxValue);
+		StringAssign((std.ch*)self, (std.ch*)source, 0u, uint.MaxValue);
 		return self;
 	}
 	internal static byte FDIGIT(sbyte x)
@@ -723,7 +723,7 @@ internal unsafe partial class Module1
 	{
 		return unchecked((byte)((int)x + 48));
 	}
-	internal static round_mode axo(float_precision_ctrl* self)
+	internal static round_mode FloatPrecisionCtrlMode(float_precision_ctrl* self)
 	{
 		return (round_mode)(*(int*)self);
 	}
@@ -731,7 +731,7 @@ internal unsafe partial class Module1
 	/// A stored 0 means the default precision of 20. A negative stored value comes back as a large
 	/// unsigned number.
 	/// </summary>
-	internal static uint axp(float_precision_ctrl* self)
+	internal static uint FloatPrecisionCtrlPrecision(float_precision_ctrl* self)
 	{
 		uint precision = (uint)(*(int*)((ulong)self + 4u));
 		int fn_val;
@@ -750,7 +750,7 @@ internal unsafe partial class Module1
 	/// (offset 0, count uint.MaxValue).
 	/// </summary>
 	[SpecialName]
-	internal static float_precision* axq(float_precision* self, float_precision* source)
+	internal static float_precision* InitFloatPrecisionCopy(float_precision* self, float_precision* source)
 	{
 		*(int*)self = *(int*)source;
 		*(int*)((ulong)self + 4u) = *(int*)((ulong)source + 4u);
@@ -759,25 +759,25 @@ internal unsafe partial class Module1
 		*(int*)((ulong)number + 16u) = 0;
 		*(int*)((ulong)number + 20u) = 0;
 		aqu(number, false, 0u);
-		aqs(number, (std.ch*)((ulong)source + 12u), 0u, uint.MaxValue);
+		StringAssign(number, (std.ch*)((ulong)source + 12u), 0u, uint.MaxValue);
 		return self;
 	}
-	internal static std.ch* axr(float_precision* self)
+	internal static std.ch* FloatPrecisionDigits(float_precision* self)
 	{
 		return (std.ch*)((ulong)self + 12u);
 	}
-	internal static round_mode axs(float_precision* self)
+	internal static round_mode FloatPrecisionMode(float_precision* self)
 	{
 		return (round_mode)(*(int*)self);
 	}
-	internal static round_mode axs(float_precision* self, round_mode mode)
+	internal static round_mode FloatPrecisionMode(float_precision* self, round_mode mode)
 	{
 		round_mode fn_val;
 		*(int*)self = (int)mode;
 		fn_val = mode;
 		return fn_val;
 	}
-	internal static int axt(float_precision* self)
+	internal static int FloatPrecisionExponent(float_precision* self)
 	{
 		return *(int*)((ulong)self + 8u);
 	}
@@ -785,7 +785,7 @@ internal unsafe partial class Module1
 	/// The sign is the first character. The data is inline while capacity (offset 20) is below 16,
 	/// and behind the pointer at offset 0 otherwise.
 	/// </summary>
-	internal static int axu(float_precision* self)
+	internal static int FloatPrecisionSign(float_precision* self)
 	{
 		std.ch* number = (std.ch*)((ulong)self + 12u);
 		sbyte* data;
@@ -804,11 +804,11 @@ internal unsafe partial class Module1
 		}
 		return sign;
 	}
-	internal static uint axv(float_precision* self)
+	internal static uint FloatPrecisionPrecision(float_precision* self)
 	{
 		return (uint)(*(int*)((ulong)self + 4u));
 	}
-	internal static void axx(float_precision* self)
+	internal static void DestroyFloatPrecision(float_precision* self)
 	{
 		aqu((std.ch*)((ulong)self + 12u), true, 0u);
 	}
@@ -818,10 +818,10 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static int FloatPrecisionCompare(float_precision* a, float_precision* b)
 	{
-		sbyte* left = StringData(axr(a));
-		sbyte* right = StringData(axr(b));
-		uint leftLength = ayx(axr(a));
-		uint rightLength = ayx(axr(b));
+		sbyte* left = StringData(FloatPrecisionDigits(a));
+		sbyte* right = StringData(FloatPrecisionDigits(b));
+		uint leftLength = ayx(FloatPrecisionDigits(a));
+		uint rightLength = ayx(FloatPrecisionDigits(b));
 		// A digit string with no digit but 0 is zero, and has sign 0.
 		int leftSign = SignOfDigits(a, left, leftLength);
 		int rightSign = SignOfDigits(b, right, rightLength);
@@ -829,7 +829,7 @@ internal unsafe partial class Module1
 		{
 			return leftSign.CompareTo(rightSign);
 		}
-		int order = axt(a).CompareTo(axt(b));
+		int order = FloatPrecisionExponent(a).CompareTo(FloatPrecisionExponent(b));
 		for (uint k = 1u; order == 0 && (k < leftLength || k < rightLength); k++)
 		{
 			int leftDigit = k < leftLength ? left[k] : 48;
@@ -845,30 +845,30 @@ internal unsafe partial class Module1
 		{
 			if (digits[k] != 48)
 			{
-				return axu(value);
+				return FloatPrecisionSign(value);
 			}
 		}
 		return 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool aye(float_precision* a, float_precision* b)
+	internal static bool FloatPrecisionEquals(float_precision* a, float_precision* b)
 	{
 		return FloatPrecisionCompare(a, b) == 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ayf(float_precision* a, float_precision* b)
+	internal static bool FloatPrecisionLess(float_precision* a, float_precision* b)
 	{
 		return FloatPrecisionCompare(a, b) < 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ayg(float_precision* a, float_precision* b)
+	internal static bool FloatPrecisionNotEquals(float_precision* a, float_precision* b)
 	{
 		int flag;
 		bool fn_val;
-		if (!aye(b, a))
+		if (!FloatPrecisionEquals(b, a))
 		{
 			flag = 1;
 		}
@@ -880,11 +880,11 @@ internal unsafe partial class Module1
 		return fn_val;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ayh(float_precision* a, float_precision* b)
+	internal static bool FloatPrecisionGreater(float_precision* a, float_precision* b)
 	{
 		int flag;
 		bool fn_val;
-		if (!ayf(b, a))
+		if (!FloatPrecisionLess(b, a))
 		{
 			flag = 0;
 		}
@@ -896,11 +896,11 @@ internal unsafe partial class Module1
 		return fn_val;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ayi(float_precision* a, float_precision* b)
+	internal static bool FloatPrecisionLessOrEqual(float_precision* a, float_precision* b)
 	{
 		int flag;
 		bool fn_val;
-		if (!ayf(b, a))
+		if (!FloatPrecisionLess(b, a))
 		{
 			flag = 1;
 		}
@@ -912,11 +912,11 @@ internal unsafe partial class Module1
 		return fn_val;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ayj(float_precision* a, float_precision* b)
+	internal static bool FloatPrecisionGreaterOrEqual(float_precision* a, float_precision* b)
 	{
 		int flag;
 		bool fn_val;
-		if (!ayf(a, b))
+		if (!FloatPrecisionLess(a, b))
 		{
 			flag = 1;
 		}
@@ -927,14 +927,14 @@ internal unsafe partial class Module1
 		fn_val = (byte)flag != 0;
 		return fn_val;
 	}
-	internal static std.ch* aqn(std.ch* self)
+	internal static std.ch* ConstructString(std.ch* self)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
 		aqu(self, false, 0u);
 		return self;
 	}
-	internal static std.ch* bwo(std.ch* self, std.ch* _Right)
+	internal static std.ch* MoveConstructString(std.ch* self, std.ch* _Right)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
@@ -972,7 +972,7 @@ internal unsafe partial class Module1
 			while (*end != 0);
 			length = (uint)(end - _Ptr);
 		}
-		return aqs(self, _Ptr, length);
+		return StringAssign(self, _Ptr, length);
 	}
 	internal static std.ch* ays(std.ch* self, sbyte* _Ptr)
 	{
@@ -1040,12 +1040,12 @@ internal unsafe partial class Module1
 		}
 		return ayz(self, 0u, (uint)(*(int*)((ulong)self + 16u)), data, length);
 	}
-	internal static std.ch* aqn(std.ch* self, std.ch* _Right, uint _Roff, uint _Count, std.ec* _Al)
+	internal static std.ch* ConstructString(std.ch* self, std.ch* _Right, uint _Roff, uint _Count, std.ec* _Al)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
 		aqu(self, false, 0u);
-		aqs(self, _Right, _Roff, _Count);
+		StringAssign(self, _Right, _Roff, _Count);
 		return self;
 	}
 	/// <summary>

@@ -3,17 +3,17 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    internal static int bdv()
+    internal static int CharTraitsEof()
     {
         return -1;
     }
 
-    internal static unsafe void bdw(std.cp.sentry* i)
+    internal static unsafe void DestroyInputSentry(std.cp.sentry* i)
     {
-        bfi((std.cp._Sentry_base*)i);
+        DestroyInputSentryBase((std.cp._Sentry_base*)i);
     }
 
-    internal static unsafe precision_ctrl* bdx(precision_ctrl* i, uint ir, uint fr)
+    internal static unsafe precision_ctrl* InitPrecisionCtrl(precision_ctrl* i, uint ir, uint fr)
     {
         int mode = (int)ir;
         *(int*)i = mode;
@@ -57,13 +57,13 @@ internal unsafe partial class Module1
         return (int)(x & 1);
     }
 
-    internal static unsafe std.ch* bdy(int_precision* i)
+    internal static unsafe std.ch* IntPrecisionDigits(int_precision* i)
     {
         std.ch* text = (std.ch*)i;
         return text;
     }
 
-    internal static unsafe int bdz(int_precision* i)
+    internal static unsafe int IntPrecisionSign(int_precision* i)
     {
         // Small-buffer layout: a capacity field at offset 20 of 16 or more means the characters
         // are on the heap behind the pointer at offset 0. Otherwise they sit inline in the object.
@@ -80,7 +80,7 @@ internal unsafe partial class Module1
         return sign;
     }
 
-    internal static unsafe int beb(int_precision* i)
+    internal static unsafe int IntPrecisionSize(int_precision* i)
     {
         return *(int*)((nint)i + 16);
     }
@@ -88,30 +88,30 @@ internal unsafe partial class Module1
     /// <summary>
     /// The value of the sign and the decimal digits.
     /// </summary>
-    internal static unsafe long bec(int_precision* i)
+    internal static unsafe long IntPrecisionToLong(int_precision* i)
     {
         sbyte* digits = StringData((std.ch*)i);
         long value = 0;
-        for (int k = 1; k < beb(i); k++)
+        for (int k = 1; k < IntPrecisionSize(i); k++)
         {
             value = value * 10 + IDIGIT(digits[k]);
         }
-        return bdz(i) * value;
+        return IntPrecisionSign(i) * value;
     }
 
-    internal static unsafe int bed(int_precision* i)
+    internal static unsafe int IntPrecisionToInt(int_precision* i)
     {
-        var result = (int)bec(i);
+        var result = (int)IntPrecisionToLong(i);
         return result;
     }
 
-    internal static unsafe int_precision* bee(int_precision* i, int_precision* A_0)
+    internal static unsafe int_precision* AssignIntPrecision(int_precision* i, int_precision* A_0)
     {
-        bwq((std.ch*)i, (std.ch*)A_0);
+        CopyAssignString((std.ch*)i, (std.ch*)A_0);
         return i;
     }
 
-    internal static unsafe void beh(int_precision* i)
+    internal static unsafe void DestroyIntPrecision(int_precision* i)
     {
         aqu((std.ch*)i, true, 0u);
     }
@@ -150,7 +150,7 @@ internal unsafe partial class Module1
         return (uint)(int)(ratio * x + .9);
     }
 
-    internal static unsafe float_precision_ctrl* bek(float_precision_ctrl* i, uint p, round_mode rm)
+    internal static unsafe float_precision_ctrl* InitFloatPrecisionCtrl(float_precision_ctrl* i, uint p, round_mode rm)
     {
         int mode = (int)rm;
         *(int*)i = mode;
@@ -160,7 +160,7 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe int axt(float_precision* i, int e)
+    internal static unsafe int FloatPrecisionExponent(float_precision* i, int e)
     {
         int* exponent = (int*)i;
         exponent = exponent + 2;
@@ -171,11 +171,11 @@ internal unsafe partial class Module1
     /// <summary>
     /// The value sign d.ddd × 10^exponent as the nearest double; beyond the range, infinity.
     /// </summary>
-    internal static unsafe double bbe(float_precision* i)
+    internal static unsafe double FloatPrecisionToDouble(float_precision* i)
     {
-        std.ch* number = axr(i);
+        std.ch* number = FloatPrecisionDigits(i);
         string digits = new string(StringData(number), 0, (int)ayx(number));
-        string text = digits.Substring(0, 2) + "." + digits.Substring(2) + "E" + axt(i);
+        string text = digits.Substring(0, 2) + "." + digits.Substring(2) + "E" + FloatPrecisionExponent(i);
         try
         {
             return double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
@@ -183,13 +183,13 @@ internal unsafe partial class Module1
         catch (OverflowException)
         {
             // The parser refuses a value beyond the double range, which is the infinity of its sign.
-            return axu(i) * double.PositiveInfinity;
+            return FloatPrecisionSign(i) * double.PositiveInfinity;
         }
     }
 
-    internal static unsafe int beo(float_precision* i)
+    internal static unsafe int FloatPrecisionToInt(float_precision* i)
     {
-        return (int)bbe(i);
+        return (int)FloatPrecisionToDouble(i);
     }
 
     /// <summary>
@@ -219,10 +219,10 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe void beu(std.jj* i)
+    internal static unsafe void DestroyStringStream(std.jj* i)
     {
         std.jj* member = (std.jj*)((nint)i + 80);
-        bfv(member);
+        DestroyBasicIos(member);
         bup((std.dn*)member);
     }
 
@@ -263,18 +263,18 @@ internal unsafe partial class Module1
     /// Self-assignment is skipped, so copying a buffer onto itself never rereads its own storage
     /// while overwriting it.
     /// </summary>
-    internal static unsafe std.ch* bwq(std.ch* i, std.ch* _Right)
+    internal static unsafe std.ch* CopyAssignString(std.ch* i, std.ch* _Right)
     {
         if (i != _Right)
         {
-            aqs(i, _Right, 0u, uint.MaxValue);
+            StringAssign(i, _Right, 0u, uint.MaxValue);
         }
         return i;
     }
 
     internal static unsafe std.ch* ayr(std.ch* i, sbyte _Ch)
     {
-        return aqs(i, 1u, _Ch);
+        return StringAssign(i, 1u, _Ch);
     }
 
     internal static unsafe std.ch* ays(std.ch* i, std.ch* _Right)
@@ -310,18 +310,18 @@ internal unsafe partial class Module1
         return ayu(i, _Off, _Ptr, length);
     }
 
-    internal static unsafe uint bfc(std.ch* i)
+    internal static unsafe uint StringCapacity(std.ch* i)
     {
         return (uint)(*(int*)((nint)i + 20));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bfe(std.ch* i)
+    internal static unsafe bool IsStringEmpty(std.ch* i)
     {
         return *(int*)((nint)i + 16) == 0;
     }
 
-    internal static unsafe uint bff(std.ch* i, sbyte* _Ptr, uint _Off)
+    internal static unsafe uint StringFind(std.ch* i, sbyte* _Ptr, uint _Off)
     {
         uint length;
         if (_Ptr[0] == 0)
@@ -338,17 +338,17 @@ internal unsafe partial class Module1
             while (*end != 0);
             length = (uint)(int)(end - _Ptr);
         }
-        var obj = bff(i, _Ptr, _Off, length);
+        var obj = StringFind(i, _Ptr, _Off, length);
         return obj;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bfh(std.cp.sentry* i)
+    internal static unsafe bool InputSentryReady(std.cp.sentry* i)
     {
         return *(byte*)((nint)i + 4) != 0;
     }
 
-    internal static unsafe void bfj(std.cu* i)
+    internal static unsafe void DestroyWideString(std.cu* i)
     {
         bgk(i, true, 0u);
     }
@@ -360,7 +360,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bfl(std.bh* i, std.bh* _Right)
+    internal static unsafe bool StringConstIteratorNotEquals(std.bh* i, std.bh* _Right)
     {
         return *(int*)i != *(int*)_Right;
     }
@@ -371,25 +371,25 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe std.es* bfm(std.es* i)
+    internal static unsafe std.es* StringIteratorIncrement(std.es* i)
     {
         *(int*)i = *(int*)i + 1;
         return i;
     }
 
-    internal static unsafe std.es* bfn(std.es* i, int _Off)
+    internal static unsafe std.es* StringIteratorAddAssign(std.es* i, int _Off)
     {
         *(int*)i = *(int*)i + _Off;
         return i;
     }
 
-    internal static unsafe std.jk* bfq(std.jk* i)
+    internal static unsafe std.jk* InitStringReverseIterator(std.jk* i)
     {
         *(int*)i = 0;
         return i;
     }
 
-    internal static unsafe std.jk* bfr(std.jk* i)
+    internal static unsafe std.jk* StringReverseIteratorIncrement(std.jk* i)
     {
         *(int*)i = *(int*)i - 1;
         return i;
@@ -400,7 +400,7 @@ internal unsafe partial class Module1
     /// differs from the previous one is refused with -1. Passing -1 steps back without writing
     /// anything and returns 0.
     /// </summary>
-    internal static unsafe int bfz(std.ka* i, int _Meta)
+    internal static unsafe int StreamBufferPutBackFail(std.ka* i, int _Meta)
     {
         std.df* buffer = (std.df*)i;
         if (buz(buffer) != null && buz(buffer) > buy(buffer))
@@ -430,7 +430,7 @@ internal unsafe partial class Module1
         return -1;
     }
 
-    internal static unsafe int bga(std.ka* i)
+    internal static unsafe int StreamBufferUnderflow(std.ka* i)
     {
         std.df* buffer = (std.df*)i;
         if (buz(buffer) == null)
@@ -462,19 +462,19 @@ internal unsafe partial class Module1
     /// <summary>
     /// The length and capacity are cleared before aqu, so the buffer starts empty before the copy.
     /// </summary>
-    internal static unsafe std.ch* aqn(std.ch* i, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.ch* ConstructString(std.ch* i, sbyte* _Ptr, uint _Count)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
         aqu(i, false, 0u);
-        aqs(i, _Ptr, _Count);
+        StringAssign(i, _Ptr, _Count);
         return i;
     }
 
-    internal static unsafe std.ch* aqs(std.ch* i, std.ch* _Right)
+    internal static unsafe std.ch* StringAssign(std.ch* i, std.ch* _Right)
     {
         std.ch* result;
-        result = aqs(i, _Right, 0u, uint.MaxValue);
+        result = StringAssign(i, _Right, 0u, uint.MaxValue);
         return result;
     }
 

@@ -82,7 +82,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Assigns count characters (at most to the end) of _Right from _Roff; _Right may be s.
 	/// </summary>
-	internal static std.ch* aqs(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
+	internal static std.ch* StringAssign(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
 	{
 		uint count = StringTail(_Right, _Roff, _Count);
 		if (s == _Right)
@@ -99,11 +99,11 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* aqs(std.ch* s, sbyte* _Ptr, uint _Count)
+	internal static std.ch* StringAssign(std.ch* s, sbyte* _Ptr, uint _Count)
 	{
 		if (IsInside(s, _Ptr))
 		{
-			return aqs(s, s, (uint)(_Ptr - StringData(s)), _Count);
+			return StringAssign(s, s, (uint)(_Ptr - StringData(s)), _Count);
 		}
 		GrowString(s, _Count);
 		CopyChars(StringData(s), _Ptr, _Count);
@@ -111,7 +111,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* aqs(std.ch* s, uint _Count, sbyte _Ch)
+	internal static std.ch* StringAssign(std.ch* s, uint _Count, sbyte _Ch)
 	{
 		GrowString(s, _Count);
 		sbyte* data = StringData(s);
@@ -224,7 +224,7 @@ internal unsafe partial class Module1
 	internal static int ayz(std.ch* s, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
 	{
 		uint length = StringTail(s, _Off, _N0);
-		int result = axl(StringData(s) + _Off, _Ptr, length < _Count ? length : _Count);
+		int result = CompareChars(StringData(s) + _Off, _Ptr, length < _Count ? length : _Count);
 		if (result != 0)
 		{
 			return result;
@@ -235,7 +235,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The first position from _Off where the _Count characters at _Ptr stand, or uint.MaxValue.
 	/// </summary>
-	internal static uint bff(std.ch* s, sbyte* _Ptr, uint _Off, uint _Count)
+	internal static uint StringFind(std.ch* s, sbyte* _Ptr, uint _Off, uint _Count)
 	{
 		uint size = (uint)*(int*)((nint)s + 16);
 		if (_Off > size || _Count > size - _Off)
@@ -245,7 +245,7 @@ internal unsafe partial class Module1
 		sbyte* data = StringData(s);
 		for (uint k = _Off; k <= size - _Count; k++)
 		{
-			if (axl(data + k, _Ptr, _Count) == 0)
+			if (CompareChars(data + k, _Ptr, _Count) == 0)
 			{
 				return k;
 			}
@@ -368,8 +368,8 @@ internal unsafe partial class Module1
 			{
 				ip* source = ComplexVectorAt(_Right, k);
 				ip* target = ComplexVectorAt(i, k);
-				axq((float_precision*)target, (float_precision*)source);
-				axq((float_precision*)((nint)target + 36), (float_precision*)((nint)source + 36));
+				InitFloatPrecisionCopy((float_precision*)target, (float_precision*)source);
+				InitFloatPrecisionCopy((float_precision*)((nint)target + 36), (float_precision*)((nint)source + 36));
 			}
 			*(int*)((nint)i + 4) = *(int*)i + (int)(count * 72u);
 		}
@@ -430,7 +430,7 @@ internal unsafe partial class Module1
 	/// The sentry's destructor: it would unlock the stream buffer, and the stand-in's buffers take
 	/// no lock.
 	/// </summary>
-	internal static void bfi(std.cp._Sentry_base* i)
+	internal static void DestroyInputSentryBase(std.cp._Sentry_base* i)
 	{
 	}
 
@@ -438,7 +438,7 @@ internal unsafe partial class Module1
 	/// The basic_ios part of a stream's destructor: lets go of the stream buffer at 12 and the tied
 	/// stream at 16.
 	/// </summary>
-	internal static void bfv(std.jj* i)
+	internal static void DestroyBasicIos(std.jj* i)
 	{
 		*(int*)((nint)i + 12) = 0;
 		*(int*)((nint)i + 16) = 0;

@@ -28,7 +28,7 @@ internal static unsafe class Native
     /// <summary>The characters of a std::string, through its size and data as the code reads them.</summary>
     internal static string Read(std.ch* text)
     {
-        sbyte* data = 16u <= Module1.bfc(text) ? (sbyte*)*(int*)text : (sbyte*)text;
+        sbyte* data = 16u <= Module1.StringCapacity(text) ? (sbyte*)*(int*)text : (sbyte*)text;
         return new string(data, 0, (int)Module1.StringSize(text));
     }
 

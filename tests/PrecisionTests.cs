@@ -19,15 +19,15 @@ public unsafe class PrecisionTests
     [Fact]
     public void SignsSizesAndDigitMaps()
     {
-        Assert.Equal(-1, Module1.axu(F("-12", 0)));
-        Assert.Equal(1, Module1.axu(F("+12", 0)));
-        Assert.Equal(-1, Module1.axu(F(Digits, 0))); // digits on the heap
-        Assert.Equal(-1, Module1.bdz(I("-45")));
-        Assert.Equal(1, Module1.bdz(I("+123")));
-        Assert.Equal(-1, Module1.bdz(I(Digits)));
+        Assert.Equal(-1, Module1.FloatPrecisionSign(F("-12", 0)));
+        Assert.Equal(1, Module1.FloatPrecisionSign(F("+12", 0)));
+        Assert.Equal(-1, Module1.FloatPrecisionSign(F(Digits, 0))); // digits on the heap
+        Assert.Equal(-1, Module1.IntPrecisionSign(I("-45")));
+        Assert.Equal(1, Module1.IntPrecisionSign(I("+123")));
+        Assert.Equal(-1, Module1.IntPrecisionSign(I(Digits)));
         Assert.Equal(-1, Module1.CHAR_SIGN((sbyte)'-'));
         Assert.Equal(1, Module1.CHAR_SIGN((sbyte)'+'));
-        Assert.Equal(4, Module1.beb(I("+123")));
+        Assert.Equal(4, Module1.IntPrecisionSize(I("+123")));
         uint sum = (uint)(Module1.FDIGIT((sbyte)'7') + Module1.IDIGIT((sbyte)'5')); // 12
         Assert.Equal(1, Module1.FCARRY(sum));
         Assert.Equal((byte)'2', Module1.FCHARACTER((sbyte)Module1.FSINGLE(sum)));
@@ -56,29 +56,29 @@ public unsafe class PrecisionTests
     public void CopiesOwnTheirDigits()
     {
         float_precision* a = F(Digits, 7);
-        float_precision* b = Module1.axq((float_precision*)Module1.@new(36u), a);
-        Module1.AssignString(Module1.axr(a), Native.Text("+9"));
-        Module1.axx(a);
-        Assert.Equal(round_mode.ROUND_DOWN, Module1.axs(b));
-        Assert.Equal(30u, Module1.axv(b));
-        Assert.Equal(7, Module1.axt(b));
-        Assert.Equal(Digits, Native.Read(Module1.axr(b)));
+        float_precision* b = Module1.InitFloatPrecisionCopy((float_precision*)Module1.@new(36u), a);
+        Module1.AssignString(Module1.FloatPrecisionDigits(a), Native.Text("+9"));
+        Module1.DestroyFloatPrecision(a);
+        Assert.Equal(round_mode.ROUND_DOWN, Module1.FloatPrecisionMode(b));
+        Assert.Equal(30u, Module1.FloatPrecisionPrecision(b));
+        Assert.Equal(7, Module1.FloatPrecisionExponent(b));
+        Assert.Equal(Digits, Native.Read(Module1.FloatPrecisionDigits(b)));
         int_precision* i = I(Digits);
-        int_precision* j = Module1.axn((int_precision*)Module1.@new(24u), i);
-        Module1.beh(i);
+        int_precision* j = Module1.InitIntPrecisionCopy((int_precision*)Module1.@new(24u), i);
+        Module1.DestroyIntPrecision(i);
         Assert.Equal(Digits, Native.Read((std.ch*)j));
     }
 
     static void Greater(float_precision* a, float_precision* b)
     {
-        Assert.True(Module1.ayg(a, b) && Module1.ayh(a, b) && Module1.ayj(a, b) && Module1.ayi(b, a));
-        Assert.False(Module1.ayh(b, a) || Module1.ayi(a, b) || Module1.ayj(b, a));
+        Assert.True(Module1.FloatPrecisionNotEquals(a, b) && Module1.FloatPrecisionGreater(a, b) && Module1.FloatPrecisionGreaterOrEqual(a, b) && Module1.FloatPrecisionLessOrEqual(b, a));
+        Assert.False(Module1.FloatPrecisionGreater(b, a) || Module1.FloatPrecisionLessOrEqual(a, b) || Module1.FloatPrecisionGreaterOrEqual(b, a));
     }
 
     static void Same(float_precision* a, float_precision* b)
     {
-        Assert.False(Module1.ayg(a, b) || Module1.ayh(a, b) || Module1.ayh(b, a));
-        Assert.True(Module1.ayi(a, b) && Module1.ayj(a, b));
+        Assert.False(Module1.FloatPrecisionNotEquals(a, b) || Module1.FloatPrecisionGreater(a, b) || Module1.FloatPrecisionGreater(b, a));
+        Assert.True(Module1.FloatPrecisionLessOrEqual(a, b) && Module1.FloatPrecisionGreaterOrEqual(a, b));
     }
 
     [Fact]
@@ -98,19 +98,19 @@ public unsafe class PrecisionTests
     [Fact]
     public void ConversionsAndPrecisionControls()
     {
-        Assert.Equal(-45, Module1.bed(I("-45")));
-        Assert.Equal(123, Module1.bed(I("+123")));
-        Assert.Equal(123, Module1.beo(F("+1234", 2)));
-        Assert.Equal(-2, Module1.beo(F("-25", 0))); // toward zero
-        Assert.Equal(7, Module1.beo(F("+7", 0)));
-        Assert.Equal(0, Module1.beo(F("+5", -1)));
-        float_precision_ctrl* c = Module1.bek((float_precision_ctrl*)Module1.@new(8u), 30u, round_mode.ROUND_ZERO);
-        Assert.Equal(round_mode.ROUND_ZERO, Module1.axo(c));
-        Assert.Equal(30u, Module1.axp(c));
-        Module1.bek(c, 0u, round_mode.ROUND_UP);
-        Assert.Equal(round_mode.ROUND_UP, Module1.axo(c));
-        Assert.Equal(20u, Module1.axp(c)); // 0 means the default
-        int* p = (int*)Module1.bdx((precision_ctrl*)Module1.@new(8u), 10u, 2u);
+        Assert.Equal(-45, Module1.IntPrecisionToInt(I("-45")));
+        Assert.Equal(123, Module1.IntPrecisionToInt(I("+123")));
+        Assert.Equal(123, Module1.FloatPrecisionToInt(F("+1234", 2)));
+        Assert.Equal(-2, Module1.FloatPrecisionToInt(F("-25", 0))); // toward zero
+        Assert.Equal(7, Module1.FloatPrecisionToInt(F("+7", 0)));
+        Assert.Equal(0, Module1.FloatPrecisionToInt(F("+5", -1)));
+        float_precision_ctrl* c = Module1.InitFloatPrecisionCtrl((float_precision_ctrl*)Module1.@new(8u), 30u, round_mode.ROUND_ZERO);
+        Assert.Equal(round_mode.ROUND_ZERO, Module1.FloatPrecisionCtrlMode(c));
+        Assert.Equal(30u, Module1.FloatPrecisionCtrlPrecision(c));
+        Module1.InitFloatPrecisionCtrl(c, 0u, round_mode.ROUND_UP);
+        Assert.Equal(round_mode.ROUND_UP, Module1.FloatPrecisionCtrlMode(c));
+        Assert.Equal(20u, Module1.FloatPrecisionCtrlPrecision(c)); // 0 means the default
+        int* p = (int*)Module1.InitPrecisionCtrl((precision_ctrl*)Module1.@new(8u), 10u, 2u);
         Assert.Equal(10, p[0]);
         Assert.Equal(2, p[1]);
     }
@@ -118,8 +118,8 @@ public unsafe class PrecisionTests
     [Fact]
     public void ToDoubleBeyondTheRangeIsInfinite()
     {
-        Assert.Equal(double.PositiveInfinity, Module1.bbe(F("+1", 400)));
-        Assert.Equal(double.NegativeInfinity, Module1.bbe(F("-1", 400)));
-        Assert.Equal(0d, Module1.bbe(F("-1", -400)));
+        Assert.Equal(double.PositiveInfinity, Module1.FloatPrecisionToDouble(F("+1", 400)));
+        Assert.Equal(double.NegativeInfinity, Module1.FloatPrecisionToDouble(F("-1", 400)));
+        Assert.Equal(0d, Module1.FloatPrecisionToDouble(F("-1", -400)));
     }
 }

@@ -15,24 +15,24 @@ public unsafe class StreamTests
     {
         std.ka* i = Buffer(0);
         std.df* b = (std.df*)i;
-        Assert.Equal(-1, Module1.bga(i));
+        Assert.Equal(-1, Module1.StreamBufferUnderflow(i));
         sbyte* t = Native.Text("abcd");
         t[0] = unchecked((sbyte)0xC8);
         Module1.bve(b, t, t, t + 1);
         Module1.bvh(b, t + 3, t + 4);
-        Assert.Equal(0xC8, Module1.bga(i));
+        Assert.Equal(0xC8, Module1.StreamBufferUnderflow(i));
         Module1.bvd(b, 1);
         // at the end of the get area: extended up to the put pointer, which becomes the high-water mark
-        Assert.Equal('b', Module1.bga(i));
+        Assert.Equal('b', Module1.StreamBufferUnderflow(i));
         Assert.True(Module1.bvc(b) == t + 3);
         Assert.Equal((int)(t + 3), *(int*)((byte*)i + 56));
         Module1.bvd(b, 2);
-        Assert.Equal(-1, Module1.bga(i));
+        Assert.Equal(-1, Module1.StreamBufferUnderflow(i));
         *(int*)((byte*)i + 56) = (int)(t + 4);
         *(int*)((byte*)i + 60) = 4;
-        Assert.Equal(-1, Module1.bga(i));
+        Assert.Equal(-1, Module1.StreamBufferUnderflow(i));
         *(int*)((byte*)i + 60) = 0;
-        Assert.Equal('d', Module1.bga(i));
+        Assert.Equal('d', Module1.StreamBufferUnderflow(i));
         Assert.True(Module1.bvc(b) == t + 4);
     }
 
@@ -43,15 +43,15 @@ public unsafe class StreamTests
         std.df* b = (std.df*)i;
         sbyte* t = Native.Text("ab");
         Module1.bve(b, t, t + 2, t + 2);
-        Assert.Equal('b', Module1.bfz(i, 'b'));
-        Assert.Equal(-1, Module1.bfz(i, 'x'));
+        Assert.Equal('b', Module1.StreamBufferPutBackFail(i, 'b'));
+        Assert.Equal(-1, Module1.StreamBufferPutBackFail(i, 'x'));
         Assert.True(Module1.buz(b) == t + 1);
         *(int*)((byte*)i + 60) = 0;
-        Assert.Equal('x', Module1.bfz(i, 'x'));
+        Assert.Equal('x', Module1.StreamBufferPutBackFail(i, 'x'));
         Assert.Equal("xb", new string(t));
-        Assert.Equal(-1, Module1.bfz(i, 'y'));
+        Assert.Equal(-1, Module1.StreamBufferPutBackFail(i, 'y'));
         Module1.bve(b, t, t + 1, t + 2);
-        Assert.Equal(0, Module1.bfz(i, -1));
+        Assert.Equal(0, Module1.StreamBufferPutBackFail(i, -1));
         Assert.True(Module1.buz(b) == t);
         Assert.Equal((sbyte)'x', *t);
     }
@@ -96,7 +96,7 @@ public unsafe class StreamTests
         void* words = Module1.malloc(8u);
         *(int*)(s + 88) = (int)words;
         *(int*)(s + 92) = (int)Module1.@new(64u);
-        Module1.beu((std.jj*)s);
+        Module1.DestroyStringStream((std.jj*)s);
         Assert.Equal(0, *(int*)(s + 92));
         Assert.Equal(0, *(int*)(s + 88));
         Assert.True(Module1.malloc(8u) == words);

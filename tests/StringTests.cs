@@ -8,9 +8,9 @@ public unsafe class StringTests
     public void AssignAppendInsertCompareFind()
     {
         std.ch* s = Native.String("abc");
-        Assert.Equal(15u, Module1.bfc(s));
+        Assert.Equal(15u, Module1.StringCapacity(s));
         Module1.AssignString(s, Native.Text(Long));
-        Assert.True(Module1.bfc(s) >= 29u);
+        Assert.True(Module1.StringCapacity(s) >= 29u);
         Assert.Equal(Long, Native.Read(s));
         Module1.ayr(s, Native.Text("hello"));
         Module1.ays(s, Native.Text(" world"));
@@ -24,10 +24,10 @@ public unsafe class StringTests
         Assert.Equal(1, Module1.ayz(Native.String("abd"), Native.String(Long)));
         Assert.Equal(-1, Module1.ayz(Native.String("a"), Native.String(Long))); // shorter prefix
         Assert.Equal(1, Module1.ayz(Native.String(Long + "!"), Native.String(Long)));
-        Assert.Equal(4u, Module1.bff(s, Native.Text("lo"), 0u));
-        Assert.Equal(9u, Module1.bff(s, Native.Text("o"), 6u));
-        Assert.Equal(uint.MaxValue, Module1.bff(s, Native.Text("lo"), 5u));
-        Assert.Equal(uint.MaxValue, Module1.bff(s, Native.Text("?!"), 0u));
+        Assert.Equal(4u, Module1.StringFind(s, Native.Text("lo"), 0u));
+        Assert.Equal(9u, Module1.StringFind(s, Native.Text("o"), 6u));
+        Assert.Equal(uint.MaxValue, Module1.StringFind(s, Native.Text("lo"), 5u));
+        Assert.Equal(uint.MaxValue, Module1.StringFind(s, Native.Text("?!"), 0u));
     }
 
     [Fact]
@@ -44,7 +44,7 @@ public unsafe class StringTests
         Module1.ayu(s, 0u, s);
         Module1.ayt(s, s); // each grows, freeing the old block
         Assert.Equal(string.Concat(System.Linq.Enumerable.Repeat("befbcdefcdefcdef", 4)), Native.Read(s));
-        Assert.True(Module1.bfc(s) >= 64u);
+        Assert.True(Module1.StringCapacity(s) >= 64u);
     }
 
     [Fact]
@@ -52,23 +52,23 @@ public unsafe class StringTests
     {
         std.ch* source = Native.String(Long);
         sbyte* block = Module1.StringData(source);
-        std.ch* s = Module1.bwo((std.ch*)Module1.@new(24u), source);
+        std.ch* s = Module1.MoveConstructString((std.ch*)Module1.@new(24u), source);
         Assert.True(Module1.StringData(s) == block);
         Assert.Equal(Long, Native.Read(s));
         Assert.Equal(0u, Module1.StringSize(source));
-        Assert.Equal(15u, Module1.bfc(source));
+        Assert.Equal(15u, Module1.StringCapacity(source));
         Module1.ayr(s, s);
         Assert.Equal(Long, Native.Read(s));
         Module1.ayr(s, Native.String("short")); // frees the long block, copies inline
         Assert.Equal("short", Native.Read(s));
-        Assert.Equal(15u, Module1.bfc(s));
+        Assert.Equal(15u, Module1.StringCapacity(s));
         int first, last;
         Module1.azg(s, (std.es*)&first);
         Module1.azh(s, (std.es*)&last);
         Assert.Equal(5, Module1.azn((std.bh*)&last, (std.bh*)&first));
-        Module1.bfm((std.es*)&first);
+        Module1.StringIteratorIncrement((std.es*)&first);
         Assert.Equal((sbyte)'h', *Module1.ban((std.es*)&first));
-        Module1.bfn((std.es*)&first, 3);
+        Module1.StringIteratorAddAssign((std.es*)&first, 3);
         Assert.Equal((sbyte)'t', *Module1.ban((std.es*)&first));
         Assert.Equal(1, Module1.azn((std.bh*)&last, (std.bh*)&first));
     }
@@ -106,7 +106,7 @@ public unsafe class StringTests
         copy = Module1.bgi((std.cu*)Module1.@new(24u), source);
         Assert.Equal("eight ch", Read(copy));
         Assert.NotEqual(*(int*)source, *(int*)copy);
-        Module1.bfj(copy);
+        Module1.DestroyWideString(copy);
         Assert.Equal(0u, Module1.bgj(copy));
         Assert.Equal("eight ch", Read(source));
     }

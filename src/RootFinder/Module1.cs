@@ -491,7 +491,7 @@ internal unsafe partial class Module1
     /// A zero p selects 20. The count is written to the int at byte offset 4 of i and also
     /// returned.
     /// </summary>
-    internal static uint axp(float_precision_ctrl* i, uint p)
+    internal static uint FloatPrecisionCtrlPrecision(float_precision_ctrl* i, uint p)
     {
         int digits;
         if (p <= 0u)
@@ -1110,7 +1110,7 @@ internal unsafe partial class Module1
             *(int*)number = (int)round_mode.ROUND_NEAR;
             *(int*)((nint)number + 4) = 20;
             *(int*)((nint)number + 8) = 0;
-            std.ch* digits = aqn((std.ch*)((nint)number + 12));
+            std.ch* digits = ConstructString((std.ch*)((nint)number + 12));
             ayr(digits, (sbyte)'+');
             ays(digits, (sbyte)'0');
         }
@@ -1123,8 +1123,8 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void DestroyComplexPrecision(ip* i)
     {
-        axx((float_precision*)((nint)i + 36));
-        axx((float_precision*)i);
+        DestroyFloatPrecision((float_precision*)((nint)i + 36));
+        DestroyFloatPrecision((float_precision*)i);
     }
 
     internal static void DestroyComplexVectorElements(lx* i, ip* _First, ip* _Last)
