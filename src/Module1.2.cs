@@ -201,7 +201,7 @@ internal partial class Module1
 
   internal static unsafe std.be* ComplexDivideAssign(std.be* left, std.be* right)
   {
-    asc((std.ea*)left, right);
+    ComplexBaseDivide((std.ea*)left, right);
     return left;
   }
 
@@ -271,7 +271,7 @@ internal partial class Module1
   {
     *(int*)((byte*)target + 16) = 0;
     *(int*)((byte*)target + 20) = 0;
-    aqu(target, false, 0u);
+    StringTidy(target, false, 0u);
     StringAssign(target, source, 0u, uint.MaxValue);
     return target;
   }
@@ -280,14 +280,14 @@ internal partial class Module1
   {
     *(int*)((byte*)target + 16) = 0;
     *(int*)((byte*)target + 20) = 0;
-    aqu(target, false, 0u);
+    StringTidy(target, false, 0u);
     StringAssign(target, text, CharLength(text));
     return target;
   }
 
   internal static unsafe void DestroyString(std.ch* text)
   {
-    aqu(text, true, 0u);
+    StringTidy(text, true, 0u);
   }
 
   internal static unsafe std.ea* InitComplexBase(std.ea* complex, double* realValue, double* imagValue)

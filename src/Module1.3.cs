@@ -711,7 +711,7 @@ internal unsafe partial class Module1
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
-		aqu((std.ch*)self, false, 0u);
+		StringTidy((std.ch*)self, false, 0u);
 		StringAssign((std.ch*)self, (std.ch*)source, 0u, uint.MaxValue);
 		return self;
 	}
@@ -758,7 +758,7 @@ internal unsafe partial class Module1
 		std.ch* number = (std.ch*)((ulong)self + 12u);
 		*(int*)((ulong)number + 16u) = 0;
 		*(int*)((ulong)number + 20u) = 0;
-		aqu(number, false, 0u);
+		StringTidy(number, false, 0u);
 		StringAssign(number, (std.ch*)((ulong)source + 12u), 0u, uint.MaxValue);
 		return self;
 	}
@@ -810,7 +810,7 @@ internal unsafe partial class Module1
 	}
 	internal static void DestroyFloatPrecision(float_precision* self)
 	{
-		aqu((std.ch*)((ulong)self + 12u), true, 0u);
+		StringTidy((std.ch*)((ulong)self + 12u), true, 0u);
 	}
 	/// <summary>
 	/// Orders two float_precision values, sign · d.ddd · 10^exponent: -1, 0 or 1. A value whose
@@ -820,8 +820,8 @@ internal unsafe partial class Module1
 	{
 		sbyte* left = StringData(FloatPrecisionDigits(a));
 		sbyte* right = StringData(FloatPrecisionDigits(b));
-		uint leftLength = ayx(FloatPrecisionDigits(a));
-		uint rightLength = ayx(FloatPrecisionDigits(b));
+		uint leftLength = StringLength(FloatPrecisionDigits(a));
+		uint rightLength = StringLength(FloatPrecisionDigits(b));
 		// A digit string with no digit but 0 is zero, and has sign 0.
 		int leftSign = SignOfDigits(a, left, leftLength);
 		int rightSign = SignOfDigits(b, right, rightLength);
@@ -931,30 +931,30 @@ internal unsafe partial class Module1
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
-		aqu(self, false, 0u);
+		StringTidy(self, false, 0u);
 		return self;
 	}
 	internal static std.ch* MoveConstructString(std.ch* self, std.ch* _Right)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
-		aqu(self, false, 0u);
-		azf(self, _Right);
+		StringTidy(self, false, 0u);
+		StringMoveFrom(self, _Right);
 		return self;
 	}
-	internal static std.ch* ayr(std.ch* self, std.ch* _Right)
+	internal static std.ch* StringAssignOperator(std.ch* self, std.ch* _Right)
 	{
 		if (self != _Right)
 		{
-			aqu(self, true, 0u);
-			azf(self, _Right);
+			StringTidy(self, true, 0u);
+			StringMoveFrom(self, _Right);
 		}
 		return self;
 	}
 	/// <summary>
 	/// An empty string gives length 0 without scanning, and the length excludes the terminator.
 	/// </summary>
-	internal static std.ch* ayr(std.ch* self, sbyte* _Ptr)
+	internal static std.ch* StringAssignOperator(std.ch* self, sbyte* _Ptr)
 	{
 		sbyte* end;
 		uint length;
@@ -974,7 +974,7 @@ internal unsafe partial class Module1
 		}
 		return StringAssign(self, _Ptr, length);
 	}
-	internal static std.ch* ays(std.ch* self, sbyte* _Ptr)
+	internal static std.ch* StringAppendOperator(std.ch* self, sbyte* _Ptr)
 	{
 		sbyte* end;
 		uint length;
@@ -992,13 +992,13 @@ internal unsafe partial class Module1
 			while (*end != 0);
 			length = (uint)(end - _Ptr);
 		}
-		return ayt(self, _Ptr, length);
+		return StringAppend(self, _Ptr, length);
 	}
-	internal static std.ch* ayt(std.ch* self, std.ch* _Right)
+	internal static std.ch* StringAppend(std.ch* self, std.ch* _Right)
 	{
-		return ayt(self, _Right, 0u, uint.MaxValue);
+		return StringAppend(self, _Right, 0u, uint.MaxValue);
 	}
-	internal static std.ch* ayt(std.ch* self, sbyte* _Ptr)
+	internal static std.ch* StringAppend(std.ch* self, sbyte* _Ptr)
 	{
 		sbyte* end;
 		uint length;
@@ -1016,17 +1016,17 @@ internal unsafe partial class Module1
 			while (*end != 0);
 			length = (uint)(end - _Ptr);
 		}
-		return ayt(self, _Ptr, length);
+		return StringAppend(self, _Ptr, length);
 	}
-	internal static std.ch* ayu(std.ch* self, uint _Off, std.ch* _Right)
+	internal static std.ch* StringInsert(std.ch* self, uint _Off, std.ch* _Right)
 	{
-		return ayu(self, _Off, _Right, 0u, uint.MaxValue);
+		return StringInsert(self, _Off, _Right, 0u, uint.MaxValue);
 	}
-	internal static uint ayx(std.ch* self)
+	internal static uint StringLength(std.ch* self)
 	{
 		return (uint)(*(int*)((ulong)self + 16u));
 	}
-	internal static int ayz(std.ch* self, std.ch* _Right)
+	internal static int StringCompare(std.ch* self, std.ch* _Right)
 	{
 		sbyte* data;
 		uint length = (uint)(*(int*)((ulong)_Right + 16u));
@@ -1038,13 +1038,13 @@ internal unsafe partial class Module1
 		{
 			data = (sbyte*)_Right;
 		}
-		return ayz(self, 0u, (uint)(*(int*)((ulong)self + 16u)), data, length);
+		return StringCompare(self, 0u, (uint)(*(int*)((ulong)self + 16u)), data, length);
 	}
 	internal static std.ch* ConstructString(std.ch* self, std.ch* _Right, uint _Roff, uint _Count, std.ec* _Al)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
-		aqu(self, false, 0u);
+		StringTidy(self, false, 0u);
 		StringAssign(self, _Right, _Roff, _Count);
 		return self;
 	}
@@ -1052,7 +1052,7 @@ internal unsafe partial class Module1
 	/// A short source is copied with its terminator (size + 1 bytes). A long source hands over its
 	/// data pointer, and that pointer is cleared in _Right.
 	/// </summary>
-	internal static void azf(std.ch* self, std.ch* _Right)
+	internal static void StringMoveFrom(std.ch* self, std.ch* _Right)
 	{
 		if ((uint)(*(int*)((ulong)_Right + 20u)) < 16u)
 		{
@@ -1084,9 +1084,9 @@ internal unsafe partial class Module1
 		}
 		*(int*)((ulong)self + 16u) = *(int*)((ulong)_Right + 16u);
 		*(int*)((ulong)self + 20u) = *(int*)((ulong)_Right + 20u);
-		aqu(_Right, false, 0u);
+		StringTidy(_Right, false, 0u);
 	}
-	internal static std.es* azg(std.ch* self, std.es* result)
+	internal static std.es* StringBegin(std.ch* self, std.es* result)
 	{
 		sbyte* data;
 		if (16u <= (uint)(*(int*)((ulong)self + 20u)))
@@ -1100,7 +1100,7 @@ internal unsafe partial class Module1
 		*(int*)result = (int)data;
 		return result;
 	}
-	internal static std.es* azh(std.ch* self, std.es* result)
+	internal static std.es* StringEnd(std.ch* self, std.es* result)
 	{
 		sbyte* data;
 		if (16u <= (uint)(*(int*)((ulong)self + 20u)))
@@ -1114,34 +1114,34 @@ internal unsafe partial class Module1
 		*(int*)result = (int)(data + *(int*)((ulong)self + 16u));
 		return result;
 	}
-	internal static std.ec* azi(std.ch* self, std.ec* result)
+	internal static std.ec* StringAllocator(std.ch* self, std.ec* result)
 	{
 		return result;
 	}
-	internal static void azj(std.ed* self, std.ee* other)
+	internal static void StringChangeAllocator(std.ed* self, std.ee* other)
 	{
 	}
-	internal static std.es* azk(std.es* self, sbyte* _Parg, std._Container_base0* _Pstring)
-	{
-		*(int*)self = (int)_Parg;
-		return self;
-	}
-	internal static std.bh* azl(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal static std.es* InitStringIterator(std.es* self, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
 		*(int*)self = (int)_Parg;
 		return self;
 	}
-	internal static int azn(std.bh* self, std.bh* _Right)
+	internal static std.bh* InitStringConstIterator(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
+	{
+		*(int*)self = (int)_Parg;
+		return self;
+	}
+	internal static int StringConstIteratorDifference(std.bh* self, std.bh* _Right)
 	{
 		return *(int*)self - *(int*)_Right;
 	}
-	internal static void azo(std.bh* self, std.bh* other)
+	internal static void StringConstIteratorCompat(std.bh* self, std.bh* other)
 	{
 	}
 	/// <summary>
 	/// Ties return _Left.
 	/// </summary>
-	internal static int* azt(int* _Left, int* _Right)
+	internal static int* MaxInt(int* _Left, int* _Right)
 	{
 		int* larger;
 		if (*_Left >= *_Right)
@@ -1154,7 +1154,7 @@ internal unsafe partial class Module1
 		}
 		return larger;
 	}
-	internal static uint* azu(uint* _Left, uint* _Right)
+	internal static uint* MaxUInt(uint* _Left, uint* _Right)
 	{
 		uint* larger;
 		if ((uint)(*(int*)_Left) >= (uint)(*(int*)_Right))
@@ -1172,20 +1172,20 @@ internal unsafe partial class Module1
 		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bae(std.ee* _Left, std.ee* _Right)
+	internal static bool CharAllocatorNotEquals(std.ee* _Left, std.ee* _Right)
 	{
 		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bam(std.bh* self, std.bh* _Right)
+	internal static bool StringConstIteratorEquals(std.bh* self, std.bh* _Right)
 	{
 		return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
 	}
-	internal static sbyte* ban(std.es* self)
+	internal static sbyte* StringIteratorDereference(std.es* self)
 	{
 		return (sbyte*)(*(int*)self);
 	}
-	internal static sbyte* bap(std.bh* self)
+	internal static sbyte* StringConstIteratorDereference(std.bh* self)
 	{
 		return (sbyte*)(*(int*)self);
 	}
@@ -1194,30 +1194,30 @@ internal unsafe partial class Module1
 		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bau(std.ee* _Left, std.ee* _Right)
+	internal static bool CharAllocatorEquals(std.ee* _Left, std.ee* _Right)
 	{
 		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bav(std.ec* left, std.ec* right)
+	internal static bool AllocatorEquals(std.ec* left, std.ec* right)
 	{
 		return true;
 	}
-	internal static iw* bbn(iw* self, double* r, double* i)
+	internal static iw* InitComplexDouble(iw* self, double* r, double* i)
 	{
 		*(double*)self = *r;
 		*(double*)((ulong)self + 8u) = *i;
 		return self;
 	}
-	internal static double bbv(iw* self)
+	internal static double ComplexDoubleReal(iw* self)
 	{
 		return *(double*)self;
 	}
-	internal static double bbw(iw* self)
+	internal static double ComplexDoubleImag(iw* self)
 	{
 		return *(double*)((ulong)self + 8u);
 	}
-	internal static void bcq(iw* self)
+	internal static void ClearComplexDouble(iw* self)
 	{
 		*(double*)self = 0d;
 		*(double*)((ulong)self + 8u) = 0d;
@@ -1233,7 +1233,7 @@ internal unsafe partial class Module1
 	{
 		return (float_precision*)((ulong)self + 36u);
 	}
-	internal static double bbv(iw* self, double* r)
+	internal static double ComplexDoubleReal(iw* self, double* r)
 	{
 		double fn_val;
 		double value = *r;
@@ -1241,7 +1241,7 @@ internal unsafe partial class Module1
 		fn_val = value;
 		return fn_val;
 	}
-	internal static double bbw(iw* self, double* i)
+	internal static double ComplexDoubleImag(iw* self, double* i)
 	{
 		double fn_val;
 		double value = *i;
@@ -1249,22 +1249,22 @@ internal unsafe partial class Module1
 		fn_val = value;
 		return fn_val;
 	}
-	internal static iw* bcz(iw* self, iw* x)
+	internal static iw* CopyComplexDouble(iw* self, iw* x)
 	{
 		*(double*)self = *(double*)x;
 		*(double*)((ulong)self + 8u) = *(double*)((ulong)x + 8u);
 		return self;
 	}
-	internal static float_precision* bda(ip* self)
+	internal static float_precision* ComplexPrecisionReal(ip* self)
 	{
 		return (float_precision*)self;
 	}
-	internal static float_precision* bdb(ip* self)
+	internal static float_precision* ComplexPrecisionImag(ip* self)
 	{
 		return (float_precision*)((ulong)self + 36u);
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bdg(iw* a, iw* b)
+	internal static bool ComplexDoubleEquals(iw* a, iw* b)
 	{
 		int equal;
 		if (*(double*)a == *(double*)b && *(double*)((ulong)a + 8u) == *(double*)((ulong)b + 8u))
@@ -1285,7 +1285,7 @@ internal unsafe partial class Module1
 	/// A zero count returns the destination without calling memmove. The byte count is twice the
 	/// char count.
 	/// </summary>
-	internal static char* bdn(char* _First1, char* _First2, uint _Count)
+	internal static char* CopyWideChars(char* _First1, char* _First2, uint _Count)
 	{
 		char* result;
 		if (_Count == 0u)
@@ -1298,32 +1298,32 @@ internal unsafe partial class Module1
 		}
 		return result;
 	}
-	internal static void bdo(char* _Left, char* _Right)
+	internal static void AssignWideChar(char* _Left, char* _Right)
 	{
 		*(short*)_Left = *(short*)_Right;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bdq(sbyte* _Left, sbyte* _Right)
+	internal static bool CharTraitsEquals(sbyte* _Left, sbyte* _Right)
 	{
 		return (byte)(*_Left == *_Right ? 1 : 0) != 0;
 	}
-	internal static sbyte bdr(int* _Meta)
+	internal static sbyte CharTraitsToChar(int* _Meta)
 	{
 		return unchecked((sbyte)(*_Meta));
 	}
-	internal static int bds(sbyte* _Ch)
+	internal static int CharTraitsToInt(sbyte* _Ch)
 	{
 		return unchecked((byte)(*_Ch));
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bdt(int* _Left, int* _Right)
+	internal static bool CharTraitsIntEquals(int* _Left, int* _Right)
 	{
 		return (byte)(*_Left == *_Right ? 1 : 0) != 0;
 	}
 	/// <summary>
 	/// −1 maps to 0, and every other value passes through unchanged.
 	/// </summary>
-	internal static int bdu(int* _Meta)
+	internal static int CharTraitsNotEof(int* _Meta)
 	{
 		int value = *_Meta;
 		int result;

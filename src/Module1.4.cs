@@ -113,7 +113,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void DestroyIntPrecision(int_precision* i)
     {
-        aqu((std.ch*)i, true, 0u);
+        StringTidy((std.ch*)i, true, 0u);
     }
 
     internal static byte FCHARACTER10(sbyte x)
@@ -174,7 +174,7 @@ internal unsafe partial class Module1
     internal static unsafe double FloatPrecisionToDouble(float_precision* i)
     {
         std.ch* number = FloatPrecisionDigits(i);
-        string digits = new string(StringData(number), 0, (int)ayx(number));
+        string digits = new string(StringData(number), 0, (int)StringLength(number));
         string text = digits.Substring(0, 2) + "." + digits.Substring(2) + "E" + FloatPrecisionExponent(i);
         try
         {
@@ -214,7 +214,7 @@ internal unsafe partial class Module1
             sbyte* rightDigits = (16u <= (uint)(*(int*)((nint)s2 + 20))
                 ? (sbyte*)*(int*)s2
                 : (sbyte*)s2);
-            result = ayz(s1, 0u, leftLength, rightDigits, rightLength);
+            result = StringCompare(s1, 0u, leftLength, rightDigits, rightLength);
         }
         return result;
     }
@@ -228,12 +228,12 @@ internal unsafe partial class Module1
 
     internal static unsafe void _float_precision_right_shift(std.ch* s, int shift)
     {
-        ayu(s, 0u, (uint)shift, (sbyte)'0');
+        StringInsert(s, 0u, (uint)shift, (sbyte)'0');
     }
 
     internal static unsafe void _float_precision_left_shift(std.ch* s, int shift)
     {
-        ayt(s, (uint)shift, (sbyte)'0');
+        StringAppend(s, (uint)shift, (sbyte)'0');
     }
 
     internal static unsafe int _float_precision_compare(std.ch* s1, std.ch* s2)
@@ -254,7 +254,7 @@ internal unsafe partial class Module1
             sbyte* rightDigits = (16u <= (uint)(*(int*)((nint)s2 + 20))
                 ? (sbyte*)*(int*)s2
                 : (sbyte*)s2);
-            result = ayz(s1, 0u, leftLength, rightDigits, rightLength);
+            result = StringCompare(s1, 0u, leftLength, rightDigits, rightLength);
         }
         return result;
     }
@@ -272,25 +272,25 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe std.ch* ayr(std.ch* i, sbyte _Ch)
+    internal static unsafe std.ch* StringAssignOperator(std.ch* i, sbyte _Ch)
     {
         return StringAssign(i, 1u, _Ch);
     }
 
-    internal static unsafe std.ch* ays(std.ch* i, std.ch* _Right)
+    internal static unsafe std.ch* StringAppendOperator(std.ch* i, std.ch* _Right)
     {
-        return ayt(i, _Right, 0u, uint.MaxValue);
+        return StringAppend(i, _Right, 0u, uint.MaxValue);
     }
 
-    internal static unsafe std.ch* ays(std.ch* i, sbyte _Ch)
+    internal static unsafe std.ch* StringAppendOperator(std.ch* i, sbyte _Ch)
     {
-        return ayt(i, 1u, _Ch);
+        return StringAppend(i, 1u, _Ch);
     }
 
     /// <summary>
     /// Measures a zero-terminated string. An empty string gives length 0 without entering the scan.
     /// </summary>
-    internal static unsafe std.ch* ayu(std.ch* i, uint _Off, sbyte* _Ptr)
+    internal static unsafe std.ch* StringInsert(std.ch* i, uint _Off, sbyte* _Ptr)
     {
         uint length;
         if (_Ptr[0] == 0)
@@ -307,7 +307,7 @@ internal unsafe partial class Module1
             while (*end != 0);
             length = (uint)(int)(end - _Ptr);
         }
-        return ayu(i, _Off, _Ptr, length);
+        return StringInsert(i, _Off, _Ptr, length);
     }
 
     internal static unsafe uint StringCapacity(std.ch* i)
@@ -350,10 +350,10 @@ internal unsafe partial class Module1
 
     internal static unsafe void DestroyWideString(std.cu* i)
     {
-        bgk(i, true, 0u);
+        WideStringTidy(i, true, 0u);
     }
 
-    internal static unsafe std.bh* azl(std.bh* i)
+    internal static unsafe std.bh* InitStringConstIterator(std.bh* i)
     {
         *(int*)i = 0;
         return i;
@@ -365,7 +365,7 @@ internal unsafe partial class Module1
         return *(int*)i != *(int*)_Right;
     }
 
-    internal static unsafe std.es* azk(std.es* i)
+    internal static unsafe std.es* InitStringIterator(std.es* i)
     {
         *(int*)i = 0;
         return i;
@@ -460,13 +460,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The length and capacity are cleared before aqu, so the buffer starts empty before the copy.
+    /// The length and capacity are cleared before StringTidy, so the buffer starts empty before the copy.
     /// </summary>
     internal static unsafe std.ch* ConstructString(std.ch* i, sbyte* _Ptr, uint _Count)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
-        aqu(i, false, 0u);
+        StringTidy(i, false, 0u);
         StringAssign(i, _Ptr, _Count);
         return i;
     }
@@ -478,68 +478,68 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe std.cu* bgi(std.cu* i, std.cu* _Right)
+    internal static unsafe std.cu* InitWideString(std.cu* i, std.cu* _Right)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
-        bgk(i, false, 0u);
-        bhb(i, _Right, 0u, uint.MaxValue);
+        WideStringTidy(i, false, 0u);
+        WideStringAssign(i, _Right, 0u, uint.MaxValue);
         return i;
     }
 
-    internal static unsafe uint bgj(std.cu* i)
+    internal static unsafe uint WideStringSize(std.cu* i)
     {
         return (uint)(*(int*)((nint)i + 16));
     }
 
-    internal static unsafe std.ek* arp(std.ek* i)
+    internal static unsafe std.ek* InitWideAllocator(std.ek* i)
     {
         return i;
     }
 
-    internal static unsafe std.el* bgl(std.el* i, std.ek* A_0)
+    internal static unsafe std.el* InitWideStringVal(std.el* i, std.ek* A_0)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
         return i;
     }
 
-    internal static unsafe std.em* bgm(std.el* i, std.em* m)
+    internal static unsafe std.em* GetWideStringAllocator(std.el* i, std.em* m)
     {
         return m;
     }
 
-    internal static unsafe std.bh* bfk(std.bh* i)
+    internal static unsafe std.bh* StringConstIteratorIncrement(std.bh* i)
     {
         *(int*)i = *(int*)i + 1;
         return i;
     }
 
-    internal static unsafe std.bh* bgo(std.bh* i, int _Off)
+    internal static unsafe std.bh* StringConstIteratorAddAssign(std.bh* i, int _Off)
     {
         *(int*)i = *(int*)i + _Off;
         return i;
     }
 
-    internal static unsafe std.es* bgp(std.es* i)
+    internal static unsafe std.es* StringIteratorDecrement(std.es* i)
     {
         *(int*)i = *(int*)i - 1;
         return i;
     }
 
-    internal static unsafe std.jk* bgq(std.jk* i, int _Off)
+    internal static unsafe std.jk* StringReverseIteratorAddAssign(std.jk* i, int _Off)
     {
         *(int*)i = *(int*)i - _Off;
         return i;
     }
 
-    internal static unsafe std.jz* bgr(std.jz* i)
+    internal static unsafe std.jz* InitWideStringReverseIterator(std.jz* i)
     {
         *(int*)i = 0;
         return i;
     }
 
-    internal static unsafe std.jz* bgs(std.jz* i)
+    internal static unsafe std.jz* WideStringReverseIteratorIncrement(std.jz* i)
     {
         *(int*)i = *(int*)i - 1;
         return i;
@@ -549,7 +549,7 @@ internal unsafe partial class Module1
     /// Frees the buffer only when flag 1 marks it as owned, then clears every pointer, the
     /// high-water mark and the ownership flag.
     /// </summary>
-    internal static unsafe void bgv(std.ka* i)
+    internal static unsafe void StreamBufferTidy(std.ka* i)
     {
         std.df* buffer = (std.df*)i;
         if ((*(int*)((nint)i + 60) & 1) != 0)
@@ -570,7 +570,7 @@ internal unsafe partial class Module1
         *(int*)((nint)i + 60) = *(int*)((nint)i + 60) & ~1;
     }
 
-    internal static unsafe std.dv* bgw(std.dv* i, long _Off)
+    internal static unsafe std.dv* InitStreamPosition(std.dv* i, long _Off)
     {
         long* offset = (long*)i;
         *offset = _Off;
@@ -586,13 +586,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// The absolute position is the stored offset plus the base at offset 8.
     /// </summary>
-    internal static unsafe long bgx(std.dv* i)
+    internal static unsafe long StreamPositionToOffset(std.dv* i)
     {
         return *(long*)((nint)i + 8) + *(long*)i;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bha(std.ct.sentry* i)
+    internal static unsafe bool OutputSentryReady(std.ct.sentry* i)
     {
         return *(byte*)((nint)i + 4) != 0;
     }
@@ -601,7 +601,7 @@ internal unsafe partial class Module1
     /// Sets the length at offset 16, then writes a terminator at the new end. It uses the
     /// inline/heap test with 8 wide characters as the threshold.
     /// </summary>
-    internal static unsafe void bhd(std.cu* i, uint _Newsize)
+    internal static unsafe void SetWideStringSize(std.cu* i, uint _Newsize)
     {
         uint* size = (uint*)i;
         size = size + 4;
@@ -612,35 +612,35 @@ internal unsafe partial class Module1
         text[_Newsize] = '\0';
     }
 
-    internal static unsafe std.em* bhg(std.em* i, std.em* m)
+    internal static unsafe std.em* SelectWideAllocatorOnCopy(std.em* i, std.em* m)
     {
         return m;
     }
 
-    internal static unsafe std.em* bhh(std.em* i)
+    internal static unsafe std.em* InitWideCharAllocator(std.em* i)
     {
         return i;
     }
 
-    internal static unsafe void bhi(std.em* i, char* _Ptr, uint _Count)
+    internal static unsafe void DeallocateWideChars(std.em* i, char* _Ptr, uint _Count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.ep* bhj(std.ep* i)
+    internal static unsafe std.ep* InitWideStringValueBase(std.ep* i)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
         return i;
     }
 
-    internal static unsafe std.bh* bhk(std.bh* i)
+    internal static unsafe std.bh* StringConstIteratorDecrement(std.bh* i)
     {
         *(int*)i = *(int*)i - 1;
         return i;
     }
 
-    internal static unsafe std.jz* bhl(std.jz* i, int _Off)
+    internal static unsafe std.jz* WideStringReverseIteratorAddAssign(std.jz* i, int _Off)
     {
         *(int*)i = *(int*)i - _Off;
         return i;
@@ -650,7 +650,7 @@ internal unsafe partial class Module1
     /// Maps open-mode bits to state bits: no mode 1 sets 4, no mode 2 sets 2, mode 8 sets 8, and
     /// mode 4 sets 16.
     /// </summary>
-    internal static unsafe int bhn(std.ka* i, int _Mode)
+    internal static unsafe int StreamBufferStateFromMode(std.ka* i, int _Mode)
     {
         int state;
         if ((_Mode & 1) != 0)
@@ -677,33 +677,33 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe uint bhq(std.cu* i)
+    internal static unsafe uint WideStringMaxSize(std.cu* i)
     {
         return 2147483646u;
     }
 
-    internal static unsafe void bht(std.ek* i, char* _Ptr, uint __unnamed001)
+    internal static unsafe void DeallocateWideWithAllocator(std.ek* i, char* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.em* bhh(std.em* i, std.ek* _Right)
+    internal static unsafe std.em* InitWideCharAllocator(std.em* i, std.ek* _Right)
     {
         return i;
     }
 
-    internal static unsafe std.ek* bhu(std.ek* i, std.ek* _Al)
+    internal static unsafe std.ek* InitWideAllocatorFrom(std.ek* i, std.ek* _Al)
     {
         return i;
     }
 
-    internal static unsafe std.es* bhv(std.es* i, int _Off)
+    internal static unsafe std.es* StringIteratorSubtractAssign(std.es* i, int _Off)
     {
         *(int*)i = *(int*)i - _Off;
         return i;
     }
 
-    internal static unsafe std.ek* bhw(std.ek* i, std.ek* m)
+    internal static unsafe std.ek* SelectWideAllocatorCopy(std.ek* i, std.ek* m)
     {
         return m;
     }
@@ -713,7 +713,7 @@ internal unsafe partial class Module1
     /// doubled byte size, so they call buh instead. A count of zero returns null without
     /// allocating.
     /// </summary>
-    internal static unsafe char* bhx(std.em* i, uint _Count)
+    internal static unsafe char* AllocateWideChars(std.em* i, uint _Count)
     {
         void* memory = null;
         if (_Count != 0)
@@ -733,12 +733,12 @@ internal unsafe partial class Module1
         return (char*)memory;
     }
 
-    internal static unsafe uint bhy(std.em* i)
+    internal static unsafe uint WideCharAllocatorMaxSize(std.em* i)
     {
         return 2147483647u;
     }
 
-    internal static unsafe char* bhz(std.ek* i, uint _Count)
+    internal static unsafe char* AllocateWideWithAllocator(std.ek* i, uint _Count)
     {
         void* memory = null;
         if (_Count != 0)
@@ -758,12 +758,12 @@ internal unsafe partial class Module1
         return (char*)memory;
     }
 
-    internal static unsafe uint bia(std.ek* _Al)
+    internal static unsafe uint WideAllocatorTraitsMaxSize(std.ek* _Al)
     {
         return 2147483647u;
     }
 
-    internal static unsafe uint bib(std.ek* i)
+    internal static unsafe uint WideAllocatorMaxSize(std.ek* i)
     {
         return 2147483647u;
     }
@@ -771,7 +771,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Returns the pointer to the smaller value. On a tie it returns _Left.
     /// </summary>
-    internal static unsafe int* bir(int* _Left, int* _Right)
+    internal static unsafe int* PointerToMinInt(int* _Left, int* _Right)
     {
         int* result;
         if (*_Right >= *_Left)
@@ -785,7 +785,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe void bit(std.em* i, char** _Ptr, char** m)
+    internal static unsafe void ConstructWidePointer(std.em* i, char** _Ptr, char** m)
     {
         char** original = _Ptr;
         bool constructed = false;
@@ -806,16 +806,16 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void biu(std.em* i, char** _Ptr)
+    internal static unsafe void DestroyWidePointer(std.em* i, char** _Ptr)
     {
     }
 
-    internal static unsafe char* biv(char* _Val)
+    internal static unsafe char* ForwardWideChars(char* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe char* biw(uint _Count, char* __unnamed001)
+    internal static unsafe char* AllocateWideCharsHint(uint _Count, char* __unnamed001)
     {
         void* memory = null;
         if (_Count != 0)
@@ -835,17 +835,17 @@ internal unsafe partial class Module1
         return (char*)memory;
     }
 
-    internal static unsafe std.be* bjc(std.be* _Arg)
+    internal static unsafe std.be* ForwardComplex(std.be* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe char** bje(char** _Arg)
+    internal static unsafe char** ForwardWidePointer(char** _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void bjf(std.ek* _Al, char** _Ptr, char** i)
+    internal static unsafe void WideTraitsConstruct(std.ek* _Al, char** _Ptr, char** i)
     {
         char** original = _Ptr;
         bool constructed = false;
@@ -866,11 +866,11 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void bjg(std.ek* _Al, char** _Ptr)
+    internal static unsafe void WideTraitsDestroy(std.ek* _Al, char** _Ptr)
     {
     }
 
-    internal static unsafe void bji(std.ek* i, char** _Ptr, char** m)
+    internal static unsafe void WideAllocatorConstruct(std.ek* i, char** _Ptr, char** m)
     {
         char** original = _Ptr;
         bool constructed = false;
@@ -891,7 +891,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void bjj(std.ek* i, char** _Ptr)
+    internal static unsafe void WideAllocatorDestroy(std.ek* i, char** _Ptr)
     {
     }
 

@@ -60,7 +60,7 @@ internal unsafe partial class Module1
 	/// std::string's _Tidy: with built set, a heap buffer is freed after its first newsize
 	/// characters are moved inline. The string ends inline, capacity 15, size newsize.
 	/// </summary>
-	internal static void aqu(std.ch* s, bool built, uint newsize)
+	internal static void StringTidy(std.ch* s, bool built, uint newsize)
 	{
 		if (built && 16u <= (uint)*(int*)((nint)s + 20))
 		{
@@ -126,7 +126,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Appends count characters (at most to the end) of _Right from _Roff; _Right may be s.
 	/// </summary>
-	internal static std.ch* ayt(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
+	internal static std.ch* StringAppend(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
 	{
 		uint count = StringTail(_Right, _Roff, _Count);
 		uint size = (uint)*(int*)((nint)s + 16);
@@ -136,11 +136,11 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* ayt(std.ch* s, sbyte* _Ptr, uint _Count)
+	internal static std.ch* StringAppend(std.ch* s, sbyte* _Ptr, uint _Count)
 	{
 		if (IsInside(s, _Ptr))
 		{
-			return ayt(s, s, (uint)(_Ptr - StringData(s)), _Count);
+			return StringAppend(s, s, (uint)(_Ptr - StringData(s)), _Count);
 		}
 		uint size = (uint)*(int*)((nint)s + 16);
 		GrowString(s, size + _Count);
@@ -149,17 +149,17 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* ayt(std.ch* s, uint _Count, sbyte _Ch)
+	internal static std.ch* StringAppend(std.ch* s, uint _Count, sbyte _Ch)
 	{
 		uint size = (uint)*(int*)((nint)s + 16);
-		return ayu(s, size, _Count, _Ch);
+		return StringInsert(s, size, _Count, _Ch);
 	}
 
 	/// <summary>
 	/// Inserts count characters (at most to the end) of _Right from _Roff at _Off. When _Right is
 	/// s, the source is read where the opening of the gap has moved it.
 	/// </summary>
-	internal static std.ch* ayu(std.ch* s, uint _Off, std.ch* _Right, uint _Roff, uint _Count)
+	internal static std.ch* StringInsert(std.ch* s, uint _Off, std.ch* _Right, uint _Roff, uint _Count)
 	{
 		uint count = StringTail(_Right, _Roff, _Count);
 		uint size = (uint)*(int*)((nint)s + 16);
@@ -188,11 +188,11 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* ayu(std.ch* s, uint _Off, sbyte* _Ptr, uint _Count)
+	internal static std.ch* StringInsert(std.ch* s, uint _Off, sbyte* _Ptr, uint _Count)
 	{
 		if (IsInside(s, _Ptr))
 		{
-			return ayu(s, _Off, s, (uint)(_Ptr - StringData(s)), _Count);
+			return StringInsert(s, _Off, s, (uint)(_Ptr - StringData(s)), _Count);
 		}
 		uint size = (uint)*(int*)((nint)s + 16);
 		GrowString(s, size + _Count);
@@ -203,7 +203,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* ayu(std.ch* s, uint _Off, uint _Count, sbyte _Ch)
+	internal static std.ch* StringInsert(std.ch* s, uint _Off, uint _Count, sbyte _Ch)
 	{
 		uint size = (uint)*(int*)((nint)s + 16);
 		GrowString(s, size + _Count);
@@ -221,7 +221,7 @@ internal unsafe partial class Module1
 	/// Compares _N0 characters of s from _Off (at most to the end) with _Count characters at _Ptr:
 	/// by the characters first, then the shorter is less.
 	/// </summary>
-	internal static int ayz(std.ch* s, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
+	internal static int StringCompare(std.ch* s, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
 	{
 		uint length = StringTail(s, _Off, _N0);
 		int result = CompareChars(StringData(s) + _Off, _Ptr, length < _Count ? length : _Count);
@@ -254,40 +254,40 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// std::wstring's _Tidy: inline below capacity 8, otherwise as aqu.
+	/// std::wstring's _Tidy: inline below capacity 8, otherwise as StringTidy.
 	/// </summary>
-	internal static void bgk(std.cu* s, bool built, uint newsize)
+	internal static void WideStringTidy(std.cu* s, bool built, uint newsize)
 	{
 		uint capacity = (uint)*(int*)((nint)s + 20);
 		if (built && 8u <= capacity)
 		{
 			char* heap = *(char**)s;
-			bdn((char*)s, heap, newsize);
-			bhi(null, heap, capacity + 1u);
+			CopyWideChars((char*)s, heap, newsize);
+			DeallocateWideChars(null, heap, capacity + 1u);
 		}
 		if (newsize == 0u)
 		{
 			*(long*)s = 0L;
 		}
 		*(int*)((nint)s + 20) = 7;
-		bhd(s, newsize);
+		SetWideStringSize(s, newsize);
 	}
 
 	/// <summary>
 	/// Assigns count wide characters (at most to the end) of another wide string from _Roff.
 	/// </summary>
-	internal static std.cu* bhb(std.cu* s, std.cu* _Right, uint _Roff, uint _Count)
+	internal static std.cu* WideStringAssign(std.cu* s, std.cu* _Right, uint _Roff, uint _Count)
 	{
 		uint count = StringTail((std.ch*)_Right, _Roff, _Count);
 		char* source = (8u <= (uint)*(int*)((nint)_Right + 20) ? *(char**)_Right : (char*)_Right) + _Roff;
 		if (7u < count)
 		{
-			bgk(s, true, 0u);
-			*(char**)s = bhx(null, count + 1u);
+			WideStringTidy(s, true, 0u);
+			*(char**)s = AllocateWideChars(null, count + 1u);
 			*(int*)((nint)s + 20) = (int)count;
 		}
-		bdn(8u <= (uint)*(int*)((nint)s + 20) ? *(char**)s : (char*)s, source, count);
-		bhd(s, count);
+		CopyWideChars(8u <= (uint)*(int*)((nint)s + 20) ? *(char**)s : (char*)s, source, count);
+		SetWideStringSize(s, count);
 		return s;
 	}
 
@@ -295,7 +295,7 @@ internal unsafe partial class Module1
 	/// complex&lt;double&gt; /=: divides through by the larger part of the divisor, so that no
 	/// product overflows.
 	/// </summary>
-	internal static void asc(std.ea* left, std.be* right)
+	internal static void ComplexBaseDivide(std.ea* left, std.be* right)
 	{
 		double* l = (double*)left;
 		double* r = (double*)right;

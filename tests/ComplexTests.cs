@@ -42,13 +42,13 @@ public unsafe class ComplexTests
     public void IwInitCopyCompareAndClear()
     {
         double re = 1.5, im = -2;
-        iw* a = Module1.bbn((iw*)Native.Doubles(0, 0), &re, &im);
-        iw* b = Module1.bcz((iw*)Native.Doubles(9, 9), a);
-        Assert.True(Module1.bdg(a, b));
-        Assert.False(Module1.bdg(a, (iw*)Native.Doubles(1.5, 0)));
-        Assert.False(Module1.bdg(a, (iw*)Native.Doubles(0, -2)));
-        Module1.bcq(a);
-        Assert.True(Module1.bdg(a, (iw*)Native.Doubles(0, 0)));
-        Assert.True(Module1.bdg(b, (iw*)Native.Doubles(1.5, -2))); // the copy kept its value
+        iw* a = Module1.InitComplexDouble((iw*)Native.Doubles(0, 0), &re, &im);
+        iw* b = Module1.CopyComplexDouble((iw*)Native.Doubles(9, 9), a);
+        Assert.True(Module1.ComplexDoubleEquals(a, b));
+        Assert.False(Module1.ComplexDoubleEquals(a, (iw*)Native.Doubles(1.5, 0)));
+        Assert.False(Module1.ComplexDoubleEquals(a, (iw*)Native.Doubles(0, -2)));
+        Module1.ClearComplexDouble(a);
+        Assert.True(Module1.ComplexDoubleEquals(a, (iw*)Native.Doubles(0, 0)));
+        Assert.True(Module1.ComplexDoubleEquals(b, (iw*)Native.Doubles(1.5, -2))); // the copy kept its value
     }
 }

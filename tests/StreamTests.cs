@@ -64,29 +64,29 @@ public unsafe class StreamTests
         Module1.bve((std.df*)i, t, t, t + 8);
         Module1.bvh((std.df*)i, t, t + 8);
         *(int*)((byte*)i + 56) = (int)(t + 8);
-        Module1.bgv(i);
+        Module1.StreamBufferTidy(i);
         for (int k = 8; k < 60; k += 4) Assert.Equal(0, *(int*)((byte*)i + k));
         Assert.Equal(4, *(int*)((byte*)i + 60));
         // the freed block is the next one handed out
         Assert.True(Module1.@new(8u) == t);
         *(int*)((byte*)i + 60) = 2;
         Module1.bve((std.df*)i, t, t, t + 8);
-        Module1.bgv(i);
+        Module1.StreamBufferTidy(i);
         Assert.False(Module1.@new(8u) == t);
     }
 
     [Fact]
     public void OpenModeAndPositions()
     {
-        Assert.Equal(6, Module1.bhn(null, 0));
-        Assert.Equal(0, Module1.bhn(null, 1 | 2));
-        Assert.Equal(4 | 8 | 16, Module1.bhn(null, 2 | 4 | 8));
+        Assert.Equal(6, Module1.StreamBufferStateFromMode(null, 0));
+        Assert.Equal(0, Module1.StreamBufferStateFromMode(null, 1 | 2));
+        Assert.Equal(4 | 8 | 16, Module1.StreamBufferStateFromMode(null, 2 | 4 | 8));
         std.dv* p = (std.dv*)Module1.@new(24u);
         *(long*)((byte*)p + 8) = 9;
-        Assert.True(Module1.bgw(p, 5L << 33) == p);
-        Assert.Equal(5L << 33, Module1.bgx(p));
+        Assert.True(Module1.InitStreamPosition(p, 5L << 33) == p);
+        Assert.Equal(5L << 33, Module1.StreamPositionToOffset(p));
         *(long*)((byte*)p + 8) = 7;
-        Assert.Equal((5L << 33) + 7, Module1.bgx(p));
+        Assert.Equal((5L << 33) + 7, Module1.StreamPositionToOffset(p));
     }
 
     [Fact]

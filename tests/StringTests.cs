@@ -12,18 +12,18 @@ public unsafe class StringTests
         Module1.AssignString(s, Native.Text(Long));
         Assert.True(Module1.StringCapacity(s) >= 29u);
         Assert.Equal(Long, Native.Read(s));
-        Module1.ayr(s, Native.Text("hello"));
-        Module1.ays(s, Native.Text(" world"));
-        Module1.ayt(s, Native.String("!"));
-        Module1.ayt(s, Native.Text("?"));
-        Module1.ayu(s, 5u, Native.Text(","));
-        Module1.ayu(s, 0u, Native.String(">"));
+        Module1.StringAssignOperator(s, Native.Text("hello"));
+        Module1.StringAppendOperator(s, Native.Text(" world"));
+        Module1.StringAppend(s, Native.String("!"));
+        Module1.StringAppend(s, Native.Text("?"));
+        Module1.StringInsert(s, 5u, Native.Text(","));
+        Module1.StringInsert(s, 0u, Native.String(">"));
         Assert.Equal(">hello, world!?", Native.Read(s));
-        Assert.Equal(0, Module1.ayz(s, Native.String(">hello, world!?")));
-        Assert.Equal(-1, Module1.ayz(Native.String("abc"), Native.String("abd")));
-        Assert.Equal(1, Module1.ayz(Native.String("abd"), Native.String(Long)));
-        Assert.Equal(-1, Module1.ayz(Native.String("a"), Native.String(Long))); // shorter prefix
-        Assert.Equal(1, Module1.ayz(Native.String(Long + "!"), Native.String(Long)));
+        Assert.Equal(0, Module1.StringCompare(s, Native.String(">hello, world!?")));
+        Assert.Equal(-1, Module1.StringCompare(Native.String("abc"), Native.String("abd")));
+        Assert.Equal(1, Module1.StringCompare(Native.String("abd"), Native.String(Long)));
+        Assert.Equal(-1, Module1.StringCompare(Native.String("a"), Native.String(Long))); // shorter prefix
+        Assert.Equal(1, Module1.StringCompare(Native.String(Long + "!"), Native.String(Long)));
         Assert.Equal(4u, Module1.StringFind(s, Native.Text("lo"), 0u));
         Assert.Equal(9u, Module1.StringFind(s, Native.Text("o"), 6u));
         Assert.Equal(uint.MaxValue, Module1.StringFind(s, Native.Text("lo"), 5u));
@@ -34,15 +34,15 @@ public unsafe class StringTests
     public void TextTakenFromTheStringItself()
     {
         std.ch* s = Native.String("abcdef");
-        Module1.ayu(s, 1u, Module1.StringData(s) + 3); // the source moves with the gap
+        Module1.StringInsert(s, 1u, Module1.StringData(s) + 3); // the source moves with the gap
         Assert.Equal("adefbcdef", Native.Read(s));
-        Module1.ayu(s, 5u, Module1.StringData(s) + 2); // the source straddles the gap; grows
+        Module1.StringInsert(s, 5u, Module1.StringData(s) + 2); // the source straddles the gap; grows
         Assert.Equal("adefbefbcdefcdef", Native.Read(s));
         Module1.AssignString(s, Module1.StringData(s) + 4);
-        Module1.ayt(s, Module1.StringData(s) + 8);
+        Module1.StringAppend(s, Module1.StringData(s) + 8);
         Assert.Equal("befbcdefcdefcdef", Native.Read(s));
-        Module1.ayu(s, 0u, s);
-        Module1.ayt(s, s); // each grows, freeing the old block
+        Module1.StringInsert(s, 0u, s);
+        Module1.StringAppend(s, s); // each grows, freeing the old block
         Assert.Equal(string.Concat(System.Linq.Enumerable.Repeat("befbcdefcdefcdef", 4)), Native.Read(s));
         Assert.True(Module1.StringCapacity(s) >= 64u);
     }
@@ -57,31 +57,31 @@ public unsafe class StringTests
         Assert.Equal(Long, Native.Read(s));
         Assert.Equal(0u, Module1.StringSize(source));
         Assert.Equal(15u, Module1.StringCapacity(source));
-        Module1.ayr(s, s);
+        Module1.StringAssignOperator(s, s);
         Assert.Equal(Long, Native.Read(s));
-        Module1.ayr(s, Native.String("short")); // frees the long block, copies inline
+        Module1.StringAssignOperator(s, Native.String("short")); // frees the long block, copies inline
         Assert.Equal("short", Native.Read(s));
         Assert.Equal(15u, Module1.StringCapacity(s));
         int first, last;
-        Module1.azg(s, (std.es*)&first);
-        Module1.azh(s, (std.es*)&last);
-        Assert.Equal(5, Module1.azn((std.bh*)&last, (std.bh*)&first));
+        Module1.StringBegin(s, (std.es*)&first);
+        Module1.StringEnd(s, (std.es*)&last);
+        Assert.Equal(5, Module1.StringConstIteratorDifference((std.bh*)&last, (std.bh*)&first));
         Module1.StringIteratorIncrement((std.es*)&first);
-        Assert.Equal((sbyte)'h', *Module1.ban((std.es*)&first));
+        Assert.Equal((sbyte)'h', *Module1.StringIteratorDereference((std.es*)&first));
         Module1.StringIteratorAddAssign((std.es*)&first, 3);
-        Assert.Equal((sbyte)'t', *Module1.ban((std.es*)&first));
-        Assert.Equal(1, Module1.azn((std.bh*)&last, (std.bh*)&first));
+        Assert.Equal((sbyte)'t', *Module1.StringIteratorDereference((std.es*)&first));
+        Assert.Equal(1, Module1.StringConstIteratorDifference((std.bh*)&last, (std.bh*)&first));
     }
 
     static std.cu* Wide(string text)
     {
         std.cu* w = (std.cu*)Module1.@new(24u);
         *(long*)((byte*)w + 16) = 0;
-        Module1.bgk(w, false, 0u);
+        Module1.WideStringTidy(w, false, 0u);
         char* data = (char*)w;
         if (text.Length > 7)
         {
-            data = Module1.bhx(null, (uint)text.Length + 1u);
+            data = Module1.AllocateWideChars(null, (uint)text.Length + 1u);
             *(int*)w = (int)data;
             *(int*)((byte*)w + 20) = text.Length;
         }
@@ -89,25 +89,25 @@ public unsafe class StringTests
         {
             data[k] = text[k];
         }
-        Module1.bhd(w, (uint)text.Length);
+        Module1.SetWideStringSize(w, (uint)text.Length);
         return w;
     }
 
     static string Read(std.cu* w) =>
-        new string(*(int*)((byte*)w + 20) >= 8 ? (char*)*(int*)w : (char*)w, 0, (int)Module1.bgj(w));
+        new string(*(int*)((byte*)w + 20) >= 8 ? (char*)*(int*)w : (char*)w, 0, (int)Module1.WideStringSize(w));
 
     [Fact]
     public void WideCopyInlineUpToSevenCharsElseOwnBlock()
     {
-        std.cu* copy = Module1.bgi((std.cu*)Module1.@new(24u), Wide("seven\u00e9!"));
+        std.cu* copy = Module1.InitWideString((std.cu*)Module1.@new(24u), Wide("seven\u00e9!"));
         Assert.Equal("seven\u00e9!", Read(copy));
         Assert.Equal(7, *(int*)((byte*)copy + 20));
         std.cu* source = Wide("eight ch");
-        copy = Module1.bgi((std.cu*)Module1.@new(24u), source);
+        copy = Module1.InitWideString((std.cu*)Module1.@new(24u), source);
         Assert.Equal("eight ch", Read(copy));
         Assert.NotEqual(*(int*)source, *(int*)copy);
         Module1.DestroyWideString(copy);
-        Assert.Equal(0u, Module1.bgj(copy));
+        Assert.Equal(0u, Module1.WideStringSize(copy));
         Assert.Equal("eight ch", Read(source));
     }
 }

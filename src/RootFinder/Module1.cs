@@ -1111,8 +1111,8 @@ internal unsafe partial class Module1
             *(int*)((nint)number + 4) = 20;
             *(int*)((nint)number + 8) = 0;
             std.ch* digits = ConstructString((std.ch*)((nint)number + 12));
-            ayr(digits, (sbyte)'+');
-            ays(digits, (sbyte)'0');
+            StringAssignOperator(digits, (sbyte)'+');
+            StringAppendOperator(digits, (sbyte)'0');
         }
 
         return i;
