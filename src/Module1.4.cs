@@ -533,13 +533,13 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe std.jz* InitWideStringReverseIterator(std.jz* i)
+    internal static unsafe std.jz* InitStringReverseIterator(std.jz* i)
     {
         *(int*)i = 0;
         return i;
     }
 
-    internal static unsafe std.jz* WideStringReverseIteratorIncrement(std.jz* i)
+    internal static unsafe std.jz* StringReverseIteratorIncrement(std.jz* i)
     {
         *(int*)i = *(int*)i - 1;
         return i;
@@ -640,7 +640,7 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe std.jz* WideStringReverseIteratorAddAssign(std.jz* i, int _Off)
+    internal static unsafe std.jz* StringReverseIteratorAddAssign(std.jz* i, int _Off)
     {
         *(int*)i = *(int*)i - _Off;
         return i;

@@ -87,7 +87,7 @@ namespace std
 	[NativeCppClass]
 	internal struct jk { }
 
-	/// <summary>wstring reverse iterator</summary>
+	/// <summary>string reverse iterator, the second form (its members step one char, as jk's do)</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
 	internal struct jz { }
