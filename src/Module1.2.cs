@@ -66,12 +66,12 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe std.cg* AssignNoop(std.cg* target, std.cg* source)
+  internal static unsafe std.allocator_char_rebound* AssignNoop(std.allocator_char_rebound* target, std.allocator_char_rebound* source)
   {
     return target;
   }
 
-  internal static unsafe std.ek* AssignNoop(std.ek* target, std.ek* source)
+  internal static unsafe std.allocator_wchar_t* AssignNoop(std.allocator_wchar_t* target, std.allocator_wchar_t* source)
   {
     return target;
   }
@@ -159,7 +159,7 @@ internal partial class Module1
     return Math.Sqrt(_Left);
   }
 
-  internal static unsafe std.be* InitComplex(std.be* complex, double* realValue, double* imagValue)
+  internal static unsafe std.complex_double* InitComplex(std.complex_double* complex, double* realValue, double* imagValue)
   {
     double* value = (double*)complex;
     value[0] = *realValue;
@@ -167,7 +167,7 @@ internal partial class Module1
     return complex;
   }
 
-  internal static unsafe std.be* InitComplexReal(std.be* complex, double* realValue)
+  internal static unsafe std.complex_double* InitComplexReal(std.complex_double* complex, double* realValue)
   {
     double* value = (double*)complex;
     value[0] = *realValue;
@@ -175,7 +175,7 @@ internal partial class Module1
     return complex;
   }
 
-  internal static unsafe std.be* ComplexAddAssign(std.be* left, std.be* right)
+  internal static unsafe std.complex_double* ComplexAddAssign(std.complex_double* left, std.complex_double* right)
   {
     double* l = (double*)left;
     double* r = (double*)right;
@@ -184,7 +184,7 @@ internal partial class Module1
     return left;
   }
 
-  internal static unsafe std.be* ComplexSubtractAssign(std.be* left, std.be* right)
+  internal static unsafe std.complex_double* ComplexSubtractAssign(std.complex_double* left, std.complex_double* right)
   {
     double* l = (double*)left;
     double* r = (double*)right;
@@ -193,15 +193,15 @@ internal partial class Module1
     return left;
   }
 
-  internal static unsafe std.be* ComplexMultiplyAssign(std.be* left, std.be* right)
+  internal static unsafe std.complex_double* ComplexMultiplyAssign(std.complex_double* left, std.complex_double* right)
   {
-    ComplexMultiply((std.ea*)left, right);
+    ComplexMultiply((std._Complex_base_double*)left, right);
     return left;
   }
 
-  internal static unsafe std.be* ComplexDivideAssign(std.be* left, std.be* right)
+  internal static unsafe std.complex_double* ComplexDivideAssign(std.complex_double* left, std.complex_double* right)
   {
-    ComplexBaseDivide((std.ea*)left, right);
+    ComplexBaseDivide((std._Complex_base_double*)left, right);
     return left;
   }
 
@@ -260,14 +260,14 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void InitComplexZero(std.be* complex)
+  internal static unsafe void InitComplexZero(std.complex_double* complex)
   {
     double* value = (double*)complex;
     value[0] = 0d;
     value[1] = 0d;
   }
 
-  internal static unsafe std.ch* InitString(std.ch* target, std.ch* source)
+  internal static unsafe std.basic_string_char* InitString(std.basic_string_char* target, std.basic_string_char* source)
   {
     *(int*)((byte*)target + 16) = 0;
     *(int*)((byte*)target + 20) = 0;
@@ -276,7 +276,7 @@ internal partial class Module1
     return target;
   }
 
-  internal static unsafe std.ch* InitString(std.ch* target, sbyte* text)
+  internal static unsafe std.basic_string_char* InitString(std.basic_string_char* target, sbyte* text)
   {
     *(int*)((byte*)target + 16) = 0;
     *(int*)((byte*)target + 20) = 0;
@@ -285,12 +285,12 @@ internal partial class Module1
     return target;
   }
 
-  internal static unsafe void DestroyString(std.ch* text)
+  internal static unsafe void DestroyString(std.basic_string_char* text)
   {
     StringTidy(text, true, 0u);
   }
 
-  internal static unsafe std.ea* InitComplexBase(std.ea* complex, double* realValue, double* imagValue)
+  internal static unsafe std._Complex_base_double* InitComplexBase(std._Complex_base_double* complex, double* realValue, double* imagValue)
   {
     double* value = (double*)complex;
     value[0] = *realValue;
@@ -298,44 +298,44 @@ internal partial class Module1
     return complex;
   }
 
-  internal static unsafe double RealPart(std.ea* complex)
+  internal static unsafe double RealPart(std._Complex_base_double* complex)
   {
     return ((double*)complex)[0];
   }
 
-  internal static unsafe double ImagPart(std.ea* complex)
+  internal static unsafe double ImagPart(std._Complex_base_double* complex)
   {
     return ((double*)complex)[1];
   }
 
-  internal static unsafe std.ch* AssignString(std.ch* target, sbyte* text)
+  internal static unsafe std.basic_string_char* AssignString(std.basic_string_char* target, sbyte* text)
   {
     return StringAssign(target, text, CharLength(text));
   }
 
-  internal static unsafe uint StringSize(std.ch* text)
+  internal static unsafe uint StringSize(std.basic_string_char* text)
   {
     return (uint)*(int*)((byte*)text + 16);
   }
 
-  internal static unsafe std.ec* InitAllocator(std.ec* allocator)
+  internal static unsafe std.allocator_char* InitAllocator(std.allocator_char* allocator)
   {
     return allocator;
   }
 
-  internal static unsafe std.ed* InitStringVal(std.ed* value, std.ec* allocator)
+  internal static unsafe std._String_val_char* InitStringVal(std._String_val_char* value, std.allocator_char* allocator)
   {
     *(int*)((byte*)value + 16) = 0;
     *(int*)((byte*)value + 20) = 0;
     return value;
   }
 
-  internal static unsafe std.ee* GetStringAllocator(std.ed* value, std.ee* result)
+  internal static unsafe std.allocator_char_of_string* GetStringAllocator(std._String_val_char* value, std.allocator_char_of_string* result)
   {
     return result;
   }
 
-  internal static unsafe std.ee* SelectAllocatorOnCopy(std.ee* allocator, std.ee* result)
+  internal static unsafe std.allocator_char_of_string* SelectAllocatorOnCopy(std.allocator_char_of_string* allocator, std.allocator_char_of_string* result)
   {
     return result;
   }
@@ -344,7 +344,7 @@ internal partial class Module1
   /// With a capacity of 16 or more, the first field holds a pointer to the characters. Otherwise
   /// the characters sit inline. The test is half-open over [data, data + size).
   /// </summary>
-  internal static unsafe bool IsInside(std.ch* text, sbyte* _Ptr)
+  internal static unsafe bool IsInside(std.basic_string_char* text, sbyte* _Ptr)
   {
     if (_Ptr != null)
     {
@@ -358,49 +358,49 @@ internal partial class Module1
     return false;
   }
 
-  internal static unsafe std.ee* InitCharAllocator(std.ee* allocator)
+  internal static unsafe std.allocator_char_of_string* InitCharAllocator(std.allocator_char_of_string* allocator)
   {
     return allocator;
   }
 
-  internal static unsafe std.ee* InitCharAllocator(std.ee* allocator, std.ec* other)
+  internal static unsafe std.allocator_char_of_string* InitCharAllocator(std.allocator_char_of_string* allocator, std.allocator_char* other)
   {
     return allocator;
   }
 
-  internal static unsafe void DeallocateChars(std.ee* allocator, sbyte* _Ptr, uint _Count)
+  internal static unsafe void DeallocateChars(std.allocator_char_of_string* allocator, sbyte* _Ptr, uint _Count)
   {
     delete(_Ptr);
   }
 
-  internal static unsafe std.ec* InitAllocatorFrom(std.ec* allocator, std.ec* other)
+  internal static unsafe std.allocator_char* InitAllocatorFrom(std.allocator_char* allocator, std.allocator_char* other)
   {
     return allocator;
   }
 
-  internal static unsafe std.eh* InitStringValueBase(std.eh* value)
+  internal static unsafe std._String_val_char_base* InitStringValueBase(std._String_val_char_base* value)
   {
     *(int*)((byte*)value + 16) = 0;
     *(int*)((byte*)value + 20) = 0;
     return value;
   }
 
-  internal static unsafe uint StringMaxSize(std.ch* text)
+  internal static unsafe uint StringMaxSize(std.basic_string_char* text)
   {
     return 4294967294u;
   }
 
-  internal static unsafe std.ec* SelectAllocatorCopy(std.ec* allocator, std.ec* result)
+  internal static unsafe std.allocator_char* SelectAllocatorCopy(std.allocator_char* allocator, std.allocator_char* result)
   {
     return result;
   }
 
-  internal static unsafe std.ec* AssignAllocator(std.ec* allocator, std.ec* other)
+  internal static unsafe std.allocator_char* AssignAllocator(std.allocator_char* allocator, std.allocator_char* other)
   {
     return allocator;
   }
 
-  internal static unsafe void DeallocateAllocator(std.ec* allocator, sbyte* _Ptr, uint _Count)
+  internal static unsafe void DeallocateAllocator(std.allocator_char* allocator, sbyte* _Ptr, uint _Count)
   {
     delete(_Ptr);
   }
@@ -409,7 +409,7 @@ internal partial class Module1
   /// A zero count returns null without allocating. An allocation failure calls buh and also returns
   /// null.
   /// </summary>
-  internal static unsafe sbyte* AllocateChars(std.ee* allocator, uint _Count)
+  internal static unsafe sbyte* AllocateChars(std.allocator_char_of_string* allocator, uint _Count)
   {
     void* memory = null;
     if (_Count != 0u)
@@ -424,12 +424,12 @@ internal partial class Module1
     return (sbyte*)memory;
   }
 
-  internal static unsafe uint CharAllocatorMaxSize(std.ee* allocator)
+  internal static unsafe uint CharAllocatorMaxSize(std.allocator_char_of_string* allocator)
   {
     return uint.MaxValue;
   }
 
-  internal static unsafe sbyte* AllocateWithAllocator(std.ec* allocator, uint _Count)
+  internal static unsafe sbyte* AllocateWithAllocator(std.allocator_char* allocator, uint _Count)
   {
     void* memory = null;
     if (_Count != 0u)
@@ -444,12 +444,12 @@ internal partial class Module1
     return (sbyte*)memory;
   }
 
-  internal static unsafe uint AllocatorTraitsMaxSize(std.ec* _Al)
+  internal static unsafe uint AllocatorTraitsMaxSize(std.allocator_char* _Al)
   {
     return uint.MaxValue;
   }
 
-  internal static unsafe uint AllocatorMaxSize(std.ec* allocator)
+  internal static unsafe uint AllocatorMaxSize(std.allocator_char* allocator)
   {
     return uint.MaxValue;
   }
@@ -479,7 +479,7 @@ internal partial class Module1
     return _Y < 0 ? 1d / result : result;
   }
 
-  internal static unsafe void ComplexAdd(std.ea* left, std.be* _Right)
+  internal static unsafe void ComplexAdd(std._Complex_base_double* left, std.complex_double* _Right)
   {
     double* l = (double*)left;
     double* r = (double*)_Right;
@@ -487,7 +487,7 @@ internal partial class Module1
     l[1] = r[1] + l[1];
   }
 
-  internal static unsafe void ComplexSubtract(std.ea* left, std.be* _Right)
+  internal static unsafe void ComplexSubtract(std._Complex_base_double* left, std.complex_double* _Right)
   {
     double* l = (double*)left;
     double* r = (double*)_Right;
@@ -499,7 +499,7 @@ internal partial class Module1
   /// Both operands are read into locals before the write, so left and right may point to the same
   /// value.
   /// </summary>
-  internal static unsafe void ComplexMultiply(std.ea* left, std.be* _Right)
+  internal static unsafe void ComplexMultiply(std._Complex_base_double* left, std.complex_double* _Right)
   {
     double* l = (double*)left;
     double* r = (double*)_Right;
@@ -515,7 +515,7 @@ internal partial class Module1
   /// <summary>
   /// Squared magnitude; no square root is taken.
   /// </summary>
-  internal static unsafe double ComplexNorm(std.be* _Left)
+  internal static unsafe double ComplexNorm(std.complex_double* _Left)
   {
     double* value = (double*)_Left;
     double im = value[1];
@@ -523,12 +523,12 @@ internal partial class Module1
     return re * re + im * im;
   }
 
-  internal static unsafe bool ComplexNotEquals(std.be* _Left, std.be* _Right)
+  internal static unsafe bool ComplexNotEquals(std.complex_double* _Left, std.complex_double* _Right)
   {
     return !ComplexEquals(_Left, _Right);
   }
 
-  internal static unsafe std.be* ComplexNegate(std.be* result, std.be* _Left)
+  internal static unsafe std.complex_double* ComplexNegate(std.complex_double* result, std.complex_double* _Left)
   {
     double* target = (double*)result;
     double* value = (double*)_Left;
@@ -537,14 +537,14 @@ internal partial class Module1
     return result;
   }
 
-  internal static unsafe bool ComplexEquals(std.be* _Left, std.be* _Right)
+  internal static unsafe bool ComplexEquals(std.complex_double* _Left, std.complex_double* _Right)
   {
     double* l = (double*)_Left;
     double* r = (double*)_Right;
     return l[0] == r[0] && l[1] == r[1];
   }
 
-  internal static unsafe void ConstructPointer(std.ee* allocator, sbyte** _Ptr, sbyte** value)
+  internal static unsafe void ConstructPointer(std.allocator_char_of_string* allocator, sbyte** _Ptr, sbyte** value)
   {
     if (_Ptr != null)
     {
@@ -552,7 +552,7 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void DestroyPointer(std.ee* allocator, sbyte** _Ptr)
+  internal static unsafe void DestroyPointer(std.allocator_char_of_string* allocator, sbyte** _Ptr)
   {
   }
 
@@ -576,12 +576,12 @@ internal partial class Module1
     return (sbyte*)memory;
   }
 
-  internal static unsafe double ComplexReal(std.be* _Left)
+  internal static unsafe double ComplexReal(std.complex_double* _Left)
   {
     return ((double*)_Left)[0];
   }
 
-  internal static unsafe double ComplexImag(std.be* _Left)
+  internal static unsafe double ComplexImag(std.complex_double* _Left)
   {
     return ((double*)_Left)[1];
   }
@@ -591,7 +591,7 @@ internal partial class Module1
     return _Arg;
   }
 
-  internal static unsafe void TraitsConstruct(std.ec* _Al, sbyte** _Ptr, sbyte** value)
+  internal static unsafe void TraitsConstruct(std.allocator_char* _Al, sbyte** _Ptr, sbyte** value)
   {
     if (_Ptr != null)
     {
@@ -599,11 +599,11 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void TraitsDestroy(std.ec* _Al, sbyte** _Ptr)
+  internal static unsafe void TraitsDestroy(std.allocator_char* _Al, sbyte** _Ptr)
   {
   }
 
-  internal static unsafe void AllocatorConstruct(std.ec* allocator, sbyte** _Ptr, sbyte** value)
+  internal static unsafe void AllocatorConstruct(std.allocator_char* allocator, sbyte** _Ptr, sbyte** value)
   {
     if (_Ptr != null)
     {
@@ -611,7 +611,7 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void AllocatorDestroy(std.ec* allocator, sbyte** _Ptr)
+  internal static unsafe void AllocatorDestroy(std.allocator_char* allocator, sbyte** _Ptr)
   {
   }
 

@@ -478,13 +478,13 @@ internal unsafe partial class Module1
 	{
 		return Math.Abs(_X);
 	}
-	internal static std.be* ComplexMultiplyRealAssign(std.be* self, double* _Right)
+	internal static std.complex_double* ComplexMultiplyRealAssign(std.complex_double* self, double* _Right)
 	{
 		*(double*)self = *_Right * *(double*)self;
 		*(double*)((ulong)self + 8u) = *(double*)((ulong)self + 8u) * *_Right;
 		return self;
 	}
-	internal static double SetComplexRealPart(std.ea* self, double* _Right)
+	internal static double SetComplexRealPart(std._Complex_base_double* self, double* _Right)
 	{
 		double fn_val;
 		double value = *_Right;
@@ -492,7 +492,7 @@ internal unsafe partial class Module1
 		fn_val = value;
 		return fn_val;
 	}
-	internal static double SetComplexImagPart(std.ea* self, double* _Right)
+	internal static double SetComplexImagPart(std._Complex_base_double* self, double* _Right)
 	{
 		double fn_val;
 		double value = *_Right;
@@ -711,8 +711,8 @@ internal unsafe partial class Module1
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
-		StringTidy((std.ch*)self, false, 0u);
-		StringAssign((std.ch*)self, (std.ch*)source, 0u, uint.MaxValue);
+		StringTidy((std.basic_string_char*)self, false, 0u);
+		StringAssign((std.basic_string_char*)self, (std.basic_string_char*)source, 0u, uint.MaxValue);
 		return self;
 	}
 	internal static byte FDIGIT(sbyte x)
@@ -755,16 +755,16 @@ internal unsafe partial class Module1
 		*(int*)self = *(int*)source;
 		*(int*)((ulong)self + 4u) = *(int*)((ulong)source + 4u);
 		*(int*)((ulong)self + 8u) = *(int*)((ulong)source + 8u);
-		std.ch* number = (std.ch*)((ulong)self + 12u);
+		std.basic_string_char* number = (std.basic_string_char*)((ulong)self + 12u);
 		*(int*)((ulong)number + 16u) = 0;
 		*(int*)((ulong)number + 20u) = 0;
 		StringTidy(number, false, 0u);
-		StringAssign(number, (std.ch*)((ulong)source + 12u), 0u, uint.MaxValue);
+		StringAssign(number, (std.basic_string_char*)((ulong)source + 12u), 0u, uint.MaxValue);
 		return self;
 	}
-	internal static std.ch* FloatPrecisionDigits(float_precision* self)
+	internal static std.basic_string_char* FloatPrecisionDigits(float_precision* self)
 	{
-		return (std.ch*)((ulong)self + 12u);
+		return (std.basic_string_char*)((ulong)self + 12u);
 	}
 	internal static round_mode FloatPrecisionMode(float_precision* self)
 	{
@@ -787,7 +787,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static int FloatPrecisionSign(float_precision* self)
 	{
-		std.ch* number = (std.ch*)((ulong)self + 12u);
+		std.basic_string_char* number = (std.basic_string_char*)((ulong)self + 12u);
 		sbyte* data;
 		if (16u <= (uint)(*(int*)((ulong)number + 20u)))
 		{
@@ -810,7 +810,7 @@ internal unsafe partial class Module1
 	}
 	internal static void DestroyFloatPrecision(float_precision* self)
 	{
-		StringTidy((std.ch*)((ulong)self + 12u), true, 0u);
+		StringTidy((std.basic_string_char*)((ulong)self + 12u), true, 0u);
 	}
 	/// <summary>
 	/// Orders two float_precision values, sign · d.ddd · 10^exponent: -1, 0 or 1. A value whose
@@ -927,14 +927,14 @@ internal unsafe partial class Module1
 		fn_val = (byte)flag != 0;
 		return fn_val;
 	}
-	internal static std.ch* ConstructString(std.ch* self)
+	internal static std.basic_string_char* ConstructString(std.basic_string_char* self)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
 		StringTidy(self, false, 0u);
 		return self;
 	}
-	internal static std.ch* MoveConstructString(std.ch* self, std.ch* _Right)
+	internal static std.basic_string_char* MoveConstructString(std.basic_string_char* self, std.basic_string_char* _Right)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
@@ -942,7 +942,7 @@ internal unsafe partial class Module1
 		StringMoveFrom(self, _Right);
 		return self;
 	}
-	internal static std.ch* StringAssignOperator(std.ch* self, std.ch* _Right)
+	internal static std.basic_string_char* StringAssignOperator(std.basic_string_char* self, std.basic_string_char* _Right)
 	{
 		if (self != _Right)
 		{
@@ -954,7 +954,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// An empty string gives length 0 without scanning, and the length excludes the terminator.
 	/// </summary>
-	internal static std.ch* StringAssignOperator(std.ch* self, sbyte* _Ptr)
+	internal static std.basic_string_char* StringAssignOperator(std.basic_string_char* self, sbyte* _Ptr)
 	{
 		sbyte* end;
 		uint length;
@@ -974,7 +974,7 @@ internal unsafe partial class Module1
 		}
 		return StringAssign(self, _Ptr, length);
 	}
-	internal static std.ch* StringAppendOperator(std.ch* self, sbyte* _Ptr)
+	internal static std.basic_string_char* StringAppendOperator(std.basic_string_char* self, sbyte* _Ptr)
 	{
 		sbyte* end;
 		uint length;
@@ -994,11 +994,11 @@ internal unsafe partial class Module1
 		}
 		return StringAppend(self, _Ptr, length);
 	}
-	internal static std.ch* StringAppend(std.ch* self, std.ch* _Right)
+	internal static std.basic_string_char* StringAppend(std.basic_string_char* self, std.basic_string_char* _Right)
 	{
 		return StringAppend(self, _Right, 0u, uint.MaxValue);
 	}
-	internal static std.ch* StringAppend(std.ch* self, sbyte* _Ptr)
+	internal static std.basic_string_char* StringAppend(std.basic_string_char* self, sbyte* _Ptr)
 	{
 		sbyte* end;
 		uint length;
@@ -1018,15 +1018,15 @@ internal unsafe partial class Module1
 		}
 		return StringAppend(self, _Ptr, length);
 	}
-	internal static std.ch* StringInsert(std.ch* self, uint _Off, std.ch* _Right)
+	internal static std.basic_string_char* StringInsert(std.basic_string_char* self, uint _Off, std.basic_string_char* _Right)
 	{
 		return StringInsert(self, _Off, _Right, 0u, uint.MaxValue);
 	}
-	internal static uint StringLength(std.ch* self)
+	internal static uint StringLength(std.basic_string_char* self)
 	{
 		return (uint)(*(int*)((ulong)self + 16u));
 	}
-	internal static int StringCompare(std.ch* self, std.ch* _Right)
+	internal static int StringCompare(std.basic_string_char* self, std.basic_string_char* _Right)
 	{
 		sbyte* data;
 		uint length = (uint)(*(int*)((ulong)_Right + 16u));
@@ -1040,7 +1040,7 @@ internal unsafe partial class Module1
 		}
 		return StringCompare(self, 0u, (uint)(*(int*)((ulong)self + 16u)), data, length);
 	}
-	internal static std.ch* ConstructString(std.ch* self, std.ch* _Right, uint _Roff, uint _Count, std.ec* _Al)
+	internal static std.basic_string_char* ConstructString(std.basic_string_char* self, std.basic_string_char* _Right, uint _Roff, uint _Count, std.allocator_char* _Al)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
@@ -1052,7 +1052,7 @@ internal unsafe partial class Module1
 	/// A short source is copied with its terminator (size + 1 bytes). A long source hands over its
 	/// data pointer, and that pointer is cleared in _Right.
 	/// </summary>
-	internal static void StringMoveFrom(std.ch* self, std.ch* _Right)
+	internal static void StringMoveFrom(std.basic_string_char* self, std.basic_string_char* _Right)
 	{
 		if ((uint)(*(int*)((ulong)_Right + 20u)) < 16u)
 		{
@@ -1086,7 +1086,7 @@ internal unsafe partial class Module1
 		*(int*)((ulong)self + 20u) = *(int*)((ulong)_Right + 20u);
 		StringTidy(_Right, false, 0u);
 	}
-	internal static std.es* StringBegin(std.ch* self, std.es* result)
+	internal static std.basic_string_char_iterator* StringBegin(std.basic_string_char* self, std.basic_string_char_iterator* result)
 	{
 		sbyte* data;
 		if (16u <= (uint)(*(int*)((ulong)self + 20u)))
@@ -1100,7 +1100,7 @@ internal unsafe partial class Module1
 		*(int*)result = (int)data;
 		return result;
 	}
-	internal static std.es* StringEnd(std.ch* self, std.es* result)
+	internal static std.basic_string_char_iterator* StringEnd(std.basic_string_char* self, std.basic_string_char_iterator* result)
 	{
 		sbyte* data;
 		if (16u <= (uint)(*(int*)((ulong)self + 20u)))
@@ -1114,28 +1114,28 @@ internal unsafe partial class Module1
 		*(int*)result = (int)(data + *(int*)((ulong)self + 16u));
 		return result;
 	}
-	internal static std.ec* StringAllocator(std.ch* self, std.ec* result)
+	internal static std.allocator_char* StringAllocator(std.basic_string_char* self, std.allocator_char* result)
 	{
 		return result;
 	}
-	internal static void StringChangeAllocator(std.ed* self, std.ee* other)
+	internal static void StringChangeAllocator(std._String_val_char* self, std.allocator_char_of_string* other)
 	{
 	}
-	internal static std.es* InitStringIterator(std.es* self, sbyte* _Parg, std._Container_base0* _Pstring)
-	{
-		*(int*)self = (int)_Parg;
-		return self;
-	}
-	internal static std.bh* InitStringConstIterator(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal static std.basic_string_char_iterator* InitStringIterator(std.basic_string_char_iterator* self, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
 		*(int*)self = (int)_Parg;
 		return self;
 	}
-	internal static int StringConstIteratorDifference(std.bh* self, std.bh* _Right)
+	internal static std.basic_string_char_const_iterator* InitStringConstIterator(std.basic_string_char_const_iterator* self, sbyte* _Parg, std._Container_base0* _Pstring)
+	{
+		*(int*)self = (int)_Parg;
+		return self;
+	}
+	internal static int StringConstIteratorDifference(std.basic_string_char_const_iterator* self, std.basic_string_char_const_iterator* _Right)
 	{
 		return *(int*)self - *(int*)_Right;
 	}
-	internal static void StringConstIteratorCompat(std.bh* self, std.bh* other)
+	internal static void StringConstIteratorCompat(std.basic_string_char_const_iterator* self, std.basic_string_char_const_iterator* other)
 	{
 	}
 	/// <summary>
@@ -1167,57 +1167,57 @@ internal unsafe partial class Module1
 		}
 		return larger;
 	}
-	internal static std.ch* bad(std.ch* _Arg)
+	internal static std.basic_string_char* bad(std.basic_string_char* _Arg)
 	{
 		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool CharAllocatorNotEquals(std.ee* _Left, std.ee* _Right)
+	internal static bool CharAllocatorNotEquals(std.allocator_char_of_string* _Left, std.allocator_char_of_string* _Right)
 	{
 		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool StringConstIteratorEquals(std.bh* self, std.bh* _Right)
+	internal static bool StringConstIteratorEquals(std.basic_string_char_const_iterator* self, std.basic_string_char_const_iterator* _Right)
 	{
 		return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
 	}
-	internal static sbyte* StringIteratorDereference(std.es* self)
+	internal static sbyte* StringIteratorDereference(std.basic_string_char_iterator* self)
 	{
 		return (sbyte*)(*(int*)self);
 	}
-	internal static sbyte* StringConstIteratorDereference(std.bh* self)
+	internal static sbyte* StringConstIteratorDereference(std.basic_string_char_const_iterator* self)
 	{
 		return (sbyte*)(*(int*)self);
 	}
-	internal static std.ch* bas(std.ch* _Arg)
+	internal static std.basic_string_char* bas(std.basic_string_char* _Arg)
 	{
 		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool CharAllocatorEquals(std.ee* _Left, std.ee* _Right)
+	internal static bool CharAllocatorEquals(std.allocator_char_of_string* _Left, std.allocator_char_of_string* _Right)
 	{
 		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool AllocatorEquals(std.ec* left, std.ec* right)
+	internal static bool AllocatorEquals(std.allocator_char* left, std.allocator_char* right)
 	{
 		return true;
 	}
-	internal static iw* InitComplexDouble(iw* self, double* r, double* i)
+	internal static complex_precision_double* InitComplexDouble(complex_precision_double* self, double* r, double* i)
 	{
 		*(double*)self = *r;
 		*(double*)((ulong)self + 8u) = *i;
 		return self;
 	}
-	internal static double ComplexDoubleReal(iw* self)
+	internal static double ComplexDoubleReal(complex_precision_double* self)
 	{
 		return *(double*)self;
 	}
-	internal static double ComplexDoubleImag(iw* self)
+	internal static double ComplexDoubleImag(complex_precision_double* self)
 	{
 		return *(double*)((ulong)self + 8u);
 	}
-	internal static void ClearComplexDouble(iw* self)
+	internal static void ClearComplexDouble(complex_precision_double* self)
 	{
 		*(double*)self = 0d;
 		*(double*)((ulong)self + 8u) = 0d;
@@ -1233,7 +1233,7 @@ internal unsafe partial class Module1
 	{
 		return (float_precision*)((ulong)self + 36u);
 	}
-	internal static double ComplexDoubleReal(iw* self, double* r)
+	internal static double ComplexDoubleReal(complex_precision_double* self, double* r)
 	{
 		double fn_val;
 		double value = *r;
@@ -1241,7 +1241,7 @@ internal unsafe partial class Module1
 		fn_val = value;
 		return fn_val;
 	}
-	internal static double ComplexDoubleImag(iw* self, double* i)
+	internal static double ComplexDoubleImag(complex_precision_double* self, double* i)
 	{
 		double fn_val;
 		double value = *i;
@@ -1249,22 +1249,22 @@ internal unsafe partial class Module1
 		fn_val = value;
 		return fn_val;
 	}
-	internal static iw* CopyComplexDouble(iw* self, iw* x)
+	internal static complex_precision_double* CopyComplexDouble(complex_precision_double* self, complex_precision_double* x)
 	{
 		*(double*)self = *(double*)x;
 		*(double*)((ulong)self + 8u) = *(double*)((ulong)x + 8u);
 		return self;
 	}
-	internal static float_precision* ComplexPrecisionReal(ip* self)
+	internal static float_precision* ComplexPrecisionReal(complex_precision_float_precision* self)
 	{
 		return (float_precision*)self;
 	}
-	internal static float_precision* ComplexPrecisionImag(ip* self)
+	internal static float_precision* ComplexPrecisionImag(complex_precision_float_precision* self)
 	{
 		return (float_precision*)((ulong)self + 36u);
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ComplexDoubleEquals(iw* a, iw* b)
+	internal static bool ComplexDoubleEquals(complex_precision_double* a, complex_precision_double* b)
 	{
 		int equal;
 		if (*(double*)a == *(double*)b && *(double*)((ulong)a + 8u) == *(double*)((ulong)b + 8u))

@@ -8,9 +8,9 @@ internal unsafe partial class Module1
         return -1;
     }
 
-    internal static unsafe void DestroyInputSentry(std.cp.sentry* i)
+    internal static unsafe void DestroyInputSentry(std.basic_istream_char.sentry* i)
     {
-        DestroyInputSentryBase((std.cp._Sentry_base*)i);
+        DestroyInputSentryBase((std.basic_istream_char._Sentry_base*)i);
     }
 
     internal static unsafe precision_ctrl* InitPrecisionCtrl(precision_ctrl* i, uint ir, uint fr)
@@ -57,9 +57,9 @@ internal unsafe partial class Module1
         return (int)(x & 1);
     }
 
-    internal static unsafe std.ch* IntPrecisionDigits(int_precision* i)
+    internal static unsafe std.basic_string_char* IntPrecisionDigits(int_precision* i)
     {
-        std.ch* text = (std.ch*)i;
+        std.basic_string_char* text = (std.basic_string_char*)i;
         return text;
     }
 
@@ -90,7 +90,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe long IntPrecisionToLong(int_precision* i)
     {
-        sbyte* digits = StringData((std.ch*)i);
+        sbyte* digits = StringData((std.basic_string_char*)i);
         long value = 0;
         for (int k = 1; k < IntPrecisionSize(i); k++)
         {
@@ -107,13 +107,13 @@ internal unsafe partial class Module1
 
     internal static unsafe int_precision* AssignIntPrecision(int_precision* i, int_precision* A_0)
     {
-        CopyAssignString((std.ch*)i, (std.ch*)A_0);
+        CopyAssignString((std.basic_string_char*)i, (std.basic_string_char*)A_0);
         return i;
     }
 
     internal static unsafe void DestroyIntPrecision(int_precision* i)
     {
-        StringTidy((std.ch*)i, true, 0u);
+        StringTidy((std.basic_string_char*)i, true, 0u);
     }
 
     internal static byte FCHARACTER10(sbyte x)
@@ -173,7 +173,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe double FloatPrecisionToDouble(float_precision* i)
     {
-        std.ch* number = FloatPrecisionDigits(i);
+        std.basic_string_char* number = FloatPrecisionDigits(i);
         string digits = new string(StringData(number), 0, (int)StringLength(number));
         string text = digits.Substring(0, 2) + "." + digits.Substring(2) + "E" + FloatPrecisionExponent(i);
         try
@@ -196,7 +196,7 @@ internal unsafe partial class Module1
     /// Orders digit strings by length first, then by character comparison for equal lengths. This
     /// matches numeric order only if both strings carry no leading zeros.
     /// </summary>
-    internal static unsafe int _int_precision_compare(std.ch* s1, std.ch* s2)
+    internal static unsafe int _int_precision_compare(std.basic_string_char* s1, std.basic_string_char* s2)
     {
         int result;
         uint leftLength = (uint)(*(int*)((nint)s1 + 16));
@@ -219,24 +219,24 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe void DestroyStringStream(std.jj* i)
+    internal static unsafe void DestroyStringStream(std.basic_stringstream_char* i)
     {
-        std.jj* member = (std.jj*)((nint)i + 80);
+        std.basic_stringstream_char* member = (std.basic_stringstream_char*)((nint)i + 80);
         DestroyBasicIos(member);
-        bup((std.dn*)member);
+        bup((std.basic_ios_char*)member);
     }
 
-    internal static unsafe void _float_precision_right_shift(std.ch* s, int shift)
+    internal static unsafe void _float_precision_right_shift(std.basic_string_char* s, int shift)
     {
         StringInsert(s, 0u, (uint)shift, (sbyte)'0');
     }
 
-    internal static unsafe void _float_precision_left_shift(std.ch* s, int shift)
+    internal static unsafe void _float_precision_left_shift(std.basic_string_char* s, int shift)
     {
         StringAppend(s, (uint)shift, (sbyte)'0');
     }
 
-    internal static unsafe int _float_precision_compare(std.ch* s1, std.ch* s2)
+    internal static unsafe int _float_precision_compare(std.basic_string_char* s1, std.basic_string_char* s2)
     {
         int result;
         uint leftLength = (uint)(*(int*)((nint)s1 + 16));
@@ -263,7 +263,7 @@ internal unsafe partial class Module1
     /// Self-assignment is skipped, so copying a buffer onto itself never rereads its own storage
     /// while overwriting it.
     /// </summary>
-    internal static unsafe std.ch* CopyAssignString(std.ch* i, std.ch* _Right)
+    internal static unsafe std.basic_string_char* CopyAssignString(std.basic_string_char* i, std.basic_string_char* _Right)
     {
         if (i != _Right)
         {
@@ -272,17 +272,17 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe std.ch* StringAssignOperator(std.ch* i, sbyte _Ch)
+    internal static unsafe std.basic_string_char* StringAssignOperator(std.basic_string_char* i, sbyte _Ch)
     {
         return StringAssign(i, 1u, _Ch);
     }
 
-    internal static unsafe std.ch* StringAppendOperator(std.ch* i, std.ch* _Right)
+    internal static unsafe std.basic_string_char* StringAppendOperator(std.basic_string_char* i, std.basic_string_char* _Right)
     {
         return StringAppend(i, _Right, 0u, uint.MaxValue);
     }
 
-    internal static unsafe std.ch* StringAppendOperator(std.ch* i, sbyte _Ch)
+    internal static unsafe std.basic_string_char* StringAppendOperator(std.basic_string_char* i, sbyte _Ch)
     {
         return StringAppend(i, 1u, _Ch);
     }
@@ -290,7 +290,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Measures a zero-terminated string. An empty string gives length 0 without entering the scan.
     /// </summary>
-    internal static unsafe std.ch* StringInsert(std.ch* i, uint _Off, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* StringInsert(std.basic_string_char* i, uint _Off, sbyte* _Ptr)
     {
         uint length;
         if (_Ptr[0] == 0)
@@ -310,18 +310,18 @@ internal unsafe partial class Module1
         return StringInsert(i, _Off, _Ptr, length);
     }
 
-    internal static unsafe uint StringCapacity(std.ch* i)
+    internal static unsafe uint StringCapacity(std.basic_string_char* i)
     {
         return (uint)(*(int*)((nint)i + 20));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsStringEmpty(std.ch* i)
+    internal static unsafe bool IsStringEmpty(std.basic_string_char* i)
     {
         return *(int*)((nint)i + 16) == 0;
     }
 
-    internal static unsafe uint StringFind(std.ch* i, sbyte* _Ptr, uint _Off)
+    internal static unsafe uint StringFind(std.basic_string_char* i, sbyte* _Ptr, uint _Off)
     {
         uint length;
         if (_Ptr[0] == 0)
@@ -343,41 +343,41 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool InputSentryReady(std.cp.sentry* i)
+    internal static unsafe bool InputSentryReady(std.basic_istream_char.sentry* i)
     {
         return *(byte*)((nint)i + 4) != 0;
     }
 
-    internal static unsafe void DestroyWideString(std.cu* i)
+    internal static unsafe void DestroyWideString(std.basic_string_wchar_t* i)
     {
         WideStringTidy(i, true, 0u);
     }
 
-    internal static unsafe std.bh* InitStringConstIterator(std.bh* i)
+    internal static unsafe std.basic_string_char_const_iterator* InitStringConstIterator(std.basic_string_char_const_iterator* i)
     {
         *(int*)i = 0;
         return i;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringConstIteratorNotEquals(std.bh* i, std.bh* _Right)
+    internal static unsafe bool StringConstIteratorNotEquals(std.basic_string_char_const_iterator* i, std.basic_string_char_const_iterator* _Right)
     {
         return *(int*)i != *(int*)_Right;
     }
 
-    internal static unsafe std.es* InitStringIterator(std.es* i)
+    internal static unsafe std.basic_string_char_iterator* InitStringIterator(std.basic_string_char_iterator* i)
     {
         *(int*)i = 0;
         return i;
     }
 
-    internal static unsafe std.es* StringIteratorIncrement(std.es* i)
+    internal static unsafe std.basic_string_char_iterator* StringIteratorIncrement(std.basic_string_char_iterator* i)
     {
         *(int*)i = *(int*)i + 1;
         return i;
     }
 
-    internal static unsafe std.es* StringIteratorAddAssign(std.es* i, int _Off)
+    internal static unsafe std.basic_string_char_iterator* StringIteratorAddAssign(std.basic_string_char_iterator* i, int _Off)
     {
         *(int*)i = *(int*)i + _Off;
         return i;
@@ -400,9 +400,9 @@ internal unsafe partial class Module1
     /// differs from the previous one is refused with -1. Passing -1 steps back without writing
     /// anything and returns 0.
     /// </summary>
-    internal static unsafe int StreamBufferPutBackFail(std.ka* i, int _Meta)
+    internal static unsafe int StreamBufferPutBackFail(std.basic_stringbuf_char* i, int _Meta)
     {
-        std.df* buffer = (std.df*)i;
+        std.basic_streambuf_char* buffer = (std.basic_streambuf_char*)i;
         if (buz(buffer) != null && buz(buffer) > buy(buffer))
         {
             if (_Meta != -1)
@@ -430,9 +430,9 @@ internal unsafe partial class Module1
         return -1;
     }
 
-    internal static unsafe int StreamBufferUnderflow(std.ka* i)
+    internal static unsafe int StreamBufferUnderflow(std.basic_stringbuf_char* i)
     {
-        std.df* buffer = (std.df*)i;
+        std.basic_streambuf_char* buffer = (std.basic_streambuf_char*)i;
         if (buz(buffer) == null)
         {
             return -1;
@@ -462,7 +462,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The length and capacity are cleared before StringTidy, so the buffer starts empty before the copy.
     /// </summary>
-    internal static unsafe std.ch* ConstructString(std.ch* i, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.basic_string_char* ConstructString(std.basic_string_char* i, sbyte* _Ptr, uint _Count)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
@@ -471,14 +471,14 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe std.ch* StringAssign(std.ch* i, std.ch* _Right)
+    internal static unsafe std.basic_string_char* StringAssign(std.basic_string_char* i, std.basic_string_char* _Right)
     {
-        std.ch* result;
+        std.basic_string_char* result;
         result = StringAssign(i, _Right, 0u, uint.MaxValue);
         return result;
     }
 
-    internal static unsafe std.cu* InitWideString(std.cu* i, std.cu* _Right)
+    internal static unsafe std.basic_string_wchar_t* InitWideString(std.basic_string_wchar_t* i, std.basic_string_wchar_t* _Right)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
@@ -487,41 +487,41 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe uint WideStringSize(std.cu* i)
+    internal static unsafe uint WideStringSize(std.basic_string_wchar_t* i)
     {
         return (uint)(*(int*)((nint)i + 16));
     }
 
-    internal static unsafe std.ek* InitWideAllocator(std.ek* i)
+    internal static unsafe std.allocator_wchar_t* InitWideAllocator(std.allocator_wchar_t* i)
     {
         return i;
     }
 
-    internal static unsafe std.el* InitWideStringVal(std.el* i, std.ek* A_0)
+    internal static unsafe std._String_val_wchar_t* InitWideStringVal(std._String_val_wchar_t* i, std.allocator_wchar_t* A_0)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
         return i;
     }
 
-    internal static unsafe std.em* GetWideStringAllocator(std.el* i, std.em* m)
+    internal static unsafe std.allocator_wchar_t_of_string* GetWideStringAllocator(std._String_val_wchar_t* i, std.allocator_wchar_t_of_string* m)
     {
         return m;
     }
 
-    internal static unsafe std.bh* StringConstIteratorIncrement(std.bh* i)
+    internal static unsafe std.basic_string_char_const_iterator* StringConstIteratorIncrement(std.basic_string_char_const_iterator* i)
     {
         *(int*)i = *(int*)i + 1;
         return i;
     }
 
-    internal static unsafe std.bh* StringConstIteratorAddAssign(std.bh* i, int _Off)
+    internal static unsafe std.basic_string_char_const_iterator* StringConstIteratorAddAssign(std.basic_string_char_const_iterator* i, int _Off)
     {
         *(int*)i = *(int*)i + _Off;
         return i;
     }
 
-    internal static unsafe std.es* StringIteratorDecrement(std.es* i)
+    internal static unsafe std.basic_string_char_iterator* StringIteratorDecrement(std.basic_string_char_iterator* i)
     {
         *(int*)i = *(int*)i - 1;
         return i;
@@ -549,9 +549,9 @@ internal unsafe partial class Module1
     /// Frees the buffer only when flag 1 marks it as owned, then clears every pointer, the
     /// high-water mark and the ownership flag.
     /// </summary>
-    internal static unsafe void StreamBufferTidy(std.ka* i)
+    internal static unsafe void StreamBufferTidy(std.basic_stringbuf_char* i)
     {
-        std.df* buffer = (std.df*)i;
+        std.basic_streambuf_char* buffer = (std.basic_streambuf_char*)i;
         if ((*(int*)((nint)i + 60) & 1) != 0)
         {
             if (bvb(buffer) != null)
@@ -570,7 +570,7 @@ internal unsafe partial class Module1
         *(int*)((nint)i + 60) = *(int*)((nint)i + 60) & ~1;
     }
 
-    internal static unsafe std.dv* InitStreamPosition(std.dv* i, long _Off)
+    internal static unsafe std.fpos_mbstate_t* InitStreamPosition(std.fpos_mbstate_t* i, long _Off)
     {
         long* offset = (long*)i;
         *offset = _Off;
@@ -586,13 +586,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// The absolute position is the stored offset plus the base at offset 8.
     /// </summary>
-    internal static unsafe long StreamPositionToOffset(std.dv* i)
+    internal static unsafe long StreamPositionToOffset(std.fpos_mbstate_t* i)
     {
         return *(long*)((nint)i + 8) + *(long*)i;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool OutputSentryReady(std.ct.sentry* i)
+    internal static unsafe bool OutputSentryReady(std.basic_ostream_char.sentry* i)
     {
         return *(byte*)((nint)i + 4) != 0;
     }
@@ -601,7 +601,7 @@ internal unsafe partial class Module1
     /// Sets the length at offset 16, then writes a terminator at the new end. It uses the
     /// inline/heap test with 8 wide characters as the threshold.
     /// </summary>
-    internal static unsafe void SetWideStringSize(std.cu* i, uint _Newsize)
+    internal static unsafe void SetWideStringSize(std.basic_string_wchar_t* i, uint _Newsize)
     {
         uint* size = (uint*)i;
         size = size + 4;
@@ -612,29 +612,29 @@ internal unsafe partial class Module1
         text[_Newsize] = '\0';
     }
 
-    internal static unsafe std.em* SelectWideAllocatorOnCopy(std.em* i, std.em* m)
+    internal static unsafe std.allocator_wchar_t_of_string* SelectWideAllocatorOnCopy(std.allocator_wchar_t_of_string* i, std.allocator_wchar_t_of_string* m)
     {
         return m;
     }
 
-    internal static unsafe std.em* InitWideCharAllocator(std.em* i)
+    internal static unsafe std.allocator_wchar_t_of_string* InitWideCharAllocator(std.allocator_wchar_t_of_string* i)
     {
         return i;
     }
 
-    internal static unsafe void DeallocateWideChars(std.em* i, char* _Ptr, uint _Count)
+    internal static unsafe void DeallocateWideChars(std.allocator_wchar_t_of_string* i, char* _Ptr, uint _Count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.ep* InitWideStringValueBase(std.ep* i)
+    internal static unsafe std._String_val_wchar_t_base* InitWideStringValueBase(std._String_val_wchar_t_base* i)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;
         return i;
     }
 
-    internal static unsafe std.bh* StringConstIteratorDecrement(std.bh* i)
+    internal static unsafe std.basic_string_char_const_iterator* StringConstIteratorDecrement(std.basic_string_char_const_iterator* i)
     {
         *(int*)i = *(int*)i - 1;
         return i;
@@ -650,7 +650,7 @@ internal unsafe partial class Module1
     /// Maps open-mode bits to state bits: no mode 1 sets 4, no mode 2 sets 2, mode 8 sets 8, and
     /// mode 4 sets 16.
     /// </summary>
-    internal static unsafe int StreamBufferStateFromMode(std.ka* i, int _Mode)
+    internal static unsafe int StreamBufferStateFromMode(std.basic_stringbuf_char* i, int _Mode)
     {
         int state;
         if ((_Mode & 1) != 0)
@@ -677,33 +677,33 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe uint WideStringMaxSize(std.cu* i)
+    internal static unsafe uint WideStringMaxSize(std.basic_string_wchar_t* i)
     {
         return 2147483646u;
     }
 
-    internal static unsafe void DeallocateWideWithAllocator(std.ek* i, char* _Ptr, uint __unnamed001)
+    internal static unsafe void DeallocateWideWithAllocator(std.allocator_wchar_t* i, char* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.em* InitWideCharAllocator(std.em* i, std.ek* _Right)
+    internal static unsafe std.allocator_wchar_t_of_string* InitWideCharAllocator(std.allocator_wchar_t_of_string* i, std.allocator_wchar_t* _Right)
     {
         return i;
     }
 
-    internal static unsafe std.ek* InitWideAllocatorFrom(std.ek* i, std.ek* _Al)
+    internal static unsafe std.allocator_wchar_t* InitWideAllocatorFrom(std.allocator_wchar_t* i, std.allocator_wchar_t* _Al)
     {
         return i;
     }
 
-    internal static unsafe std.es* StringIteratorSubtractAssign(std.es* i, int _Off)
+    internal static unsafe std.basic_string_char_iterator* StringIteratorSubtractAssign(std.basic_string_char_iterator* i, int _Off)
     {
         *(int*)i = *(int*)i - _Off;
         return i;
     }
 
-    internal static unsafe std.ek* SelectWideAllocatorCopy(std.ek* i, std.ek* m)
+    internal static unsafe std.allocator_wchar_t* SelectWideAllocatorCopy(std.allocator_wchar_t* i, std.allocator_wchar_t* m)
     {
         return m;
     }
@@ -713,7 +713,7 @@ internal unsafe partial class Module1
     /// doubled byte size, so they call buh instead. A count of zero returns null without
     /// allocating.
     /// </summary>
-    internal static unsafe char* AllocateWideChars(std.em* i, uint _Count)
+    internal static unsafe char* AllocateWideChars(std.allocator_wchar_t_of_string* i, uint _Count)
     {
         void* memory = null;
         if (_Count != 0)
@@ -733,12 +733,12 @@ internal unsafe partial class Module1
         return (char*)memory;
     }
 
-    internal static unsafe uint WideCharAllocatorMaxSize(std.em* i)
+    internal static unsafe uint WideCharAllocatorMaxSize(std.allocator_wchar_t_of_string* i)
     {
         return 2147483647u;
     }
 
-    internal static unsafe char* AllocateWideWithAllocator(std.ek* i, uint _Count)
+    internal static unsafe char* AllocateWideWithAllocator(std.allocator_wchar_t* i, uint _Count)
     {
         void* memory = null;
         if (_Count != 0)
@@ -758,12 +758,12 @@ internal unsafe partial class Module1
         return (char*)memory;
     }
 
-    internal static unsafe uint WideAllocatorTraitsMaxSize(std.ek* _Al)
+    internal static unsafe uint WideAllocatorTraitsMaxSize(std.allocator_wchar_t* _Al)
     {
         return 2147483647u;
     }
 
-    internal static unsafe uint WideAllocatorMaxSize(std.ek* i)
+    internal static unsafe uint WideAllocatorMaxSize(std.allocator_wchar_t* i)
     {
         return 2147483647u;
     }
@@ -785,7 +785,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe void ConstructWidePointer(std.em* i, char** _Ptr, char** m)
+    internal static unsafe void ConstructWidePointer(std.allocator_wchar_t_of_string* i, char** _Ptr, char** m)
     {
         char** original = _Ptr;
         bool constructed = false;
@@ -806,7 +806,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void DestroyWidePointer(std.em* i, char** _Ptr)
+    internal static unsafe void DestroyWidePointer(std.allocator_wchar_t_of_string* i, char** _Ptr)
     {
     }
 
@@ -835,7 +835,7 @@ internal unsafe partial class Module1
         return (char*)memory;
     }
 
-    internal static unsafe std.be* ForwardComplex(std.be* _Arg)
+    internal static unsafe std.complex_double* ForwardComplex(std.complex_double* _Arg)
     {
         return _Arg;
     }
@@ -845,7 +845,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static unsafe void WideTraitsConstruct(std.ek* _Al, char** _Ptr, char** i)
+    internal static unsafe void WideTraitsConstruct(std.allocator_wchar_t* _Al, char** _Ptr, char** i)
     {
         char** original = _Ptr;
         bool constructed = false;
@@ -866,11 +866,11 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void WideTraitsDestroy(std.ek* _Al, char** _Ptr)
+    internal static unsafe void WideTraitsDestroy(std.allocator_wchar_t* _Al, char** _Ptr)
     {
     }
 
-    internal static unsafe void WideAllocatorConstruct(std.ek* i, char** _Ptr, char** m)
+    internal static unsafe void WideAllocatorConstruct(std.allocator_wchar_t* i, char** _Ptr, char** m)
     {
         char** original = _Ptr;
         bool constructed = false;
@@ -891,7 +891,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void WideAllocatorDestroy(std.ek* i, char** _Ptr)
+    internal static unsafe void WideAllocatorDestroy(std.allocator_wchar_t* i, char** _Ptr)
     {
     }
 

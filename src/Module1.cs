@@ -4,7 +4,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Windows.Forms;
-using l.Progress;
+using CrtImplementationDetails.Progress;
 
 /// <summary>
 /// Shared state for the program, and the C runtime, Win32 and stream-library functions it calls.
@@ -373,12 +373,12 @@ internal partial class Module1
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void buo(df* p0);
+	internal unsafe static extern void buo(basic_streambuf_char* p0);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal unsafe static extern void bup(dn* p0);
+	internal unsafe static extern void bup(basic_ios_char* p0);
 
 	/// <summary>
 	/// U1 marshals p2 as one byte, to match the native bool parameter.
@@ -386,148 +386,148 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern void buq(dn* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+	internal unsafe static extern void buq(basic_ios_char* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern df* bur(dn* p0);
+	internal unsafe static extern basic_streambuf_char* bur(basic_ios_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern ct* bus(ct* p0, df* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
+	internal unsafe static extern basic_ostream_char* bus(basic_ostream_char* p0, basic_streambuf_char* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern void but(ct* p0);
+	internal unsafe static extern void but(basic_ostream_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern ct* buu(ct* p0, double p1);
+	internal unsafe static extern basic_ostream_char* buu(basic_ostream_char* p0, double p1);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal unsafe static extern cp* buv(cp* p0, sbyte* p1);
+	internal unsafe static extern basic_istream_char* buv(basic_istream_char* p0, sbyte* p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern cp* buw(cp* p0, sbyte p1);
+	internal unsafe static extern basic_istream_char* buw(basic_istream_char* p0, sbyte p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern int bux(df* p0);
+	internal unsafe static extern int bux(basic_streambuf_char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* buy(df* p0);
+	internal unsafe static extern sbyte* buy(basic_streambuf_char* p0);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* buz(df* p0);
+	internal unsafe static extern sbyte* buz(basic_streambuf_char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern sbyte* bva(df* p0);
+	internal unsafe static extern sbyte* bva(basic_streambuf_char* p0);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* bvb(df* p0);
+	internal unsafe static extern sbyte* bvb(basic_streambuf_char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* bvc(df* p0);
+	internal unsafe static extern sbyte* bvc(basic_streambuf_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal unsafe static extern void bvd(df* p0, int p1);
+	internal unsafe static extern void bvd(basic_streambuf_char* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern void bve(df* p0, sbyte* p1, sbyte* p2, sbyte* p3);
+	internal unsafe static extern void bve(basic_streambuf_char* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern sbyte* bvf(df* p0);
+	internal unsafe static extern sbyte* bvf(basic_streambuf_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern void bvg(df* p0, int p1);
+	internal unsafe static extern void bvg(basic_streambuf_char* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern void bvh(df* p0, sbyte* p1, sbyte* p2);
+	internal unsafe static extern void bvh(basic_streambuf_char* p0, sbyte* p1, sbyte* p2);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void bvh(df* p0, sbyte* p1, sbyte* p2, sbyte* p3);
+	internal unsafe static extern void bvh(basic_streambuf_char* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* bvi(df* p0);
+	internal unsafe static extern sbyte* bvi(basic_streambuf_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal unsafe static extern sbyte bvj(dn* p0);
+	internal unsafe static extern sbyte bvj(basic_ios_char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern dn* bvk(dn* p0);
+	internal unsafe static extern basic_ios_char* bvk(basic_ios_char* p0);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool bvl(cp* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	internal unsafe static extern bool bvl(basic_istream_char* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern df* bvm(df* p0);
+	internal unsafe static extern basic_streambuf_char* bvm(basic_streambuf_char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern ct* bvn(dn* p0);
+	internal unsafe static extern basic_ostream_char* bvn(basic_ios_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern void bvo(ct* p0);
+	internal unsafe static extern void bvo(basic_ostream_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern ct* bvp(ct* p0);
+	internal unsafe static extern basic_ostream_char* bvp(basic_ostream_char* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	internal unsafe static extern int bvq(df* p0, sbyte p1);
+	internal unsafe static extern int bvq(basic_streambuf_char* p0, sbyte p1);
 
 	[DllImport("msvcr100", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern long bvr(df* p0, sbyte* p1, long p2);
+	internal unsafe static extern long bvr(basic_streambuf_char* p0, sbyte* p1, long p2);
 
 	/// <summary>
 	/// p0 must be EOF or fit in an unsigned char. A negative sbyte widened to int is neither, and

@@ -40,7 +40,7 @@ internal enum round_mode
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 72)]
 [NativeCppClass]
-internal struct ip { }
+internal struct complex_precision_float_precision { }
 
 [StructLayout(LayoutKind.Sequential, Size = 72)]
 [NativeCppClass]
@@ -51,4 +51,4 @@ internal struct iy { }
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 [NativeCppClass]
-internal struct iw { }
+internal struct complex_precision_double { }

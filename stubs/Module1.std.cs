@@ -10,7 +10,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The characters of a string: inline below capacity 16, else behind the pointer at 0.
 	/// </summary>
-	internal static sbyte* StringData(std.ch* s)
+	internal static sbyte* StringData(std.basic_string_char* s)
 	{
 		return 16u <= (uint)*(int*)((nint)s + 20) ? *(sbyte**)s : (sbyte*)s;
 	}
@@ -18,7 +18,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// How many of count characters from off stand in the string: at most those up to its end.
 	/// </summary>
-	internal static uint StringTail(std.ch* s, uint off, uint count)
+	internal static uint StringTail(std.basic_string_char* s, uint off, uint count)
 	{
 		uint tail = (uint)*(int*)((nint)s + 16) - off;
 		return count < tail ? count : tail;
@@ -27,7 +27,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Sets the size at 16 and writes the terminator after it.
 	/// </summary>
-	internal static void SetStringSize(std.ch* s, uint size)
+	internal static void SetStringSize(std.basic_string_char* s, uint size)
 	{
 		*(int*)((nint)s + 16) = (int)size;
 		StringData(s)[size] = 0;
@@ -37,7 +37,7 @@ internal unsafe partial class Module1
 	/// Makes room for newsize characters, keeping the present ones; the capacity grows by half at
 	/// least. The whole heap pointer is stored at 0.
 	/// </summary>
-	internal static void GrowString(std.ch* s, uint newsize)
+	internal static void GrowString(std.basic_string_char* s, uint newsize)
 	{
 		uint capacity = (uint)*(int*)((nint)s + 20);
 		if (newsize > capacity)
@@ -60,7 +60,7 @@ internal unsafe partial class Module1
 	/// std::string's _Tidy: with built set, a heap buffer is freed after its first newsize
 	/// characters are moved inline. The string ends inline, capacity 15, size newsize.
 	/// </summary>
-	internal static void StringTidy(std.ch* s, bool built, uint newsize)
+	internal static void StringTidy(std.basic_string_char* s, bool built, uint newsize)
 	{
 		if (built && 16u <= (uint)*(int*)((nint)s + 20))
 		{
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Assigns count characters (at most to the end) of _Right from _Roff; _Right may be s.
 	/// </summary>
-	internal static std.ch* StringAssign(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
+	internal static std.basic_string_char* StringAssign(std.basic_string_char* s, std.basic_string_char* _Right, uint _Roff, uint _Count)
 	{
 		uint count = StringTail(_Right, _Roff, _Count);
 		if (s == _Right)
@@ -99,7 +99,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* StringAssign(std.ch* s, sbyte* _Ptr, uint _Count)
+	internal static std.basic_string_char* StringAssign(std.basic_string_char* s, sbyte* _Ptr, uint _Count)
 	{
 		if (IsInside(s, _Ptr))
 		{
@@ -111,7 +111,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* StringAssign(std.ch* s, uint _Count, sbyte _Ch)
+	internal static std.basic_string_char* StringAssign(std.basic_string_char* s, uint _Count, sbyte _Ch)
 	{
 		GrowString(s, _Count);
 		sbyte* data = StringData(s);
@@ -126,7 +126,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Appends count characters (at most to the end) of _Right from _Roff; _Right may be s.
 	/// </summary>
-	internal static std.ch* StringAppend(std.ch* s, std.ch* _Right, uint _Roff, uint _Count)
+	internal static std.basic_string_char* StringAppend(std.basic_string_char* s, std.basic_string_char* _Right, uint _Roff, uint _Count)
 	{
 		uint count = StringTail(_Right, _Roff, _Count);
 		uint size = (uint)*(int*)((nint)s + 16);
@@ -136,7 +136,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* StringAppend(std.ch* s, sbyte* _Ptr, uint _Count)
+	internal static std.basic_string_char* StringAppend(std.basic_string_char* s, sbyte* _Ptr, uint _Count)
 	{
 		if (IsInside(s, _Ptr))
 		{
@@ -149,7 +149,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* StringAppend(std.ch* s, uint _Count, sbyte _Ch)
+	internal static std.basic_string_char* StringAppend(std.basic_string_char* s, uint _Count, sbyte _Ch)
 	{
 		uint size = (uint)*(int*)((nint)s + 16);
 		return StringInsert(s, size, _Count, _Ch);
@@ -159,7 +159,7 @@ internal unsafe partial class Module1
 	/// Inserts count characters (at most to the end) of _Right from _Roff at _Off. When _Right is
 	/// s, the source is read where the opening of the gap has moved it.
 	/// </summary>
-	internal static std.ch* StringInsert(std.ch* s, uint _Off, std.ch* _Right, uint _Roff, uint _Count)
+	internal static std.basic_string_char* StringInsert(std.basic_string_char* s, uint _Off, std.basic_string_char* _Right, uint _Roff, uint _Count)
 	{
 		uint count = StringTail(_Right, _Roff, _Count);
 		uint size = (uint)*(int*)((nint)s + 16);
@@ -188,7 +188,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* StringInsert(std.ch* s, uint _Off, sbyte* _Ptr, uint _Count)
+	internal static std.basic_string_char* StringInsert(std.basic_string_char* s, uint _Off, sbyte* _Ptr, uint _Count)
 	{
 		if (IsInside(s, _Ptr))
 		{
@@ -203,7 +203,7 @@ internal unsafe partial class Module1
 		return s;
 	}
 
-	internal static std.ch* StringInsert(std.ch* s, uint _Off, uint _Count, sbyte _Ch)
+	internal static std.basic_string_char* StringInsert(std.basic_string_char* s, uint _Off, uint _Count, sbyte _Ch)
 	{
 		uint size = (uint)*(int*)((nint)s + 16);
 		GrowString(s, size + _Count);
@@ -221,7 +221,7 @@ internal unsafe partial class Module1
 	/// Compares _N0 characters of s from _Off (at most to the end) with _Count characters at _Ptr:
 	/// by the characters first, then the shorter is less.
 	/// </summary>
-	internal static int StringCompare(std.ch* s, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
+	internal static int StringCompare(std.basic_string_char* s, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
 	{
 		uint length = StringTail(s, _Off, _N0);
 		int result = CompareChars(StringData(s) + _Off, _Ptr, length < _Count ? length : _Count);
@@ -235,7 +235,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The first position from _Off where the _Count characters at _Ptr stand, or uint.MaxValue.
 	/// </summary>
-	internal static uint StringFind(std.ch* s, sbyte* _Ptr, uint _Off, uint _Count)
+	internal static uint StringFind(std.basic_string_char* s, sbyte* _Ptr, uint _Off, uint _Count)
 	{
 		uint size = (uint)*(int*)((nint)s + 16);
 		if (_Off > size || _Count > size - _Off)
@@ -256,7 +256,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// std::wstring's _Tidy: inline below capacity 8, otherwise as StringTidy.
 	/// </summary>
-	internal static void WideStringTidy(std.cu* s, bool built, uint newsize)
+	internal static void WideStringTidy(std.basic_string_wchar_t* s, bool built, uint newsize)
 	{
 		uint capacity = (uint)*(int*)((nint)s + 20);
 		if (built && 8u <= capacity)
@@ -276,9 +276,9 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Assigns count wide characters (at most to the end) of another wide string from _Roff.
 	/// </summary>
-	internal static std.cu* WideStringAssign(std.cu* s, std.cu* _Right, uint _Roff, uint _Count)
+	internal static std.basic_string_wchar_t* WideStringAssign(std.basic_string_wchar_t* s, std.basic_string_wchar_t* _Right, uint _Roff, uint _Count)
 	{
-		uint count = StringTail((std.ch*)_Right, _Roff, _Count);
+		uint count = StringTail((std.basic_string_char*)_Right, _Roff, _Count);
 		char* source = (8u <= (uint)*(int*)((nint)_Right + 20) ? *(char**)_Right : (char*)_Right) + _Roff;
 		if (7u < count)
 		{
@@ -295,7 +295,7 @@ internal unsafe partial class Module1
 	/// complex&lt;double&gt; /=: divides through by the larger part of the divisor, so that no
 	/// product overflows.
 	/// </summary>
-	internal static void ComplexBaseDivide(std.ea* left, std.be* right)
+	internal static void ComplexBaseDivide(std._Complex_base_double* left, std.complex_double* right)
 	{
 		double* l = (double*)left;
 		double* r = (double*)right;
@@ -339,7 +339,7 @@ internal unsafe partial class Module1
 		*(int*)((nint)i + 8) = 0;
 		if (_Count != 0u)
 		{
-			ip* first = AllocateComplexPrecisions(null, _Count);
+			complex_precision_float_precision* first = AllocateComplexPrecisions(null, _Count);
 			InitComplexPrecisionRange(first, _Count, null);
 			*(int*)i = (int)first;
 			*(int*)((nint)i + 4) = (int)first + (int)(_Count * 72u);
@@ -366,8 +366,8 @@ internal unsafe partial class Module1
 			}
 			for (uint k = 0u; k < count; k++)
 			{
-				ip* source = ComplexVectorAt(_Right, k);
-				ip* target = ComplexVectorAt(i, k);
+				complex_precision_float_precision* source = ComplexVectorAt(_Right, k);
+				complex_precision_float_precision* target = ComplexVectorAt(i, k);
 				InitFloatPrecisionCopy((float_precision*)target, (float_precision*)source);
 				InitFloatPrecisionCopy((float_precision*)((nint)target + 36), (float_precision*)((nint)source + 36));
 			}
@@ -381,20 +381,20 @@ internal unsafe partial class Module1
 	/// block of the capacity ComplexVectorListGrownCapacity gives takes the elements by moving their three pointers, and the
 	/// old block is freed.
 	/// </summary>
-	internal static void GrowComplexVectorList(lv* i, uint _Count)
+	internal static void GrowComplexVectorList(vector_vector_complex_precision* i, uint _Count)
 	{
 		uint size = ComplexVectorListSize(i);
 		if (size + _Count > ComplexVectorListCapacity(i))
 		{
 			uint capacity = ComplexVectorListGrownCapacity(i, size + _Count);
-			lu* block = AllocateComplexVectorsForList(null, capacity);
+			vector_complex_precision* block = AllocateComplexVectorsForList(null, capacity);
 			if (size != 0u)
 			{
 				memmove(block, (void*)*(int*)i, size * 12u);
 			}
 			if (*(int*)i != 0)
 			{
-				DeallocateComplexVectorsForList(null, (lu*)*(int*)i, ComplexVectorListCapacity(i));
+				DeallocateComplexVectorsForList(null, (vector_complex_precision*)*(int*)i, ComplexVectorListCapacity(i));
 			}
 			*(int*)i = (int)block;
 			*(int*)((nint)i + 4) = (int)block + (int)(size * 12u);
@@ -405,23 +405,23 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Default-constructs _Count complex_precision zeros from _First.
 	/// </summary>
-	internal static void InitComplexPrecisionRangeTagged(ip* _First, uint _Count, mg* _Al, int A_3, _Nonscalar_ptr_iterator_tag A_4)
+	internal static void InitComplexPrecisionRangeTagged(complex_precision_float_precision* _First, uint _Count, allocator_complex_precision_of_vector* _Al, int A_3, _Nonscalar_ptr_iterator_tag A_4)
 	{
 		for (uint k = 0u; k < _Count; k++)
 		{
-			InitComplexPrecision((ip*)((nint)_First + (nint)(k * 72u)));
+			InitComplexPrecision((complex_precision_float_precision*)((nint)_First + (nint)(k * 72u)));
 		}
 	}
 
 	/// <summary>
 	/// Copy-constructs [_First, _Last) at _Dest and returns the end of the copies.
 	/// </summary>
-	internal static lu* CopyComplexVectorRangeTagged(lu* _First, lu* _Last, lu* _Dest, ma* _Al, int A_4, _Nonscalar_ptr_iterator_tag A_5)
+	internal static vector_complex_precision* CopyComplexVectorRangeTagged(vector_complex_precision* _First, vector_complex_precision* _Last, vector_complex_precision* _Dest, allocator_vector_complex_precision_of_vector* _Al, int A_4, _Nonscalar_ptr_iterator_tag A_5)
 	{
-		for (; _First != _Last; _First = (lu*)((nint)_First + 12))
+		for (; _First != _Last; _First = (vector_complex_precision*)((nint)_First + 12))
 		{
 			InitComplexVectorBase((lx*)_Dest, (lx*)_First);
-			_Dest = (lu*)((nint)_Dest + 12);
+			_Dest = (vector_complex_precision*)((nint)_Dest + 12);
 		}
 		return _Dest;
 	}
@@ -430,7 +430,7 @@ internal unsafe partial class Module1
 	/// The sentry's destructor: it would unlock the stream buffer, and the stand-in's buffers take
 	/// no lock.
 	/// </summary>
-	internal static void DestroyInputSentryBase(std.cp._Sentry_base* i)
+	internal static void DestroyInputSentryBase(std.basic_istream_char._Sentry_base* i)
 	{
 	}
 
@@ -438,7 +438,7 @@ internal unsafe partial class Module1
 	/// The basic_ios part of a stream's destructor: lets go of the stream buffer at 12 and the tied
 	/// stream at 16.
 	/// </summary>
-	internal static void DestroyBasicIos(std.jj* i)
+	internal static void DestroyBasicIos(std.basic_stringstream_char* i)
 	{
 		*(int*)((nint)i + 12) = 0;
 		*(int*)((nint)i + 16) = 0;

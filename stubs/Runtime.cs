@@ -18,7 +18,7 @@ internal struct _s__ThrowInfo { }
 [NativeCppClass]
 internal struct _EXCEPTION_POINTERS { }
 
-namespace l.Progress
+namespace CrtImplementationDetails.Progress
 {
 	/// <summary>How far the module's native initialization has come.</summary>
 	internal enum State

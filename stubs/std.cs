@@ -10,77 +10,77 @@ namespace std
 	/// <summary>complex&lt;double&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
 	[NativeCppClass]
-	internal struct be { }
+	internal struct complex_double { }
 
 	/// <summary>_Complex_base&lt;double&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
 	[NativeCppClass]
-	internal struct ea { }
+	internal struct _Complex_base_double { }
 
 	/// <summary>string: 16-byte inline buffer or heap pointer at 0, size at 16, capacity at 20</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	[NativeCppClass]
-	internal struct ch { }
+	internal struct basic_string_char { }
 
 	/// <summary>wstring: 8 inline wide characters or heap pointer at 0, size at 16, capacity at 20</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	[NativeCppClass]
-	internal struct cu { }
+	internal struct basic_string_wchar_t { }
 
 	/// <summary>_String_val&lt;char&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	[NativeCppClass]
-	internal struct ed { }
+	internal struct _String_val_char { }
 
 	/// <summary>_String_val&lt;char&gt; base</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	[NativeCppClass]
-	internal struct eh { }
+	internal struct _String_val_char_base { }
 
 	/// <summary>_String_val&lt;wchar_t&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	[NativeCppClass]
-	internal struct el { }
+	internal struct _String_val_wchar_t { }
 
 	/// <summary>_String_val&lt;wchar_t&gt; base</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	[NativeCppClass]
-	internal struct ep { }
+	internal struct _String_val_wchar_t_base { }
 
 	/// <summary>allocator&lt;char&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct ec { }
+	internal struct allocator_char { }
 
 	/// <summary>allocator&lt;char&gt;, the string's own</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct ee { }
+	internal struct allocator_char_of_string { }
 
 	/// <summary>allocator&lt;wchar_t&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct ek { }
+	internal struct allocator_wchar_t { }
 
 	/// <summary>allocator&lt;wchar_t&gt;, the string's own</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct em { }
+	internal struct allocator_wchar_t_of_string { }
 
 	/// <summary>allocator&lt;char&gt; rebound</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct cg { }
+	internal struct allocator_char_rebound { }
 
 	/// <summary>string const_iterator</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
-	internal struct bh { }
+	internal struct basic_string_char_const_iterator { }
 
 	/// <summary>string iterator</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
-	internal struct es { }
+	internal struct basic_string_char_iterator { }
 
 	/// <summary>string reverse iterator</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
@@ -92,35 +92,35 @@ namespace std
 	[NativeCppClass]
 	internal struct jz { }
 
-	/// <summary>iterator over lv</summary>
+	/// <summary>iterator over vector_vector_complex_precision</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
-	internal struct lw { }
+	internal struct vector_vector_complex_precision_iterator { }
 
 	/// <summary>iterator over lx</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
-	internal struct lt { }
+	internal struct vector_complex_precision_iterator { }
 
 	/// <summary>vector&lt;complex_precision&gt;: begin, end and capacity at 0, 4 and 8</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
 	[NativeCppClass]
-	internal struct lu { }
+	internal struct vector_complex_precision { }
 
 	/// <summary>vector&lt;vector&lt;complex_precision&gt;&gt;: begin, end and capacity at 0, 4 and 8</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
 	[NativeCppClass]
-	internal struct lv { }
+	internal struct vector_vector_complex_precision { }
 
 	/// <summary>vector&lt;complex_precision&gt;, its _Vector_val</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
 	[NativeCppClass]
 	internal struct lx { }
 
-	/// <summary>_Vector_val of lv</summary>
+	/// <summary>_Vector_val of vector_vector_complex_precision</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
 	[NativeCppClass]
-	internal struct lz { }
+	internal struct _Vector_val_vector_complex_precision { }
 
 	/// <summary>_Vector_val of lx</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
@@ -140,22 +140,22 @@ namespace std
 	/// <summary>allocator&lt;vector&lt;complex_precision&gt;&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct ly { }
+	internal struct allocator_vector_complex_precision { }
 
 	/// <summary>allocator&lt;vector&lt;complex_precision&gt;&gt;, the vector's own</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct ma { }
+	internal struct allocator_vector_complex_precision_of_vector { }
 
 	/// <summary>allocator&lt;complex_precision&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct me { }
+	internal struct allocator_complex_precision { }
 
 	/// <summary>allocator&lt;complex_precision&gt;, the vector's own</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	[NativeCppClass]
-	internal struct mg { }
+	internal struct allocator_complex_precision_of_vector { }
 
 	/// <summary>iterator tag</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
@@ -165,27 +165,27 @@ namespace std
 	/// <summary>basic_streambuf&lt;char&gt;: its first 56 bytes, laid out by the stand-in runtime</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 56)]
 	[NativeCppClass]
-	internal struct df { }
+	internal struct basic_streambuf_char { }
 
-	/// <summary>basic_stringbuf&lt;char&gt;: a df, then the high-water mark at 56 and the state at 60</summary>
+	/// <summary>basic_stringbuf&lt;char&gt;: a basic_streambuf_char, then the high-water mark at 56 and the state at 60</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 64)]
 	[NativeCppClass]
-	internal struct ka { }
+	internal struct basic_stringbuf_char { }
 
 	/// <summary>fpos: offset at 0, base position at 8, state at 16</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	[NativeCppClass]
-	internal struct dv { }
+	internal struct fpos_mbstate_t { }
 
 	/// <summary>basic_ios&lt;char&gt;: an ios_base, then the stream buffer at 12 and the tied stream at 16</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 20)]
 	[NativeCppClass]
-	internal struct dn { }
+	internal struct basic_ios_char { }
 
 	/// <summary>basic_stringstream&lt;char&gt;: its basic_ios sits at 80</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 100)]
 	[NativeCppClass]
-	internal struct jj { }
+	internal struct basic_stringstream_char { }
 
 	/// <summary>locale facet helper</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -282,7 +282,7 @@ namespace std
 	/// <summary>basic_istream&lt;char&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
-	internal struct cp
+	internal struct basic_istream_char
 	{
 		/// <summary>the stream it guards at 0</summary>
 		[StructLayout(LayoutKind.Sequential, Size = 4)]
@@ -298,7 +298,7 @@ namespace std
 	/// <summary>basic_ostream&lt;char&gt;</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
-	internal struct ct
+	internal struct basic_ostream_char
 	{
 		/// <summary>the stream it guards at 0, then whether it is ready at 4</summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]

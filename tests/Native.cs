@@ -20,13 +20,13 @@ internal static unsafe class Native
     }
 
     /// <summary>A std::string from Module1.@new, initialized through InitString.</summary>
-    internal static std.ch* String(string text)
+    internal static std.basic_string_char* String(string text)
     {
-        return Module1.InitString((std.ch*)Module1.@new(24u), Text(text));
+        return Module1.InitString((std.basic_string_char*)Module1.@new(24u), Text(text));
     }
 
     /// <summary>The characters of a std::string, through its size and data as the code reads them.</summary>
-    internal static string Read(std.ch* text)
+    internal static string Read(std.basic_string_char* text)
     {
         sbyte* data = 16u <= Module1.StringCapacity(text) ? (sbyte*)*(int*)text : (sbyte*)text;
         return new string(data, 0, (int)Module1.StringSize(text));

@@ -10,7 +10,7 @@ public unsafe class PrecisionTests
         f[0] = (int)round_mode.ROUND_DOWN;
         f[1] = 30;
         f[2] = exponent;
-        Module1.InitString((std.ch*)(f + 3), Native.Text(digits));
+        Module1.InitString((std.basic_string_char*)(f + 3), Native.Text(digits));
         return (float_precision*)f;
     }
 
@@ -43,7 +43,7 @@ public unsafe class PrecisionTests
         Assert.Equal(-1, Module1._int_precision_compare(Native.String("45"), Native.String("123")));
         Assert.Equal(-1, Module1._int_precision_compare(Native.String("123"), Native.String("124")));
         Assert.Equal(0, Module1._int_precision_compare(Native.String("45"), Native.String("45")));
-        std.ch* s = Native.String("123");
+        std.basic_string_char* s = Native.String("123");
         Module1._float_precision_right_shift(s, 2);
         Module1._float_precision_left_shift(s, 13);
         Assert.Equal("00123" + new string('0', 13), Native.Read(s));
@@ -66,7 +66,7 @@ public unsafe class PrecisionTests
         int_precision* i = I(Digits);
         int_precision* j = Module1.InitIntPrecisionCopy((int_precision*)Module1.@new(24u), i);
         Module1.DestroyIntPrecision(i);
-        Assert.Equal(Digits, Native.Read((std.ch*)j));
+        Assert.Equal(Digits, Native.Read((std.basic_string_char*)j));
     }
 
     static void Greater(float_precision* a, float_precision* b)

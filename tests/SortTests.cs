@@ -34,7 +34,7 @@ public unsafe class SortTests
         Assert.Equal(new[] { 4, 1, 3, 2 }, Order(4));
 
         int* indices = Module1.RootSortIndices, spare = Module1.RootSortSpareIndices;
-        std.be* values = Module1.RootSortValues;
+        std.complex_double* values = Module1.RootSortValues;
         Module1.AllocateRootSortBuffers(2);
         Assert.True(Module1.RootSortIndices == indices && Module1.RootSortValues == values && Module1.RootSortSpareIndices == spare);
         Assert.Equal(4, Module1.max_allocated);

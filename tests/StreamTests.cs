@@ -2,19 +2,19 @@ using Xunit;
 
 public unsafe class StreamTests
 {
-    static std.ka* Buffer(int state)
+    static std.basic_stringbuf_char* Buffer(int state)
     {
         byte* b = (byte*)Module1.@new(64u);
         for (int k = 0; k < 64; k++) b[k] = 0;
         *(int*)(b + 60) = state;
-        return (std.ka*)b;
+        return (std.basic_stringbuf_char*)b;
     }
 
     [Fact]
     public void UnderflowReadsAndExtendsToWrittenData()
     {
-        std.ka* i = Buffer(0);
-        std.df* b = (std.df*)i;
+        std.basic_stringbuf_char* i = Buffer(0);
+        std.basic_streambuf_char* b = (std.basic_streambuf_char*)i;
         Assert.Equal(-1, Module1.StreamBufferUnderflow(i));
         sbyte* t = Native.Text("abcd");
         t[0] = unchecked((sbyte)0xC8);
@@ -39,8 +39,8 @@ public unsafe class StreamTests
     [Fact]
     public void PutBackRewritesOnlyWhenWritable()
     {
-        std.ka* i = Buffer(2);
-        std.df* b = (std.df*)i;
+        std.basic_stringbuf_char* i = Buffer(2);
+        std.basic_streambuf_char* b = (std.basic_streambuf_char*)i;
         sbyte* t = Native.Text("ab");
         Module1.bve(b, t, t + 2, t + 2);
         Assert.Equal('b', Module1.StreamBufferPutBackFail(i, 'b'));
@@ -60,9 +60,9 @@ public unsafe class StreamTests
     public void TidyFreesOnlyAnOwnedBuffer()
     {
         sbyte* t = (sbyte*)Module1.@new(8u);
-        std.ka* i = Buffer(1 | 4);
-        Module1.bve((std.df*)i, t, t, t + 8);
-        Module1.bvh((std.df*)i, t, t + 8);
+        std.basic_stringbuf_char* i = Buffer(1 | 4);
+        Module1.bve((std.basic_streambuf_char*)i, t, t, t + 8);
+        Module1.bvh((std.basic_streambuf_char*)i, t, t + 8);
         *(int*)((byte*)i + 56) = (int)(t + 8);
         Module1.StreamBufferTidy(i);
         for (int k = 8; k < 60; k += 4) Assert.Equal(0, *(int*)((byte*)i + k));
@@ -70,7 +70,7 @@ public unsafe class StreamTests
         // the freed block is the next one handed out
         Assert.True(Module1.@new(8u) == t);
         *(int*)((byte*)i + 60) = 2;
-        Module1.bve((std.df*)i, t, t, t + 8);
+        Module1.bve((std.basic_streambuf_char*)i, t, t, t + 8);
         Module1.StreamBufferTidy(i);
         Assert.False(Module1.@new(8u) == t);
     }
@@ -81,7 +81,7 @@ public unsafe class StreamTests
         Assert.Equal(6, Module1.StreamBufferStateFromMode(null, 0));
         Assert.Equal(0, Module1.StreamBufferStateFromMode(null, 1 | 2));
         Assert.Equal(4 | 8 | 16, Module1.StreamBufferStateFromMode(null, 2 | 4 | 8));
-        std.dv* p = (std.dv*)Module1.@new(24u);
+        std.fpos_mbstate_t* p = (std.fpos_mbstate_t*)Module1.@new(24u);
         *(long*)((byte*)p + 8) = 9;
         Assert.True(Module1.InitStreamPosition(p, 5L << 33) == p);
         Assert.Equal(5L << 33, Module1.StreamPositionToOffset(p));
@@ -96,7 +96,7 @@ public unsafe class StreamTests
         void* words = Module1.malloc(8u);
         *(int*)(s + 88) = (int)words;
         *(int*)(s + 92) = (int)Module1.@new(64u);
-        Module1.DestroyStringStream((std.jj*)s);
+        Module1.DestroyStringStream((std.basic_stringstream_char*)s);
         Assert.Equal(0, *(int*)(s + 92));
         Assert.Equal(0, *(int*)(s + 88));
         Assert.True(Module1.malloc(8u) == words);

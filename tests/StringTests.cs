@@ -7,7 +7,7 @@ public unsafe class StringTests
     [Fact]
     public void AssignAppendInsertCompareFind()
     {
-        std.ch* s = Native.String("abc");
+        std.basic_string_char* s = Native.String("abc");
         Assert.Equal(15u, Module1.StringCapacity(s));
         Module1.AssignString(s, Native.Text(Long));
         Assert.True(Module1.StringCapacity(s) >= 29u);
@@ -33,7 +33,7 @@ public unsafe class StringTests
     [Fact]
     public void TextTakenFromTheStringItself()
     {
-        std.ch* s = Native.String("abcdef");
+        std.basic_string_char* s = Native.String("abcdef");
         Module1.StringInsert(s, 1u, Module1.StringData(s) + 3); // the source moves with the gap
         Assert.Equal("adefbcdef", Native.Read(s));
         Module1.StringInsert(s, 5u, Module1.StringData(s) + 2); // the source straddles the gap; grows
@@ -50,9 +50,9 @@ public unsafe class StringTests
     [Fact]
     public void MoveHandsOverTheHeapBlockAndIteratorsWalkIt()
     {
-        std.ch* source = Native.String(Long);
+        std.basic_string_char* source = Native.String(Long);
         sbyte* block = Module1.StringData(source);
-        std.ch* s = Module1.MoveConstructString((std.ch*)Module1.@new(24u), source);
+        std.basic_string_char* s = Module1.MoveConstructString((std.basic_string_char*)Module1.@new(24u), source);
         Assert.True(Module1.StringData(s) == block);
         Assert.Equal(Long, Native.Read(s));
         Assert.Equal(0u, Module1.StringSize(source));
@@ -63,19 +63,19 @@ public unsafe class StringTests
         Assert.Equal("short", Native.Read(s));
         Assert.Equal(15u, Module1.StringCapacity(s));
         int first, last;
-        Module1.StringBegin(s, (std.es*)&first);
-        Module1.StringEnd(s, (std.es*)&last);
-        Assert.Equal(5, Module1.StringConstIteratorDifference((std.bh*)&last, (std.bh*)&first));
-        Module1.StringIteratorIncrement((std.es*)&first);
-        Assert.Equal((sbyte)'h', *Module1.StringIteratorDereference((std.es*)&first));
-        Module1.StringIteratorAddAssign((std.es*)&first, 3);
-        Assert.Equal((sbyte)'t', *Module1.StringIteratorDereference((std.es*)&first));
-        Assert.Equal(1, Module1.StringConstIteratorDifference((std.bh*)&last, (std.bh*)&first));
+        Module1.StringBegin(s, (std.basic_string_char_iterator*)&first);
+        Module1.StringEnd(s, (std.basic_string_char_iterator*)&last);
+        Assert.Equal(5, Module1.StringConstIteratorDifference((std.basic_string_char_const_iterator*)&last, (std.basic_string_char_const_iterator*)&first));
+        Module1.StringIteratorIncrement((std.basic_string_char_iterator*)&first);
+        Assert.Equal((sbyte)'h', *Module1.StringIteratorDereference((std.basic_string_char_iterator*)&first));
+        Module1.StringIteratorAddAssign((std.basic_string_char_iterator*)&first, 3);
+        Assert.Equal((sbyte)'t', *Module1.StringIteratorDereference((std.basic_string_char_iterator*)&first));
+        Assert.Equal(1, Module1.StringConstIteratorDifference((std.basic_string_char_const_iterator*)&last, (std.basic_string_char_const_iterator*)&first));
     }
 
-    static std.cu* Wide(string text)
+    static std.basic_string_wchar_t* Wide(string text)
     {
-        std.cu* w = (std.cu*)Module1.@new(24u);
+        std.basic_string_wchar_t* w = (std.basic_string_wchar_t*)Module1.@new(24u);
         *(long*)((byte*)w + 16) = 0;
         Module1.WideStringTidy(w, false, 0u);
         char* data = (char*)w;
@@ -93,17 +93,17 @@ public unsafe class StringTests
         return w;
     }
 
-    static string Read(std.cu* w) =>
+    static string Read(std.basic_string_wchar_t* w) =>
         new string(*(int*)((byte*)w + 20) >= 8 ? (char*)*(int*)w : (char*)w, 0, (int)Module1.WideStringSize(w));
 
     [Fact]
     public void WideCopyInlineUpToSevenCharsElseOwnBlock()
     {
-        std.cu* copy = Module1.InitWideString((std.cu*)Module1.@new(24u), Wide("seven\u00e9!"));
+        std.basic_string_wchar_t* copy = Module1.InitWideString((std.basic_string_wchar_t*)Module1.@new(24u), Wide("seven\u00e9!"));
         Assert.Equal("seven\u00e9!", Read(copy));
         Assert.Equal(7, *(int*)((byte*)copy + 20));
-        std.cu* source = Wide("eight ch");
-        copy = Module1.InitWideString((std.cu*)Module1.@new(24u), source);
+        std.basic_string_wchar_t* source = Wide("eight ch");
+        copy = Module1.InitWideString((std.basic_string_wchar_t*)Module1.@new(24u), source);
         Assert.Equal("eight ch", Read(copy));
         Assert.NotEqual(*(int*)source, *(int*)copy);
         Module1.DestroyWideString(copy);

@@ -6,9 +6,9 @@ public unsafe class VectorTests
     // Over 15 characters, so every digit string lives on the heap and a shallow copy would share it.
     const string D = "1234567890123456789";
 
-    static lu* Inner(string d, uint n)
+    static vector_complex_precision* Inner(string d, uint n)
     {
-        lu* v = (lu*)Module1.@new(12u);
+        vector_complex_precision* v = (vector_complex_precision*)Module1.@new(12u);
         Module1.InitComplexVectorBase((lx*)v, n);
         for (uint k = 0; k < n; k++)
         {
@@ -17,27 +17,27 @@ public unsafe class VectorTests
         return v;
     }
 
-    static void Set(lu* v, uint k, string d)
+    static void Set(vector_complex_precision* v, uint k, string d)
     {
-        ip* x = Module1.ComplexVectorAt((lx*)v, k);
-        Module1.AssignString((ch*)((nint)x + 12), Native.Text("+" + k + d));
-        Module1.AssignString((ch*)((nint)x + 48), Native.Text("-" + k + d));
+        complex_precision_float_precision* x = Module1.ComplexVectorAt((lx*)v, k);
+        Module1.AssignString((basic_string_char*)((nint)x + 12), Native.Text("+" + k + d));
+        Module1.AssignString((basic_string_char*)((nint)x + 48), Native.Text("-" + k + d));
     }
 
-    static void Check(lu* v, uint k, string d)
+    static void Check(vector_complex_precision* v, uint k, string d)
     {
-        ip* x = Module1.ComplexVectorAt((lx*)v, k);
-        Assert.Equal("+" + k + d, Native.Read((ch*)((nint)x + 12)));
-        Assert.Equal("-" + k + d, Native.Read((ch*)((nint)x + 48)));
+        complex_precision_float_precision* x = Module1.ComplexVectorAt((lx*)v, k);
+        Assert.Equal("+" + k + d, Native.Read((basic_string_char*)((nint)x + 12)));
+        Assert.Equal("-" + k + d, Native.Read((basic_string_char*)((nint)x + 48)));
     }
 
-    static lu* At(lv* v, int j) => (lu*)(*(int*)v + 12 * j);
+    static vector_complex_precision* At(vector_vector_complex_precision* v, int j) => (vector_complex_precision*)(*(int*)v + 12 * j);
 
     [Fact]
     public void PushBackGrowsAndCopiesItsOwnElements()
     {
-        lv* vec = Module1.InitComplexVectorList((lv*)Module1.@new(12u));
-        lu* src = Inner(D, 2);
+        vector_vector_complex_precision* vec = Module1.InitComplexVectorList((vector_vector_complex_precision*)Module1.@new(12u));
+        vector_complex_precision* src = Inner(D, 2);
         for (int j = 0; j < 5; j++)
         {
             Set(src, 1, j + D);
@@ -64,10 +64,10 @@ public unsafe class VectorTests
     [Fact]
     public void CopyAndAssignAreDeep()
     {
-        lu* src = Inner(D, 3);
-        lu* copy = Module1.InitComplexVector((lu*)Module1.@new(12u), src);
-        lu* shorter = Module1.AssignComplexVector(Inner("9", 1), src);
-        lu* longer = Inner("9", 5);
+        vector_complex_precision* src = Inner(D, 3);
+        vector_complex_precision* copy = Module1.InitComplexVector((vector_complex_precision*)Module1.@new(12u), src);
+        vector_complex_precision* shorter = Module1.AssignComplexVector(Inner("9", 1), src);
+        vector_complex_precision* longer = Inner("9", 5);
         int block = *(int*)longer;
         Module1.AssignComplexVector(longer, src);
         Module1.AssignComplexVector(src, src);
@@ -77,7 +77,7 @@ public unsafe class VectorTests
         {
             Set(src, k, "5");
         }
-        foreach (lu* v in new[] { copy, shorter, longer })
+        foreach (vector_complex_precision* v in new[] { copy, shorter, longer })
         {
             Assert.Equal(3u, Module1.ComplexVectorSize((lx*)v));
             for (uint k = 0; k < 3; k++)
@@ -87,14 +87,14 @@ public unsafe class VectorTests
         }
         Assert.Equal(2, Module1.ComplexVectorLastIndex(copy));
         Assert.Equal(block, *(int*)longer); // enough room: same block
-        Assert.Equal(-1, Module1.ComplexVectorLastIndex(Module1.InitComplexVector((lu*)Module1.@new(12u))));
+        Assert.Equal(-1, Module1.ComplexVectorLastIndex(Module1.InitComplexVector((vector_complex_precision*)Module1.@new(12u))));
     }
 
     [Fact]
     public void ClearKeepsRoomDestroyReleases()
     {
-        lv* vec = Module1.InitComplexVectorList((lv*)Module1.@new(12u));
-        lu* src = Inner(D, 2);
+        vector_vector_complex_precision* vec = Module1.InitComplexVectorList((vector_vector_complex_precision*)Module1.@new(12u));
+        vector_complex_precision* src = Inner(D, 2);
         for (int j = 0; j < 3; j++)
         {
             Module1.AppendToComplexVectorList(vec, src);

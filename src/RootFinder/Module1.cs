@@ -526,7 +526,7 @@ internal unsafe partial class Module1
     /// roots they hold.
     /// </summary>
     internal static int* RootSortIndices;
-    internal static be* RootSortValues;
+    internal static complex_double* RootSortValues;
     internal static int* RootSortSpareIndices;
     internal static int max_allocated;
 
@@ -597,9 +597,9 @@ internal unsafe partial class Module1
             max_allocated = n;
             int count = n + 1;
             RootSortIndices = (int*)calloc((uint)count, 4u);
-            // Each be entry is 16 bytes: the real part at offset 0 and the imaginary part at
+            // Each complex_double entry is 16 bytes: the real part at offset 0 and the imaginary part at
             // offset 8.
-            RootSortValues = (be*)calloc((uint)count, 16u);
+            RootSortValues = (complex_double*)calloc((uint)count, 16u);
             int bytes;
             // count·4 overflows 32 bits above 1073741823, so -1 is passed instead of a wrapped
             // size.
@@ -616,7 +616,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void DestroyComplexVector(lu* i)
+    internal static void DestroyComplexVector(vector_complex_precision* i)
     {
         TidyComplexVector((lx*)i);
     }
@@ -626,7 +626,7 @@ internal unsafe partial class Module1
     /// ties by imaginary part. solution itself is not moved. n ≤ 0 does nothing. Example:
     /// (2,0),(1,5),(1,-5) gives 3,2,1.
     /// </summary>
-    internal static void SortRootsByRealPart(int n, be* solution, int* sort_index)
+    internal static void SortRootsByRealPart(int n, complex_double* solution, int* sort_index)
     {
         int j = 1;
         if (1 <= n)
@@ -653,8 +653,8 @@ internal unsafe partial class Module1
                     {
                         int left = *current;
                         int right = sort_index[j];
-                        be* leftValue = (be*)((nint)solution + left * 16);
-                        be* rightValue = (be*)((nint)solution + right * 16);
+                        complex_double* leftValue = (complex_double*)((nint)solution + left * 16);
+                        complex_double* rightValue = (complex_double*)((nint)solution + right * 16);
                         double leftReal = *(double*)leftValue;
                         double rightReal = *(double*)rightValue;
                         if (leftReal > rightReal)
@@ -685,7 +685,7 @@ internal unsafe partial class Module1
     /// Same exchange sort, keyed on squared modulus, which orders the same as modulus without a
     /// sqrt. Equal moduli are never swapped.
     /// </summary>
-    internal static void SortRootsByModulus(int n, be* solution, int* sort_index)
+    internal static void SortRootsByModulus(int n, complex_double* solution, int* sort_index)
     {
         int j = 1;
         if (1 <= n)
@@ -712,10 +712,10 @@ internal unsafe partial class Module1
                     {
                         int left = *current;
                         int right = sort_index[j];
-                        be* leftValue = (be*)((nint)solution + left * 16);
+                        complex_double* leftValue = (complex_double*)((nint)solution + left * 16);
                         double leftImaginary = *(double*)((nint)leftValue + 8);
                         double leftReal = *(double*)leftValue;
-                        be* rightValue = (be*)((nint)solution + right * 16);
+                        complex_double* rightValue = (complex_double*)((nint)solution + right * 16);
                         double rightImaginary = *(double*)((nint)rightValue + 8);
                         double rightReal = *(double*)rightValue;
                         if (leftReal * leftReal + leftImaginary * leftImaginary > rightReal * rightReal + rightImaginary * rightImaginary)
@@ -738,13 +738,13 @@ internal unsafe partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static lu* InitComplexVector(lu* i, lu* A_0)
+    internal static vector_complex_precision* InitComplexVector(vector_complex_precision* i, vector_complex_precision* A_0)
     {
         InitComplexVectorBase((lx*)i, (lx*)A_0);
         return i;
     }
 
-    internal static lv* InitComplexVectorList(lv* i)
+    internal static vector_vector_complex_precision* InitComplexVectorList(vector_vector_complex_precision* i)
     {
         *(int*)i = 0;
         *(int*)((nint)i + 4) = 0;
@@ -752,18 +752,18 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static void DestroyComplexVectorList(lv* i)
+    internal static void DestroyComplexVectorList(vector_vector_complex_precision* i)
     {
         TidyComplexVectorList(i);
     }
 
-    internal static lw* ComplexVectorListBegin(lv* i, lw* m)
+    internal static vector_vector_complex_precision_iterator* ComplexVectorListBegin(vector_vector_complex_precision* i, vector_vector_complex_precision_iterator* m)
     {
         *(int*)m = *(int*)i;
         return m;
     }
 
-    internal static lw* ComplexVectorListEnd(lv* i, lw* m)
+    internal static vector_vector_complex_precision_iterator* ComplexVectorListEnd(vector_vector_complex_precision* i, vector_vector_complex_precision_iterator* m)
     {
         *(int*)m = *(int*)((nint)i + 4);
         return m;
@@ -773,7 +773,7 @@ internal unsafe partial class Module1
     /// Appends a copy of *_Val. The vector keeps begin, end and capacity pointers at byte offsets
     /// 0, 4 and 8, and elements are 12 bytes.
     /// </summary>
-    internal static void AppendToComplexVectorList(lv* i, lu* _Val)
+    internal static void AppendToComplexVectorList(vector_vector_complex_precision* i, vector_complex_precision* _Val)
     {
         uint last = (uint)(*(int*)((nint)i + 4));
         bool inside = !((nuint)(nint)_Val >= last) && !((uint)(*(int*)i) > (nuint)(nint)_Val);
@@ -789,8 +789,8 @@ internal unsafe partial class Module1
                 GrowComplexVectorList(i, 1u);
             }
 
-            lu* source = (lu*)(index * 12 + *(int*)i);
-            lu* target = (lu*)*(int*)((nint)i + 4);
+            vector_complex_precision* source = (vector_complex_precision*)(index * 12 + *(int*)i);
+            vector_complex_precision* target = (vector_complex_precision*)*(int*)((nint)i + 4);
             bool constructed = false;
             try
             {
@@ -820,7 +820,7 @@ internal unsafe partial class Module1
                 GrowComplexVectorList(i, 1u);
             }
 
-            lu* target = (lu*)*(int*)((nint)i + 4);
+            vector_complex_precision* target = (vector_complex_precision*)*(int*)((nint)i + 4);
             bool constructed = false;
             try
             {
@@ -846,20 +846,20 @@ internal unsafe partial class Module1
     /// <summary>
     /// Destroys the elements but keeps the capacity by setting end back to begin.
     /// </summary>
-    internal static void ClearComplexVectorList(lv* i)
+    internal static void ClearComplexVectorList(vector_vector_complex_precision* i)
     {
         bvv((_Container_base0*)i);
-        DestroyComplexVectorListElements(i, (lu*)*(int*)i, (lu*)*(int*)((nint)i + 4));
+        DestroyComplexVectorListElements(i, (vector_complex_precision*)*(int*)i, (vector_complex_precision*)*(int*)((nint)i + 4));
         *(int*)((nint)i + 4) = *(int*)i;
     }
 
-    internal static lu* InitComplexVector(lu* i)
+    internal static vector_complex_precision* InitComplexVector(vector_complex_precision* i)
     {
         InitComplexVectorBase((lx*)i, 0u);
         return i;
     }
 
-    internal static int ComplexVectorLastIndex(lu* i)
+    internal static int ComplexVectorLastIndex(vector_complex_precision* i)
     {
         // Elements here are 72 bytes, so this returns the count minus one, which is -1 when empty.
         return (*(int*)((nint)i + 4) - *(int*)i) / 72 - 1;
@@ -870,51 +870,51 @@ internal unsafe partial class Module1
         TidyComplexVector(i);
     }
 
-    internal static lw* InitComplexVectorListIterator(lw* i)
+    internal static vector_vector_complex_precision_iterator* InitComplexVectorListIterator(vector_vector_complex_precision_iterator* i)
     {
         *(int*)i = 0;
         return i;
     }
 
-    internal static lu* DerefComplexVectorListIterator(lw* i)
+    internal static vector_complex_precision* DerefComplexVectorListIterator(vector_vector_complex_precision_iterator* i)
     {
-        return (lu*)*(int*)i;
+        return (vector_complex_precision*)*(int*)i;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ComplexVectorListIteratorNotEquals(lw* i, lw* _Right)
+    internal static bool ComplexVectorListIteratorNotEquals(vector_vector_complex_precision_iterator* i, vector_vector_complex_precision_iterator* _Right)
     {
         return *(int*)i != *(int*)_Right;
     }
 
-    internal static lw* bkz(lv* i, lw* m)
+    internal static vector_vector_complex_precision_iterator* bkz(vector_vector_complex_precision* i, vector_vector_complex_precision_iterator* m)
     {
         *(int*)m = *(int*)i;
         return m;
     }
 
-    internal static lw* bla(lv* i, lw* m)
+    internal static vector_vector_complex_precision_iterator* bla(vector_vector_complex_precision* i, vector_vector_complex_precision_iterator* m)
     {
         *(int*)m = *(int*)((nint)i + 4);
         return m;
     }
 
-    internal static void DestroyComplexVectorListElements(lv* i, lu* _First, lu* _Last)
+    internal static void DestroyComplexVectorListElements(vector_vector_complex_precision* i, vector_complex_precision* _First, vector_complex_precision* _Last)
     {
-        lu* current = _First;
+        vector_complex_precision* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
                 TidyComplexVector((lx*)current);
-                current = (lu*)((nint)current + 12);
+                current = (vector_complex_precision*)((nint)current + 12);
             }
             while ((nint)current != (nint)_Last);
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsInsideComplexVectorList(lv* i, lu* _Ptr)
+    internal static bool IsInsideComplexVectorList(vector_vector_complex_precision* i, vector_complex_precision* _Ptr)
     {
         // True when _Ptr lies in [begin, end).
         return !((nuint)(nint)_Ptr >= (uint)(*(int*)((nint)i + 4))) && !((uint)(*(int*)i) > (nuint)(nint)_Ptr);
@@ -924,12 +924,12 @@ internal unsafe partial class Module1
     /// Destroys every element, frees the block, and zeroes all three pointers. The nonzero check
     /// makes a second call do nothing.
     /// </summary>
-    internal static void TidyComplexVectorList(lv* i)
+    internal static void TidyComplexVectorList(vector_vector_complex_precision* i)
     {
         if (*(int*)i != 0)
         {
             bvv((_Container_base0*)i);
-            DestroyComplexVectorListElements(i, (lu*)*(int*)i, (lu*)*(int*)((nint)i + 4));
+            DestroyComplexVectorListElements(i, (vector_complex_precision*)*(int*)i, (vector_complex_precision*)*(int*)((nint)i + 4));
             delete((void*)*(int*)i);
             *(int*)i = 0;
             *(int*)((nint)i + 4) = 0;
@@ -937,16 +937,16 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void OrphanComplexVectorListRange(lv* i, lu* A_0, lu* A_1)
+    internal static void OrphanComplexVectorListRange(vector_vector_complex_precision* i, vector_complex_precision* A_0, vector_complex_precision* A_1)
     {
     }
 
-    internal static ly* InitComplexVectorAllocator(ly* i)
+    internal static allocator_vector_complex_precision* InitComplexVectorAllocator(allocator_vector_complex_precision* i)
     {
         return i;
     }
 
-    internal static lz* InitComplexVectorListVal(lz* i, ly* A_0)
+    internal static _Vector_val_vector_complex_precision* InitComplexVectorListVal(_Vector_val_vector_complex_precision* i, allocator_vector_complex_precision* A_0)
     {
         *(int*)i = 0;
         *(int*)((nint)i + 4) = 0;
@@ -954,18 +954,18 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static ma* GetComplexVectorListOwnAllocator(lz* i, ma* m)
+    internal static allocator_vector_complex_precision_of_vector* GetComplexVectorListOwnAllocator(_Vector_val_vector_complex_precision* i, allocator_vector_complex_precision_of_vector* m)
     {
         return m;
     }
 
-    internal static lt* ComplexVectorBegin(lx* i, lt* m)
+    internal static vector_complex_precision_iterator* ComplexVectorBegin(lx* i, vector_complex_precision_iterator* m)
     {
         *(int*)m = *(int*)i;
         return m;
     }
 
-    internal static lt* ComplexVectorEnd(lx* i, lt* m)
+    internal static vector_complex_precision_iterator* ComplexVectorEnd(lx* i, vector_complex_precision_iterator* m)
     {
         *(int*)m = *(int*)((nint)i + 4);
         return m;
@@ -976,9 +976,9 @@ internal unsafe partial class Module1
         return (uint)((*(int*)((nint)i + 4) - *(int*)i) / 72);
     }
 
-    internal static ip* ComplexVectorAt(lx* i, uint _Pos)
+    internal static complex_precision_float_precision* ComplexVectorAt(lx* i, uint _Pos)
     {
-        return (ip*)((int)(_Pos * 72u) + *(int*)i);
+        return (complex_precision_float_precision*)((int)(_Pos * 72u) + *(int*)i);
     }
 
     internal static void TidyComplexVector(lx* i)
@@ -986,7 +986,7 @@ internal unsafe partial class Module1
         if (*(int*)i != 0)
         {
             bvv((_Container_base0*)i);
-            DestroyComplexVectorElements(i, (ip*)*(int*)i, (ip*)*(int*)((nint)i + 4));
+            DestroyComplexVectorElements(i, (complex_precision_float_precision*)*(int*)i, (complex_precision_float_precision*)*(int*)((nint)i + 4));
             delete((void*)*(int*)i);
             *(int*)i = 0;
             *(int*)((nint)i + 4) = 0;
@@ -994,7 +994,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static md* InitComplexVectorVal(md* i, me* A_0)
+    internal static md* InitComplexVectorVal(md* i, allocator_complex_precision* A_0)
     {
         *(int*)i = 0;
         *(int*)((nint)i + 4) = 0;
@@ -1002,12 +1002,12 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static mg* GetComplexVectorOwnAllocator(md* i, mg* m)
+    internal static allocator_complex_precision_of_vector* GetComplexVectorOwnAllocator(md* i, allocator_complex_precision_of_vector* m)
     {
         return m;
     }
 
-    internal static mg* SelectComplexVectorOwnAllocatorOnCopy(mg* i, mg* m)
+    internal static allocator_complex_precision_of_vector* SelectComplexVectorOwnAllocatorOnCopy(allocator_complex_precision_of_vector* i, allocator_complex_precision_of_vector* m)
     {
         return m;
     }
@@ -1015,29 +1015,29 @@ internal unsafe partial class Module1
     /// <summary>
     /// Steps the iterator over one 12-byte element.
     /// </summary>
-    internal static lw* IncrementComplexVectorListIterator(lw* i)
+    internal static vector_vector_complex_precision_iterator* IncrementComplexVectorListIterator(vector_vector_complex_precision_iterator* i)
     {
         *(int*)i = *(int*)i + 12;
         return i;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ComplexVectorListIteratorEquals(lw* i, lw* _Right)
+    internal static bool ComplexVectorListIteratorEquals(vector_vector_complex_precision_iterator* i, vector_vector_complex_precision_iterator* _Right)
     {
         return *(int*)i == *(int*)_Right;
     }
 
-    internal static uint ComplexVectorListUnusedCapacity(lv* i)
+    internal static uint ComplexVectorListUnusedCapacity(vector_vector_complex_precision* i)
     {
         return (uint)((*(int*)((nint)i + 8) - *(int*)((nint)i + 4)) / 12);
     }
 
-    internal static uint ComplexVectorListSize(lv* i)
+    internal static uint ComplexVectorListSize(vector_vector_complex_precision* i)
     {
         return (uint)((*(int*)((nint)i + 4) - *(int*)i) / 12);
     }
 
-    internal static uint ComplexVectorListMaxSize(lv* i)
+    internal static uint ComplexVectorListMaxSize(vector_vector_complex_precision* i)
     {
         // 357913941 is the largest count whose size at 12 bytes each fits in 32 bits.
         return 357913941u;
@@ -1047,7 +1047,7 @@ internal unsafe partial class Module1
     /// New capacity is 1.5 times the old (10 becomes 15), but never below _Count. If the 1.5 step
     /// would pass 357913941, _Count alone is used.
     /// </summary>
-    internal static uint ComplexVectorListGrownCapacity(lv* i, uint _Count)
+    internal static uint ComplexVectorListGrownCapacity(vector_vector_complex_precision* i, uint _Count)
     {
         uint grown;
         uint capacity = (uint)((*(int*)((nint)i + 8) - *(int*)i) / 12);
@@ -1074,12 +1074,12 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static ma* InitComplexVectorListOwnAllocator(ma* i)
+    internal static allocator_vector_complex_precision_of_vector* InitComplexVectorListOwnAllocator(allocator_vector_complex_precision_of_vector* i)
     {
         return i;
     }
 
-    internal static void DeallocateComplexVectorsForList(ma* i, lu* _Ptr, uint _Count)
+    internal static void DeallocateComplexVectorsForList(allocator_vector_complex_precision_of_vector* i, vector_complex_precision* _Ptr, uint _Count)
     {
         delete(_Ptr);
     }
@@ -1102,7 +1102,7 @@ internal unsafe partial class Module1
     /// complex_precision(): both parts a float_precision zero, "+0" with exponent 0, at the
     /// default precision of 20 and round mode ROUND_NEAR.
     /// </summary>
-    internal static ip* InitComplexPrecision(ip* i)
+    internal static complex_precision_float_precision* InitComplexPrecision(complex_precision_float_precision* i)
     {
         for (int part = 0; part < 72; part += 36)
         {
@@ -1110,7 +1110,7 @@ internal unsafe partial class Module1
             *(int*)number = (int)round_mode.ROUND_NEAR;
             *(int*)((nint)number + 4) = 20;
             *(int*)((nint)number + 8) = 0;
-            std.ch* digits = ConstructString((std.ch*)((nint)number + 12));
+            std.basic_string_char* digits = ConstructString((std.basic_string_char*)((nint)number + 12));
             StringAssignOperator(digits, (sbyte)'+');
             StringAppendOperator(digits, (sbyte)'0');
         }
@@ -1121,42 +1121,42 @@ internal unsafe partial class Module1
     /// <summary>
     /// Destroys a complex_precision: the imaginary part, then the real part.
     /// </summary>
-    internal static void DestroyComplexPrecision(ip* i)
+    internal static void DestroyComplexPrecision(complex_precision_float_precision* i)
     {
         DestroyFloatPrecision((float_precision*)((nint)i + 36));
         DestroyFloatPrecision((float_precision*)i);
     }
 
-    internal static void DestroyComplexVectorElements(lx* i, ip* _First, ip* _Last)
+    internal static void DestroyComplexVectorElements(lx* i, complex_precision_float_precision* _First, complex_precision_float_precision* _Last)
     {
-        ip* current = _First;
+        complex_precision_float_precision* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
                 DestroyComplexPrecision(current);
-                current = (ip*)((nint)current + 72);
+                current = (complex_precision_float_precision*)((nint)current + 72);
             }
             while ((nint)current != (nint)_Last);
         }
     }
 
-    internal static me* InitComplexPrecisionAllocator(me* i)
+    internal static allocator_complex_precision* InitComplexPrecisionAllocator(allocator_complex_precision* i)
     {
         return i;
     }
 
-    internal static mg* InitComplexVectorOwnAllocator(mg* i)
+    internal static allocator_complex_precision_of_vector* InitComplexVectorOwnAllocator(allocator_complex_precision_of_vector* i)
     {
         return i;
     }
 
-    internal static mg* InitComplexVectorOwnAllocator(mg* i, me* _Right)
+    internal static allocator_complex_precision_of_vector* InitComplexVectorOwnAllocator(allocator_complex_precision_of_vector* i, allocator_complex_precision* _Right)
     {
         return i;
     }
 
-    internal static ip* AllocateComplexPrecisionsForVector(mg* i, uint _Count)
+    internal static complex_precision_float_precision* AllocateComplexPrecisionsForVector(allocator_complex_precision_of_vector* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1173,15 +1173,15 @@ internal unsafe partial class Module1
             }
         }
 
-        return (ip*)block;
+        return (complex_precision_float_precision*)block;
     }
 
-    internal static void DeallocateComplexPrecisionsForVector(mg* i, ip* _Ptr, uint _Count)
+    internal static void DeallocateComplexPrecisionsForVector(allocator_complex_precision_of_vector* i, complex_precision_float_precision* _Ptr, uint _Count)
     {
         delete(_Ptr);
     }
 
-    internal static me* InitComplexPrecisionAllocatorFrom(me* i, me* _Al)
+    internal static allocator_complex_precision* InitComplexPrecisionAllocatorFrom(allocator_complex_precision* i, allocator_complex_precision* _Al)
     {
         return i;
     }
@@ -1194,33 +1194,33 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static lw* InitComplexVectorListIterator(lw* i, lu* _Parg, _Container_base0* _Pvector)
+    internal static vector_vector_complex_precision_iterator* InitComplexVectorListIterator(vector_vector_complex_precision_iterator* i, vector_complex_precision* _Parg, _Container_base0* _Pvector)
     {
         *(int*)i = (int)_Parg;
         return i;
     }
 
-    internal static void CheckComplexVectorListIterators(lw* i, lw* A_0)
+    internal static void CheckComplexVectorListIterators(vector_vector_complex_precision_iterator* i, vector_vector_complex_precision_iterator* A_0)
     {
     }
 
-    internal static lt* InitComplexVectorIterator(lt* i, ip* _Parg, _Container_base0* _Pvector)
+    internal static vector_complex_precision_iterator* InitComplexVectorIterator(vector_complex_precision_iterator* i, complex_precision_float_precision* _Parg, _Container_base0* _Pvector)
     {
         *(int*)i = (int)_Parg;
         return i;
     }
 
-    internal static uint ComplexVectorListCapacity(lv* i)
+    internal static uint ComplexVectorListCapacity(vector_vector_complex_precision* i)
     {
         return (uint)((*(int*)((nint)i + 8) - *(int*)i) / 12);
     }
 
-    internal static void DeallocateComplexVectors(ly* i, lu* _Ptr, uint __unnamed001)
+    internal static void DeallocateComplexVectors(allocator_vector_complex_precision* i, vector_complex_precision* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static lu* AllocateComplexVectorsForList(ma* i, uint _Count)
+    internal static vector_complex_precision* AllocateComplexVectorsForList(allocator_vector_complex_precision_of_vector* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1237,31 +1237,31 @@ internal unsafe partial class Module1
             }
         }
 
-        return (lu*)block;
+        return (vector_complex_precision*)block;
     }
 
-    internal static uint ComplexVectorListOwnAllocatorMaxSize(ma* i)
+    internal static uint ComplexVectorListOwnAllocatorMaxSize(allocator_vector_complex_precision_of_vector* i)
     {
         return 357913941u;
     }
 
-    internal static me* SelectComplexPrecisionAllocatorOnCopy(me* i, me* m)
+    internal static allocator_complex_precision* SelectComplexPrecisionAllocatorOnCopy(allocator_complex_precision* i, allocator_complex_precision* m)
     {
         return m;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static me* InitComplexPrecisionAllocator(me* i, me* A_0)
+    internal static allocator_complex_precision* InitComplexPrecisionAllocator(allocator_complex_precision* i, allocator_complex_precision* A_0)
     {
         return i;
     }
 
-    internal static void DeallocateComplexPrecisions(me* i, ip* _Ptr, uint __unnamed001)
+    internal static void DeallocateComplexPrecisions(allocator_complex_precision* i, complex_precision_float_precision* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static ip* AllocateComplexPrecisions(me* i, uint _Count)
+    internal static complex_precision_float_precision* AllocateComplexPrecisions(allocator_complex_precision* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1278,15 +1278,15 @@ internal unsafe partial class Module1
             }
         }
 
-        return (ip*)block;
+        return (complex_precision_float_precision*)block;
     }
 
-    internal static uint ComplexVectorOwnAllocatorMaxSize(mg* i)
+    internal static uint ComplexVectorOwnAllocatorMaxSize(allocator_complex_precision_of_vector* i)
     {
         return 59652323u;
     }
 
-    internal static lu* AllocateComplexVectors(ly* i, uint _Count)
+    internal static vector_complex_precision* AllocateComplexVectors(allocator_vector_complex_precision* i, uint _Count)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1303,41 +1303,41 @@ internal unsafe partial class Module1
             }
         }
 
-        return (lu*)block;
+        return (vector_complex_precision*)block;
     }
 
-    internal static uint ComplexVectorAllocatorTraitsMaxSize(ly* _Al)
+    internal static uint ComplexVectorAllocatorTraitsMaxSize(allocator_vector_complex_precision* _Al)
     {
         return 357913941u;
     }
 
-    internal static uint ComplexPrecisionAllocatorTraitsMaxSize(me* _Al)
+    internal static uint ComplexPrecisionAllocatorTraitsMaxSize(allocator_complex_precision* _Al)
     {
         return 59652323u;
     }
 
-    internal static uint ComplexVectorAllocatorMaxSize(ly* i)
+    internal static uint ComplexVectorAllocatorMaxSize(allocator_vector_complex_precision* i)
     {
         return 357913941u;
     }
 
-    internal static uint ComplexPrecisionAllocatorMaxSize(me* i)
+    internal static uint ComplexPrecisionAllocatorMaxSize(allocator_complex_precision* i)
     {
         return 59652323u;
     }
 
-    internal static lu* AssignComplexVector(lu* i, lu* A_0)
+    internal static vector_complex_precision* AssignComplexVector(vector_complex_precision* i, vector_complex_precision* A_0)
     {
         AssignComplexVectorBase((lx*)i, (lx*)A_0);
         return i;
     }
 
-    internal static lu* ForwardComplexVector(lu* _Val)
+    internal static vector_complex_precision* ForwardComplexVector(vector_complex_precision* _Val)
     {
         return _Val;
     }
 
-    internal static void ConstructComplexVectorInList(ma* i, lu* _Ptr, lu* m)
+    internal static void ConstructComplexVectorInList(allocator_vector_complex_precision_of_vector* i, vector_complex_precision* _Ptr, vector_complex_precision* m)
     {
         bool constructed = false;
         try
@@ -1358,7 +1358,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void bng(ma* i, lu* _Ptr, lu* m)
+    internal static void bng(allocator_vector_complex_precision_of_vector* i, vector_complex_precision* _Ptr, vector_complex_precision* m)
     {
         bool constructed = false;
         try
@@ -1379,41 +1379,41 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void DestroyComplexVectorRange(lu* _First, lu* _Last, ma* _Al)
+    internal static void DestroyComplexVectorRange(vector_complex_precision* _First, vector_complex_precision* _Last, allocator_vector_complex_precision_of_vector* _Al)
     {
-        lu* current = _First;
+        vector_complex_precision* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
                 TidyComplexVector((lx*)current);
-                current = (lu*)((nint)current + 12);
+                current = (vector_complex_precision*)((nint)current + 12);
             }
             while ((nint)current != (nint)_Last);
         }
     }
 
-    internal static void InitComplexPrecisionRange(ip* _First, uint _Count, mg* _Al)
+    internal static void InitComplexPrecisionRange(complex_precision_float_precision* _First, uint _Count, allocator_complex_precision_of_vector* _Al)
     {
         _Nonscalar_ptr_iterator_tag tag = default;
         InitComplexPrecisionRangeTagged(_First, _Count, _Al, 0, tag);
     }
 
-    internal static void DestroyComplexPrecisionRange(ip* _First, ip* _Last, mg* _Al)
+    internal static void DestroyComplexPrecisionRange(complex_precision_float_precision* _First, complex_precision_float_precision* _Last, allocator_complex_precision_of_vector* _Al)
     {
-        ip* current = _First;
+        complex_precision_float_precision* current = _First;
         if ((nint)_First != (nint)_Last)
         {
             do
             {
                 DestroyComplexPrecision(current);
-                current = (ip*)((nint)current + 72);
+                current = (complex_precision_float_precision*)((nint)current + 72);
             }
             while ((nint)current != (nint)_Last);
         }
     }
 
-    internal static ip* AllocateComplexPrecisionBlock(uint _Count, ip* __unnamed001)
+    internal static complex_precision_float_precision* AllocateComplexPrecisionBlock(uint _Count, complex_precision_float_precision* __unnamed001)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1430,10 +1430,10 @@ internal unsafe partial class Module1
             }
         }
 
-        return (ip*)block;
+        return (complex_precision_float_precision*)block;
     }
 
-    internal static lu* AllocateComplexVectorBlock(uint _Count, lu* __unnamed001)
+    internal static vector_complex_precision* AllocateComplexVectorBlock(uint _Count, vector_complex_precision* __unnamed001)
     {
         void* block = null;
         if (_Count != 0u)
@@ -1450,7 +1450,7 @@ internal unsafe partial class Module1
             }
         }
 
-        return (lu*)block;
+        return (vector_complex_precision*)block;
     }
 
     internal static uint ComplexVectorCapacity(lx* i)
@@ -1467,20 +1467,20 @@ internal unsafe partial class Module1
     internal static void ClearComplexVector(lx* i)
     {
         bvv((_Container_base0*)i);
-        DestroyComplexVectorElements(i, (ip*)*(int*)i, (ip*)*(int*)((nint)i + 4));
+        DestroyComplexVectorElements(i, (complex_precision_float_precision*)*(int*)i, (complex_precision_float_precision*)*(int*)((nint)i + 4));
         *(int*)((nint)i + 4) = *(int*)i;
     }
 
-    internal static void bnv(md* i, mg* A_0)
+    internal static void bnv(md* i, allocator_complex_precision_of_vector* A_0)
     {
     }
 
-    internal static lu* bny(lu* _Arg)
+    internal static vector_complex_precision* bny(vector_complex_precision* _Arg)
     {
         return _Arg;
     }
 
-    internal static void ConstructComplexVectorValue(ly* _Al, lu* _Ptr, lu* i)
+    internal static void ConstructComplexVectorValue(allocator_vector_complex_precision* _Al, vector_complex_precision* _Ptr, vector_complex_precision* i)
     {
         bool constructed = false;
         try
@@ -1501,12 +1501,12 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static lu* boa(lu* _Arg)
+    internal static vector_complex_precision* boa(vector_complex_precision* _Arg)
     {
         return _Arg;
     }
 
-    internal static void bob(ly* _Al, lu* _Ptr, lu* i)
+    internal static void bob(allocator_vector_complex_precision* _Al, vector_complex_precision* _Ptr, vector_complex_precision* i)
     {
         bool constructed = false;
         try
@@ -1527,55 +1527,55 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static _Nonscalar_ptr_iterator_tag ComplexVectorPointerCategory(lu* A_0, lu* A_1)
+    internal static _Nonscalar_ptr_iterator_tag ComplexVectorPointerCategory(vector_complex_precision* A_0, vector_complex_precision* A_1)
     {
         return default;
     }
 
-    internal static void DestroyComplexVectorRange(lu* _First, lu* _Last, ma* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyComplexVectorRange(vector_complex_precision* _First, vector_complex_precision* _Last, allocator_vector_complex_precision_of_vector* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
     {
         if ((nint)_First != (nint)_Last)
         {
             do
             {
                 TidyComplexVector((lx*)_First);
-                _First = (lu*)((nint)_First + 12);
+                _First = (vector_complex_precision*)((nint)_First + 12);
             }
             while ((nint)_First != (nint)_Last);
         }
     }
 
-    internal static ip* boe(ip* A_0)
+    internal static complex_precision_float_precision* boe(complex_precision_float_precision* A_0)
     {
         return null;
     }
 
-    internal static _Nonscalar_ptr_iterator_tag ComplexPrecisionPointerCategory(ip* A_0, ip* A_1)
+    internal static _Nonscalar_ptr_iterator_tag ComplexPrecisionPointerCategory(complex_precision_float_precision* A_0, complex_precision_float_precision* A_1)
     {
         return default;
     }
 
-    internal static lu* CopyComplexVectorRange(lu* _First, lu* _Last, lu* _Dest, ma* _Al)
+    internal static vector_complex_precision* CopyComplexVectorRange(vector_complex_precision* _First, vector_complex_precision* _Last, vector_complex_precision* _Dest, allocator_vector_complex_precision_of_vector* _Al)
     {
         _Nonscalar_ptr_iterator_tag tag = default;
         return CopyComplexVectorRangeTagged(_First, _Last, _Dest, _Al, 0, tag);
     }
 
-    internal static void DestroyComplexPrecisionRange(ip* _First, ip* _Last, mg* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyComplexPrecisionRange(complex_precision_float_precision* _First, complex_precision_float_precision* _Last, allocator_complex_precision_of_vector* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
     {
         if ((nint)_First != (nint)_Last)
         {
             do
             {
                 DestroyComplexPrecision(_First);
-                _First = (ip*)((nint)_First + 72);
+                _First = (complex_precision_float_precision*)((nint)_First + 72);
             }
             while ((nint)_First != (nint)_Last);
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ComplexVectorOwnAllocatorNotEquals(mg* _Left, mg* _Right)
+    internal static bool ComplexVectorOwnAllocatorNotEquals(allocator_complex_precision_of_vector* _Left, allocator_complex_precision_of_vector* _Right)
     {
         return false;
     }
