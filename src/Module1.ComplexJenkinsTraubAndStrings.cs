@@ -96,7 +96,7 @@ internal unsafe partial class Module1
 		double first = *pt;
 		// Both logarithms need positive arguments: pt[0] and the negated pt[nn] must be above 0,
 		// otherwise x becomes NaN. x starts at the nn-th root of -pt[nn]/pt[0].
-		x = Math.Exp((Math.Log(-last) - Math.Log(first)) / (double)nn);
+		x = Math.Exp((Math.Log(-last) - Math.Log(first)) / nn);
 		double previous = pt[nn - 1];
 		if (previous != 0d)
 		{
@@ -162,7 +162,6 @@ internal unsafe partial class Module1
 		// all-zero array returns 1.
 		for (int k = 0; k <= nn; k++)
 		{
-			// Computing MAX & MIN
 			double value = pt[k];
 			if (value > max)
 			{
