@@ -485,19 +485,15 @@ internal unsafe partial class Module1
 	}
 	internal static double SetComplexRealPart(std._Complex_base_double* self, double* _Right)
 	{
-		double fn_val;
 		double value = *_Right;
 		*(double*)self = value;
-		fn_val = value;
-		return fn_val;
+		return value;
 	}
 	internal static double SetComplexImagPart(std._Complex_base_double* self, double* _Right)
 	{
-		double fn_val;
 		double value = *_Right;
 		*(double*)((ulong)self + 8u) = value;
-		fn_val = value;
-		return fn_val;
+		return value;
 	}
 	internal static double floorl(double _X)
 	{
@@ -771,10 +767,8 @@ internal unsafe partial class Module1
 	}
 	internal static round_mode FloatPrecisionMode(float_precision* self, round_mode mode)
 	{
-		round_mode fn_val;
 		*(int*)self = (int)mode;
-		fn_val = mode;
-		return fn_val;
+		return mode;
 	}
 	internal static int FloatPrecisionExponent(float_precision* self)
 	{
@@ -1234,19 +1228,15 @@ internal unsafe partial class Module1
 	}
 	internal static double ComplexDoubleReal(complex_precision_double* self, double* r)
 	{
-		double fn_val;
 		double value = *r;
 		*(double*)self = value;
-		fn_val = value;
-		return fn_val;
+		return value;
 	}
 	internal static double ComplexDoubleImag(complex_precision_double* self, double* i)
 	{
-		double fn_val;
 		double value = *i;
 		*(double*)((ulong)self + 8u) = value;
-		fn_val = value;
-		return fn_val;
+		return value;
 	}
 	internal static complex_precision_double* CopyComplexDouble(complex_precision_double* self, complex_precision_double* x)
 	{
