@@ -1172,7 +1172,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool StringConstIteratorEquals(std.basic_string_char_const_iterator* self, std.basic_string_char_const_iterator* _Right)
 	{
-		return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+		return *(int*)self == *(int*)_Right;
 	}
 	internal static sbyte* StringIteratorDereference(std.basic_string_char_iterator* self)
 	{
@@ -1264,7 +1264,7 @@ internal unsafe partial class Module1
 		{
 			equal = 0;
 		}
-		return (byte)equal != 0;
+		return equal != 0;
 	}
 	internal static char* wmemmove(char* _S1, char* _S2, uint _N)
 	{
@@ -1294,7 +1294,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CharTraitsEquals(sbyte* _Left, sbyte* _Right)
 	{
-		return (byte)(*_Left == *_Right ? 1 : 0) != 0;
+		return *_Left == *_Right;
 	}
 	internal static sbyte CharTraitsToChar(int* _Meta)
 	{
@@ -1307,7 +1307,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CharTraitsIntEquals(int* _Left, int* _Right)
 	{
-		return (byte)(*_Left == *_Right ? 1 : 0) != 0;
+		return *_Left == *_Right;
 	}
 	/// <summary>
 	/// −1 maps to 0, and every other value passes through unchanged.
