@@ -860,7 +860,6 @@ internal unsafe partial class Module1
 	internal static bool FloatPrecisionNotEquals(float_precision* a, float_precision* b)
 	{
 		int flag;
-		bool fn_val;
 		if (!FloatPrecisionEquals(b, a))
 		{
 			flag = 1;
@@ -869,14 +868,12 @@ internal unsafe partial class Module1
 		{
 			flag = 0;
 		}
-		fn_val = (byte)flag != 0;
-		return fn_val;
+		return flag != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool FloatPrecisionGreater(float_precision* a, float_precision* b)
 	{
 		int flag;
-		bool fn_val;
 		if (!FloatPrecisionLess(b, a))
 		{
 			flag = 0;
@@ -885,14 +882,12 @@ internal unsafe partial class Module1
 		{
 			flag = 1;
 		}
-		fn_val = (byte)flag != 0;
-		return fn_val;
+		return flag != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool FloatPrecisionLessOrEqual(float_precision* a, float_precision* b)
 	{
 		int flag;
-		bool fn_val;
 		if (!FloatPrecisionLess(b, a))
 		{
 			flag = 1;
@@ -901,14 +896,12 @@ internal unsafe partial class Module1
 		{
 			flag = 0;
 		}
-		fn_val = (byte)flag != 0;
-		return fn_val;
+		return flag != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool FloatPrecisionGreaterOrEqual(float_precision* a, float_precision* b)
 	{
 		int flag;
-		bool fn_val;
 		if (!FloatPrecisionLess(a, b))
 		{
 			flag = 1;
@@ -917,8 +910,7 @@ internal unsafe partial class Module1
 		{
 			flag = 0;
 		}
-		fn_val = (byte)flag != 0;
-		return fn_val;
+		return flag != 0;
 	}
 	internal static std.basic_string_char* ConstructString(std.basic_string_char* self)
 	{
