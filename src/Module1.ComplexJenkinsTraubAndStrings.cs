@@ -1142,7 +1142,7 @@ internal unsafe partial class Module1
 	internal static uint* MaxUInt(uint* _Left, uint* _Right)
 	{
 		uint* larger;
-		if ((uint)(*(int*)_Left) >= (uint)(*(int*)_Right))
+		if (*_Left >= *_Right)
 		{
 			larger = _Left;
 		}
