@@ -59,8 +59,7 @@ internal unsafe partial class Module1
 
     internal static unsafe std.basic_string_char* IntPrecisionDigits(int_precision* i)
     {
-        std.basic_string_char* text = (std.basic_string_char*)i;
-        return text;
+        return (std.basic_string_char*)i;
     }
 
     internal static unsafe int IntPrecisionSign(int_precision* i)
@@ -101,8 +100,7 @@ internal unsafe partial class Module1
 
     internal static unsafe int IntPrecisionToInt(int_precision* i)
     {
-        var result = (int)IntPrecisionToLong(i);
-        return result;
+        return (int)IntPrecisionToLong(i);
     }
 
     internal static unsafe int_precision* AssignIntPrecision(int_precision* i, int_precision* A_0)
@@ -138,8 +136,7 @@ internal unsafe partial class Module1
     {
         double ln10 = Math.Log(10d);
         // The ln10 factors cancel, so this equals log10(x) up to rounding.
-        double result = Math.Log((x * ln10) / ln10) / ln10;
-        return result;
+        return Math.Log((x * ln10) / ln10) / ln10;
     }
 
     internal static uint PADJUST(uint x)
