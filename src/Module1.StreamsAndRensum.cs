@@ -302,7 +302,7 @@ internal unsafe partial class Module1
                 end = end + 1;
             }
             while (*end != 0);
-            length = (uint)(int)(end - _Ptr);
+            length = (uint)(end - _Ptr);
         }
         return StringInsert(i, _Off, _Ptr, length);
     }
@@ -333,7 +333,7 @@ internal unsafe partial class Module1
                 end = end + 1;
             }
             while (*end != 0);
-            length = (uint)(int)(end - _Ptr);
+            length = (uint)(end - _Ptr);
         }
         var obj = StringFind(i, _Ptr, _Off, length);
         return obj;
