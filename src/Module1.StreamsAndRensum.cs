@@ -335,8 +335,7 @@ internal unsafe partial class Module1
             while (*end != 0);
             length = (uint)(end - _Ptr);
         }
-        var obj = StringFind(i, _Ptr, _Off, length);
-        return obj;
+        return StringFind(i, _Ptr, _Off, length);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -470,9 +469,7 @@ internal unsafe partial class Module1
 
     internal static unsafe std.basic_string_char* StringAssign(std.basic_string_char* i, std.basic_string_char* _Right)
     {
-        std.basic_string_char* result;
-        result = StringAssign(i, _Right, 0u, uint.MaxValue);
-        return result;
+        return StringAssign(i, _Right, 0u, uint.MaxValue);
     }
 
     internal static unsafe std.basic_string_wchar_t* InitWideString(std.basic_string_wchar_t* i, std.basic_string_wchar_t* _Right)
@@ -670,8 +667,7 @@ internal unsafe partial class Module1
         {
             state = state | 16;
         }
-        int result = state;
-        return result;
+        return state;
     }
 
     internal static unsafe uint WideStringMaxSize(std.basic_string_wchar_t* i)
