@@ -776,7 +776,7 @@ internal unsafe partial class Module1
     internal static void AppendToComplexVectorList(vector_vector_complex_precision* i, vector_complex_precision* _Val)
     {
         uint last = (uint)(*(int*)((nint)i + 4));
-        bool inside = !((nuint)(nint)_Val >= last) && !((uint)(*(int*)i) > (nuint)(nint)_Val);
+        bool inside = !((nuint)_Val >= last) && !((uint)(*(int*)i) > (nuint)_Val);
 
         // _Val lies inside this vector's own storage. Its index is taken before GrowComplexVectorList runs and the
         // address is rebuilt afterwards, so the copy still reads the right element if storage
@@ -917,7 +917,7 @@ internal unsafe partial class Module1
     internal static bool IsInsideComplexVectorList(vector_vector_complex_precision* i, vector_complex_precision* _Ptr)
     {
         // True when _Ptr lies in [begin, end).
-        return !((nuint)(nint)_Ptr >= (uint)(*(int*)((nint)i + 4))) && !((uint)(*(int*)i) > (nuint)(nint)_Ptr);
+        return !((nuint)_Ptr >= (uint)(*(int*)((nint)i + 4))) && !((uint)(*(int*)i) > (nuint)_Ptr);
     }
 
     /// <summary>
