@@ -1395,8 +1395,7 @@ internal unsafe partial class Module1
 
     internal static void InitComplexPrecisionRange(complex_precision_float_precision* _First, uint _Count, allocator_complex_precision_of_vector* _Al)
     {
-        _Nonscalar_ptr_iterator_tag tag = default;
-        InitComplexPrecisionRangeTagged(_First, _Count, _Al, 0, tag);
+        InitComplexPrecisionRangeTagged(_First, _Count, _Al, 0, default);
     }
 
     internal static void DestroyComplexPrecisionRange(complex_precision_float_precision* _First, complex_precision_float_precision* _Last, allocator_complex_precision_of_vector* _Al)
@@ -1557,8 +1556,7 @@ internal unsafe partial class Module1
 
     internal static vector_complex_precision* CopyComplexVectorRange(vector_complex_precision* _First, vector_complex_precision* _Last, vector_complex_precision* _Dest, allocator_vector_complex_precision_of_vector* _Al)
     {
-        _Nonscalar_ptr_iterator_tag tag = default;
-        return CopyComplexVectorRangeTagged(_First, _Last, _Dest, _Al, 0, tag);
+        return CopyComplexVectorRangeTagged(_First, _Last, _Dest, _Al, 0, default);
     }
 
     internal static void DestroyComplexPrecisionRange(complex_precision_float_precision* _First, complex_precision_float_precision* _Last, allocator_complex_precision_of_vector* _Al, _Nonscalar_ptr_iterator_tag __unnamed003)
