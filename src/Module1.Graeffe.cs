@@ -198,8 +198,8 @@ internal unsafe partial class Module1
             *(int*)((nint)g + 4) = n;
             *(int*)((nint)g_dot + 4) = n;
         }
-        free((void*)last_dot);
-        free((void*)last);
+        free(last_dot);
+        free(last);
         int found = 0;
         for (int k = 1; k <= degree; k++)
         {
