@@ -1207,14 +1207,14 @@ internal unsafe partial class Module1
 		*(double*)self = 0d;
 		*(double*)((ulong)self + 8u) = 0d;
 	}
-	internal static float_precision* bcx(iy* self)
+	internal static float_precision* ComplexPrecisionReal(iy* self)
 	{
 		return (float_precision*)self;
 	}
 	/// <summary>
 	/// 36 is one float_precision past self: three ints (12 bytes) plus the 24-byte string.
 	/// </summary>
-	internal static float_precision* bcy(iy* self)
+	internal static float_precision* ComplexPrecisionImag(iy* self)
 	{
 		return (float_precision*)((ulong)self + 36u);
 	}
