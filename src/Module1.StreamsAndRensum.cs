@@ -764,7 +764,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Returns the pointer to the smaller value. On a tie it returns _Left.
     /// </summary>
-    internal static unsafe int* PointerToMinInt(int* _Left, int* _Right)
+    internal static unsafe int* MinInt(int* _Left, int* _Right)
     {
         int* result;
         if (*_Right >= *_Left)
