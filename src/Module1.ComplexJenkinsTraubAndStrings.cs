@@ -912,14 +912,14 @@ internal unsafe partial class Module1
 		}
 		return flag != 0;
 	}
-	internal static std.basic_string_char* ConstructString(std.basic_string_char* self)
+	internal static std.basic_string_char* InitString(std.basic_string_char* self)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
 		StringTidy(self, false, 0u);
 		return self;
 	}
-	internal static std.basic_string_char* MoveConstructString(std.basic_string_char* self, std.basic_string_char* _Right)
+	internal static std.basic_string_char* InitStringByMove(std.basic_string_char* self, std.basic_string_char* _Right)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;
@@ -1025,7 +1025,7 @@ internal unsafe partial class Module1
 		}
 		return StringCompare(self, 0u, (uint)(*(int*)((ulong)self + 16u)), data, length);
 	}
-	internal static std.basic_string_char* ConstructString(std.basic_string_char* self, std.basic_string_char* _Right, uint _Roff, uint _Count, std.allocator_char* _Al)
+	internal static std.basic_string_char* InitString(std.basic_string_char* self, std.basic_string_char* _Right, uint _Roff, uint _Count, std.allocator_char* _Al)
 	{
 		*(int*)((ulong)self + 16u) = 0;
 		*(int*)((ulong)self + 20u) = 0;

@@ -1110,7 +1110,7 @@ internal unsafe partial class Module1
             *(int*)number = (int)round_mode.ROUND_NEAR;
             *(int*)((nint)number + 4) = 20;
             *(int*)((nint)number + 8) = 0;
-            std.basic_string_char* digits = ConstructString((std.basic_string_char*)((nint)number + 12));
+            std.basic_string_char* digits = InitString((std.basic_string_char*)((nint)number + 12));
             StringAssignOperator(digits, (sbyte)'+');
             StringAppendOperator(digits, (sbyte)'0');
         }

@@ -458,7 +458,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The length and capacity are cleared before StringTidy, so the buffer starts empty before the copy.
     /// </summary>
-    internal static unsafe std.basic_string_char* ConstructString(std.basic_string_char* i, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.basic_string_char* InitString(std.basic_string_char* i, sbyte* _Ptr, uint _Count)
     {
         *(int*)((nint)i + 16) = 0;
         *(int*)((nint)i + 20) = 0;

@@ -52,7 +52,7 @@ public unsafe class StringTests
     {
         std.basic_string_char* source = Native.String(Long);
         sbyte* block = Module1.StringData(source);
-        std.basic_string_char* s = Module1.MoveConstructString((std.basic_string_char*)Module1.@new(24u), source);
+        std.basic_string_char* s = Module1.InitStringByMove((std.basic_string_char*)Module1.@new(24u), source);
         Assert.True(Module1.StringData(s) == block);
         Assert.Equal(Long, Native.Read(s));
         Assert.Equal(0u, Module1.StringSize(source));
