@@ -720,16 +720,17 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// EvaluateComplexHorner's multiplier (ComplexHornerPointRe, ComplexHornerPointIm) in, value (ComplexHornerValueRe, ComplexHornerValueIm) and derivative (ComplexHornerDerivativeRe, ComplexHornerDerivativeIm) out;
+  /// EvaluateComplexHorner's multiplier (the point) in, the value and derivative out;
   /// ComplexHornerRootTest asks for the error test and holds its outcome.
   /// </summary>
   internal static double ComplexHornerPointRe, ComplexHornerPointIm, ComplexHornerValueRe, ComplexHornerValueIm, ComplexHornerDerivativeRe, ComplexHornerDerivativeIm;
   internal static int ComplexHornerRootTest;
 
   /// <summary>
-  /// Complex Horner evaluation of Pu + i Pv, coefficient 0 first, using the multiplier (ComplexHornerPointRe, ComplexHornerPointIm).
-  /// The value goes to ComplexHornerValueRe/ComplexHornerValueIm and the derivative accumulation to ComplexHornerDerivativeRe/ComplexHornerDerivativeIm. The error bound is built
-  /// only while ComplexHornerRootTest is nonzero.
+  /// Complex Horner evaluation of Pu + i Pv, coefficient 0 first, using the multiplier
+  /// ComplexHornerPoint. The value goes to ComplexHornerValue and the derivative accumulation to
+  /// ComplexHornerDerivative (Re and Im each). The error bound is built only while
+  /// ComplexHornerRootTest is nonzero.
   /// </summary>
   internal static unsafe void EvaluateComplexHorner(double* Pu, double* Pv, int n, double tol)
   {

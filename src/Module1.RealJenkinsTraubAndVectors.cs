@@ -522,8 +522,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Sort buffers of AllocateRootSortBuffers: RootSortIndices and RootSortValues from calloc, RootSortSpareIndices from buc; max_allocated is how many
-    /// roots they hold.
+    /// Sort buffers of AllocateRootSortBuffers: RootSortIndices and RootSortValues from calloc,
+    /// RootSortSpareIndices from buc; max_allocated is how many roots they hold.
     /// </summary>
     internal static int* RootSortIndices;
     internal static complex_double* RootSortValues;

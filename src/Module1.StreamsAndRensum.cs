@@ -1009,16 +1009,17 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// EvaluateRealHorner's root RealHornerPointRe + i*RealHornerPointIm in; the remainder (RealHornerValueRe, RealHornerValueIm), its derivative terms (RealHornerDerivativeRe, RealHornerDerivativeIm) and
+    /// EvaluateRealHorner's root (the point) in; the remainder (the value), its derivative terms and
     /// the convergence flag RealHornerRootTest out.
     /// </summary>
     internal static double RealHornerPointRe, RealHornerPointIm, RealHornerValueRe, RealHornerValueIm, RealHornerDerivativeRe, RealHornerDerivativeIm;
     internal static int RealHornerRootTest;
 
     /// <summary>
-    /// Treats x*x + p*x + q, with p = -2*RealHornerPointRe and q = RealHornerPointIm*RealHornerPointIm + RealHornerPointRe*RealHornerPointRe, as a quadratic factor. It
-    /// runs a three-term recurrence over a[0..n], producing the remainder terms RealHornerValueRe and RealHornerValueIm plus
-    /// the c sequence used for their partial derivatives. RealHornerRootTest ends as 1 only when the remainder is
+    /// Treats x*x + p*x + q, with p = -2*re and q = im*im + re*re of RealHornerPoint, as a quadratic
+    /// factor. It runs a three-term recurrence over a[0..n], producing the remainder terms
+    /// RealHornerValueRe and RealHornerValueIm plus the c sequence used for their partial
+    /// derivatives. RealHornerRootTest ends as 1 only when the remainder is
     /// below the rounding-error bound scaled by tol. It needs n &gt;= 1, because a[n-1] and a[n]
     /// are read.
     /// </summary>

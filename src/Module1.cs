@@ -60,8 +60,8 @@ internal partial class Module1
 	internal static int anl;
 
 	/// <summary>
-	/// Runs the module's initializers: the standard streams of the lexer (InitLexerErrorStream, InitLexerInputStream, InitLexerOutputStream) and the
-	/// exit handlers that release the sort buffers (RegisterRootSortBuffersRelease, RegisterRootSortSpareRelease).
+	/// Runs the module's initializers: the standard streams of the lexer and the exit handlers that
+	/// release the sort buffers.
 	/// </summary>
 	static Module1()
 	{
